@@ -1,0 +1,7 @@
+namespace OFV6_SP
+{
+    public interface IInstallerRunner
+    {
+        void Begin();
+    }
+}

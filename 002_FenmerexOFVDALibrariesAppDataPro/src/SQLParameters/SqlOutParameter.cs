@@ -1,0 +1,23 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.SqlParameters
+{
+    public sealed class SqlOutParameter<T> : SqlParameter<T>
+    {
+        public SqlOutParameter(string parameName) : base(default(T), parameName)
+        {
+        }
+
+        public override Action<SqlParameterCollection> AddParameters()
+        {
+            return param =>
+            {
+                param.AddWithValue(
+                    this.param.Item1,
+                    this.param.Item2).Direction = ParameterDirection.Output;
+            };
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Fenmerex.OFV.Modules.DataViewer.Views.Interfaces
+{
+    public interface ISpecialActivtiesListDialogType
+    {
+        string Title { get; }
+
+        string Instruction { get; }
+
+        void OnActivitySelect();
+    }
+}

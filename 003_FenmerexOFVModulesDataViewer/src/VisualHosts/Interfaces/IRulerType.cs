@@ -1,0 +1,9 @@
+namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts.Interfaces
+{
+    public interface IRulerType
+    {
+        int GlyphGroupCount { get; }
+
+        void DrawRuler(object rulerHost); //RulerVisualHost
+    }
+}

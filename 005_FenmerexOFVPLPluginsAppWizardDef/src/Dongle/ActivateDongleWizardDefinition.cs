@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using Fenmerex.OFV.BL.Contracts.Plugins.App.Dongle;
+using Fenmerex.OFV.PL.Contracts.Plugins.App.WizardDefinitions;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
+using Fenmerex.OFV.Resources.Properties;
+using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
+using Fenmerex.OFV.WizardFramework.Plugins.PL;
+
+namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Dongle
+{
+    /// <summary>
+    /// Represents the wizard definition for the Dongle Activation wizard.
+    /// </summary>
+    /// <seealso cref="WizardDefinitionBase" />
+    /// <seealso cref="IActivateDongleWizardDefinition" />
+    public sealed class ActivateDongleWizardDefinition : WizardDefinitionBase, IActivateDongleWizardDefinition
+    {
+        /// <summary>
+        /// Initialises a new instance of the <see cref="ActivateDongleWizardDefinition"/> class.
+        /// </summary>
+        public ActivateDongleWizardDefinition()
+            : base(null)
+        {
+        }
+
+        /// <summary>
+        /// Called to initialise the pages for this wizard.
+        /// </summary>
+        /// <returns>Returns a <see cref="IList{T}"/> of <see cref="Lazy{T}"/> of <see cref="IPageViewModel"/> objects.</returns>
+        protected override IList<Lazy<IPageViewModel>> InitialisePages()
+        {
+            return MakeWizard()
+                .WithModelOfType<IActivateDongleModel>()
+                .AddPageOfType<PageDongleActivationViewModel>()
+                    .WithContextDetailsOf(Fleetviewer.YourSoftwareAndDongleMustBe, true)
+                .AddPageOfType<PageAutoAdvanceViewModel>()
+                    .WithDescription(Fleetviewer.CheckingActivationKey)
+                .EndsWithPageOfType<PageFinishedViewModel>()
+                    .WithFinishedPageViewContext
+                    (
+                        Fleetviewer.YourSoftwareHasSuccessfullyBeenActivated, 
+                        string.Empty, 
+                        string.Empty, 
+                        Fleetviewer.AnErrorHasOccurredWhenRunning,
+                        Fleetviewer.InvalidActivationKeyTheApplicationWill, 
+                        Fleetviewer.PleaseClickTheFinishButtonAnd
+                    );
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Fenmerex.OFV.BL.Contracts.Plugins.App.Help;
+using Fenmerex.OFV.Common.Libraries.App.XCut.Enums;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
+using Fenmerex.OFV.Resources;
+using Fenmerex.OFV.Resources.Properties;
+using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
+using Fenmerex.OFV.WizardFramework.Plugins.PL;
+
+namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Help
+{
+public sealed class ShowOfvManualsWizardDefinition : WizardDefinitionBase
+{
+public ShowOfvManualsWizardDefinition( WizardDefinitionBase previousDefinition ) : base( previousDefinition )
+{
+}
+
+protected override IList<Lazy<IPageViewModel>> InitialisePages()
+{
+return MakeWizard().
+WithInitialisedModelOfType<IShowManuals>().Set( "manual" ).ToValue( ShowManualTypes.OFV ).
+AddPageOfType<PageAutoAdvanceViewModel>().WithDescription(string.Empty).
+EndsWithFinishPageWithDescription( Fleetviewer.ClickFinishToEndTheWizard, true );
+}
+}
+}

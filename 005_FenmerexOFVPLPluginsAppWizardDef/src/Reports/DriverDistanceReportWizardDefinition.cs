@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using Fenmerex.OFV.BL.Contracts.Plugins.Ext.Reports;
+using Fenmerex.OFV.DA.Contracts.Plugins.App.DriverVehicle.DTOs;
+using Fenmerex.OFV.PL.Libraries.App.ViewContexts.MultiSelectItemPages;
+using Fenmerex.OFV.PL.Libraries.App.ViewContexts.SelectItemPages;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
+using Fenmerex.OFV.Resources.Properties;
+using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
+using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
+using Fenmerex.OFV.WizardFramework.Plugins.PL;
+using Fenmerex.OFV.WizardFramework.Plugins.PL.Attributes;
+using Res = Fenmerex.OFV.Resources.Properties.Fleetviewer;
+
+namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Reports
+{
+    /// <summary>
+    /// Represents the wizard definition for the DriverDistanceReport report.
+    /// </summary>
+    [WizardRoot("DriverDistanceReport", "ViewEitheraDetailedOrSummarisedDriver", WizardGroup.Reports, 1200)]
+    public sealed class DriverDistanceReportWizardDefinition : OptionWizardDefinition
+    {
+        /// <summary>
+        /// Initialises a new instance of the <see cref="DriverDistanceReportWizardDefinition"/> class.
+        /// </summary>
+        /// <param name="previousDefinition">The previous definition.</param>
+        public DriverDistanceReportWizardDefinition(WizardDefinitionBase previousDefinition)
+            : base(previousDefinition)
+        {
+            OptionsDescription = Res.PleaseSelectaDetailedOrSummarised;
+        }
+
+        /// <summary>
+        /// Gets the options for this wizard.
+        /// </summary>
+        /// <returns>Returns a <see cref="IList{T}"/> of <see cref="Tuple{T1,T2}"/> objects where T1 is the option and T2 is a <see cref="Lazy{T}"/> of <see cref="IWizardDefinition"/> object.</returns>
+        protected override IList<Tuple<string, Lazy<IWizardDefinition>>> GetOptions()
+        {
+            return BuildOptions(
+                MakeWizard().WithModelOfType<IDriverDistanceReportDetailed>().WithTitle(Res.DriverDistanceReportDetailed)
+                    .AddPageWithViewContextOfType<PageSelectItemSelectedViewModel<IDriverDTO>, DriverSelectDataGridPageViewContext>()
+                    .AddPageOfType<PageDateRangeViewModel>()
+                    .EndWithReportWizardEndPagesWithDescription(Res.DistanceReportPreviewDetailed),
+                MakeWizard().WithModelOfType<IDriverDistanceReportSummary>().WithTitle(Res.DriverDistanceReportSummary)
+                    .AddPageWithViewContextOfType<PageMultiSelectItemViewModel<IDriverDTO>, DriverMultiSelectViewContext>(Res.SelectTheDriversYouWish)
+                    .AddPageOfType<PageDateRangeViewModel>()
+                    .EndWithReportWizardEndPagesWithDescription(Res.DistanceReportPreviewSummary)
+            );
+        }
+    }
+}
