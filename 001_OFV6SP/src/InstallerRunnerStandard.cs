@@ -72,7 +72,7 @@ namespace OFV6_SP
             }
             _logger.Info(GetType().Name + "." + MethodBase.GetCurrentMethod().Name + " Processed App Files");
 
-            if (_installerHelper.OsHelper.GetComputerBitness() == ComputerHelper.Bitness.x86)
+            if (_installerHelper.OsHelper.GetComputerBitness() == OSHelper.ComputerBitness.Bit_32)
             {
                 ProcessAppFiles(_installerHelper.Files.Get32BitFilesExtractionLocation(), 1);
             }
