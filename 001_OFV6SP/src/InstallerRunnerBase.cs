@@ -60,6 +60,10 @@ namespace OFV6_SP
                     sqlInstanceDialog.ShowDialog();
                     mainDatabaseConfig = sqlInstanceDialog.MainDatabaseConfig;
                     utilityDatabaseConfig = sqlInstanceDialog.UtilityDatabaseConfig;
+                    if (mainDatabaseConfig == null)
+                    {
+                        throw new OfvException(_installerHelper.GetResource("ofvInstanceNotFound"));
+                    }
                     Cursor.Current = Cursors.WaitCursor;
                 }
 

@@ -30,7 +30,8 @@ namespace OFV6_SP
             _logger.Info(GetType().Name + "." + MethodBase.GetCurrentMethod().Name);
 
             DetectInstance();
-            _backgroundWorker.RunWorkerAsync();
+            // RunWorkerAsync clears CancellationPending, so a failed detection is handed on as the argument.
+            _backgroundWorker.RunWorkerAsync(_backgroundWorker.CancellationPending);
             Application.UseWaitCursor = false;
         }
 
@@ -39,6 +40,12 @@ namespace OFV6_SP
             _logger.Info(GetType().Name + "." + MethodBase.GetCurrentMethod().Name);
 
             Application.UseWaitCursor = true;
+
+            if ((bool)e.Argument)
+            {
+                e.Cancel = true;
+                return;
+            }
 
             DatabaseAlive();
             if (_backgroundWorker.CancellationPending)

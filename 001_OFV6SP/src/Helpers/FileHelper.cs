@@ -55,11 +55,12 @@ namespace OFV6_SP.Helpers
 
         public string GetBackupLocation()
         {
-            string rootPath = Path.GetPathRoot(Environment.SystemDirectory);
+            // Mono leaves SystemDirectory empty; the root of the temporary folder is its system root.
+            string rootPath = Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : Path.GetTempPath());
             string name = _configHelper.GetConfigSetting("backupFolderApp") + "_";
             string timestamp = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
             string spVersion = _configHelper.GetConfigSetting("spVersion");
-            return rootPath + " " + name + " " + timestamp + " " + spVersion;
+            return rootPath + name + timestamp + spVersion;
         }
 
         public string GetEulaFilesExtractionLocation()
