@@ -106,5 +106,43 @@ namespace OFV.Tests.Installer
             Assert.Contains("Error: Invalid Version Number: 4.9", result.Item2);
             Assert.Equal("old app", File.ReadAllText(Path.Combine(_installed, "Fenmerex.OFV.Host.Application.exe")));
         }
+
+        [Fact]
+        public void ChosenLanguageGivesTheTextsCulture()
+        {
+            Registry.SetValue(UninstallKey, "ChosenLanguage", "1031");
+            var helper = new InstallerManager(Logger).Helper;
+            Assert.Equal("de-DE", helper.CultureInfo.Name);
+            Assert.Equal("Next", helper.GetResource("ofvNext"));
+
+            Registry.SetValue(UninstallKey, "ChosenLanguage", "1040");
+            Assert.Equal("en-GB", new InstallerManager(Logger).Helper.CultureInfo.Name);
+        }
+    
+        [Fact]
+        public void RunningProductsAreListedClosedAndLaunched()
+        {
+            string running = Path.Combine(_root, "DRADAVIKAutoDownloadTool");
+            File.Copy("/bin/sleep", running);
+            var tool = Process.Start(running, "60");
+            string launcher = Path.Combine(_installed, "DRADAVIKAutoDownloadTool.exe");
+            File.WriteAllText(launcher, "#!/bin/sh\necho launched > \"$(dirname \"$0\")/launched\"\n");
+            Process.Start("chmod", "+x " + launcher).WaitForExit();
+            var processes = new InstallerManager(Logger).Helper.Processes;
+
+            Assert.True(processes.DradavikProductsRunning());
+            Assert.Equal(new[] { "DRADAVIK Auto Downloader" }, processes.DradavikProductsRunningList());
+            processes.DradavikProductsClose();
+            Assert.True(tool.WaitForExit(5000));
+            Assert.False(processes.DradavikProductsRunning());
+
+            processes.LaunchAutoDownloader();
+            var watch = Stopwatch.StartNew();
+            while (!File.Exists(Path.Combine(_installed, "launched")) && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(File.Exists(Path.Combine(_installed, "launched")));
+        }
     }
 }
