@@ -13,7 +13,14 @@ namespace OFV6_SP.Helpers
             matched = CheckRegistryForDbInstance();
             if (!matched)
             {
-                matched = CheckSqlDataSources();
+                try
+                {
+                    matched = CheckSqlDataSources();
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no data-source enumerator: the user is asked for the server.
+                }
             }
 
             return matched;
