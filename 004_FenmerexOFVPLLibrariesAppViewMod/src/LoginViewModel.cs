@@ -15,6 +15,7 @@ using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc;
 using Fenmerex.OFV.Services.Libraries.PWCode;
 using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.Services.Plugins.Utils.Misc;
+using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 
 namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
 {

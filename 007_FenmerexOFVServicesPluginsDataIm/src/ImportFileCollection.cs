@@ -146,7 +146,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
 
         /// <summary>
         /// Skipped when deletion is off or the run was cancelled. Only selected files are
-        /// considered, and FailedDeletion is reset here rather than at the start of the upload.
+        /// considered; FailedDeletion is reset at the start of the upload.
         /// </summary>
         protected void DeleteFiles()
         {
@@ -155,7 +155,6 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
                 return;
             }
 
-            FailedDeletion = new List<IDigitalFile>();
             ForEach(DeleteFile, true);
 
             var currentPathIsTool = CurrentPathIsDradavikTool(FolderPath);
@@ -192,7 +191,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
         /// </summary>
         private bool CurrentPathIsDradavikTool(string folderPath)
         {
-            string fileLocation = Assembly.GetEntryAssembly().Location;
+            string fileLocation = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location;
 
             string fileDrive = fileLocation.Substring(0, 1);
             string path = folderPath.Substring(0,1);
@@ -376,6 +375,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
         {
             FailedUpload = new List<IDigitalFile>();
             FailedSignature = new List<IDigitalFile>();
+            FailedDeletion = new List<IDigitalFile>();
             SuccessCount = 0;
 
             var currentFile = 0;

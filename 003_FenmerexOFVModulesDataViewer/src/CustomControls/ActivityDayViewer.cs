@@ -1,4 +1,3 @@
-using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.Attached;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
 using Fenmerex.OFV.Modules.DataViewer.Enums;
 using Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer;
@@ -202,11 +201,11 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
 
             if (!IsZoomed)
             {
-                rulerGlyphStackPanel.Children.Add(new DayRulerGlyphs(Date, isZoomed: IsZoomed, isOverlay: false).GlyphSet);
+                rulerGlyphStackPanel.Children.Add(new DayRulerGlyphs(Date, isZoomed: IsZoomed, isSpeedDayRuler: false).GlyphSet);
             }
             else if (_isSevenDayZoomOut)
             {
-                rulerGlyphStackPanel.Children.Add(new DayRulerGlyphs(Date, isZoomed: IsZoomed, isOverlay: false).GlyphSet);
+                rulerGlyphStackPanel.Children.Add(new DayRulerGlyphs(Date, isZoomed: IsZoomed, isSpeedDayRuler: false).GlyphSet);
             }
             else //IsZoomed
             {
@@ -218,8 +217,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
                 DebugTrace.WriteLine("[" + this.Name + ".OnApplyTemplate()] - time24HrZoomWidth(" + DaConst.TimeRuler24HourWidth + ")/zoomStartDivisor(" + zoomStartDivisor + ")");
                 DebugTrace.WriteLine("[" + this.Name + ".OnApplyTemplate()] - leftRulerMargin=" + leftRulerMargin);
                 var gs = new DayRulerGlyphs[2];
-                gs[0] = new DayRulerGlyphs(date: Date, isZoomed: IsZoomed, isOverlay: false, isExtraCell: this.IsZoomed); //one cell per day
-                gs[1] = new DayRulerGlyphs(date: Date, isZoomed: IsZoomed, isOverlay: false); //one cell per day
+                gs[0] = new DayRulerGlyphs(startDate: Date, isZoomed: IsZoomed, isSpeedDayRuler: false, doNotRenderLastZero: this.IsZoomed); //one cell per day
+                gs[1] = new DayRulerGlyphs(startDate: Date, isZoomed: IsZoomed, isSpeedDayRuler: false); //one cell per day
                 var zoomPane = new StackPanel()
                                    {
                                        Orientation = Orientation.Horizontal,
@@ -437,7 +436,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
             {
                 case "ZoomOut":
                     {
-                        _activityDayViewerCollection.UnZoomChart(sevenDayZoomOut: true, adv: this);
+                        _activityDayViewerCollection.UnZoomChart(AllCharts: true, adv: this);
                         break;
                     }
 

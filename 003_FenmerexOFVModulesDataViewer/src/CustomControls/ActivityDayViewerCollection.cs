@@ -23,14 +23,10 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Input;
 using Microsoft.Practices.Unity;
-using Fenmerex.OFV.Common.Libraries.App.XCut.Base.ViewModelBase;
 using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.Resources.Properties;
-using Fenmerex.OFV.DA.Libraries.App.ORM;
-using Fenmerex.OFV.DA.Libraries.App.ORM.Common;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums;
 using Enums = Fenmerex.OFV.Modules.DataViewer.Enums;
-using Fenmerex.OFV.Modules.DataViewer.Model.Views;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ActivityTypes;
 using Fenmerex.OFV.Modules.DataViewer.Utils;
 using System.ComponentModel;
@@ -207,7 +203,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
             // onto the viewers that Initialise adds to AdvCol.
             Initialise();
 
-            if (DaColCrews == null)
+            if (CollectionHasData && DaColCrews == null)
             {
                 InitCrewData();
             }
@@ -455,8 +451,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
                 // An unknown driver takes precedence over an unknown vehicle, and a block is
                 // marked as having all data only when neither applies.
                 var activityDataQualityType = (Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData)
-                        (cardActivity.UnknownDriver() ? Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData.UnKnownDriver
-                       : cardActivity.UnknownVehicle() ? Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData.UnKnownVehicle
+                        (cardActivity.UnknownDriver() ? Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData.UnknownDriver
+                       : cardActivity.UnknownVehicle() ? Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData.UnknownVehicle
                        : Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums.UnknownData.AllDataPresent);
 
                 switch (cardActivity.ActivityTypeID)
@@ -677,7 +673,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
             DayActivitiesCollection daCol = currentDayViewer.VisibleCardSlot == Enums.CardSlots.Driver ? DaColDrivers : DaColCrews;
 
             // Clicks are ignored unless the host's last view mode is the seven-day view.
-            if (SevenDayActivityViewerHost.LastViewMode != ViewModes.SevenDayView)
+            if (SevenDayActivityViewerHost.LastViewMode != ViewModes.Default)
             {
                 return;
             }

@@ -10,7 +10,7 @@ using Microsoft.Practices.Unity;
 
 using Fenmerex.OFV.Modules.DataViewer.CustomControls.Interfaces;
 using Fenmerex.OFV.Modules.DataViewer.Enums;
-using Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer.ViewerActivity;
+using static Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer.ViewerActivity;
 using Fenmerex.OFV.Modules.DataViewer.Printing.Interfaces;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums;

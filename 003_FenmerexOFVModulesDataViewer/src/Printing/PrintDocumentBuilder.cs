@@ -32,7 +32,6 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
         public virtual FixedDocument BuildDocument()
         {
             var fDocument = new FixedDocument();
-            fDocument.Pages.Add(new PageContent { Width = double.NaN });
 
             IList<FixedPage> fPages = new List<FixedPage>();
             IList<StackPanel> stackPanels = new List<StackPanel>();
@@ -225,7 +224,6 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
         public virtual FixedDocument BuildLandscapeDocument(Size imageArea)
         {
             var fDocument = new FixedDocument();
-            fDocument.Pages.Add(new PageContent { Width = double.NaN });
 
             IList<FixedPage> fPages = new List<FixedPage>();
             IList<StackPanel> stackPanels = new List<StackPanel>();
@@ -441,7 +439,6 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
         public override FixedDocument BuildDocument()
         {
             var fDocument = new FixedDocument();
-            fDocument.Pages.Add(new PageContent {Width = double.NaN});
 
             IList<FixedPage> fPages = new List<FixedPage>();
             IList<StackPanel> stackPanels = new List<StackPanel>();

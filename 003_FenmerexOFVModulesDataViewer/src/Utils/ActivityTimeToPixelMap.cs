@@ -143,6 +143,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.Utils
                 driveInf.DriveInfringement = true;
 
                 int i = ca.IndexOf(driveInf);
+                // blocks are numbered by activity, and not every activity has one
+                var block = al.First(b => b.IndexOfActivity == i && !b.IsOverlap && !b.IsFourAndAHalfHour).Block;
 
                 double pos = 0;
                 DateTime endtime = infringement.StartTime.AddMinutes(infringement.Duration);
@@ -158,7 +160,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Utils
 
                 if (driveInf.StartTime == infringement.StartTime)
                 {
-                    startVisualMin = al[i].Block.X;
+                    startVisualMin = block.X;
                 }
                 else
                 {
@@ -166,14 +168,14 @@ namespace Fenmerex.OFV.Modules.DataViewer.Utils
                     double infringeDuration = newTime.Subtract(infringement.StartTime).TotalMinutes;
                     double driveDuration = new TimeSpan(driveInf.EndTime.Ticks - driveInf.StartTime.Ticks).TotalMinutes;
                     double percentage = infringeDuration / driveDuration;
-                    startVisualMin = (al[i].Block.X + al[i].Block.Width) - (al[i].Block.Width * percentage);
+                    startVisualMin = (block.X + block.Width) - (block.Width * percentage);
                     startVisualMin = Math.Round(startVisualMin, 0, MidpointRounding.ToEven);
-                    pos = startVisualMin - al[i].Block.X;
+                    pos = startVisualMin - block.X;
                 }
 
                 if (driveInf.EndTime == endtime)
                 {
-                    visualDuration = al[i].Block.Width - pos;
+                    visualDuration = block.Width - pos;
                 }
                 else
                 {

@@ -29,24 +29,34 @@ namespace Fenmerex.OFV.Modules.DataViewer.Utils
         }
 
         /// <summary>
-        /// Saves the file.
+        /// Asks where to save (null when cancelled); the save dialog unless replaced.
         /// </summary>
-        /// <param name="fileType">Type of the file.</param>
-        /// <param name="str">The string.</param>
-        private static void SaveFile(FileFilter fileType, string str)
+        public static Func<FileFilter, string> ChooseFileName = ShowSaveDialog;
+
+        private static string ShowSaveDialog(FileFilter fileType)
         {
             Microsoft.Win32.SaveFileDialog saveDialog = new Microsoft.Win32.SaveFileDialog();
 
             saveDialog.Filter = (fileType == FileFilter.Csv) ? "CSV File | *.csv" : "XML File | *.xml";
             saveDialog.Title = Fenmerex.OFV.Resources.Properties.Fleetviewer.ofvSave;
 
-            bool? result = saveDialog.ShowDialog();
+            return saveDialog.ShowDialog() == true ? saveDialog.FileName : null;
+        }
 
-            if (result == true)
+        /// <summary>
+        /// Saves the file.
+        /// </summary>
+        /// <param name="fileType">Type of the file.</param>
+        /// <param name="str">The string.</param>
+        private static void SaveFile(FileFilter fileType, string str)
+        {
+            string fileName = ChooseFileName(fileType);
+
+            if (fileName != null)
             {
-                if ((saveDialog.FileName != ""))
+                if ((fileName != ""))
                 {
-                    var f = new StreamWriter(saveDialog.FileName, false);
+                    var f = new StreamWriter(fileName, false);
                     f.Write(str);
                     f.Close();
                 }

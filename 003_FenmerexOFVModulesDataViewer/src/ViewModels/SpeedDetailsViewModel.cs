@@ -5,7 +5,6 @@ using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
 using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
 using Fenmerex.OFV.Modules.DataViewer.Interfaces;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.TreeView;
-using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.TreeView.Interfaces;
 using Fenmerex.OFV.Resources;
 
 namespace Fenmerex.OFV.Modules.DataViewer.ViewModels

@@ -5,8 +5,6 @@ namespace Fenmerex.OFV.Modules.DataViewer.Views
     using System.Windows.Controls;
     using System.ComponentModel.Composition;
     using System.Windows.Media;
-    using Fenmerex.OFV.Modules.DataViewer.Models.BL;
-    using Fenmerex.OFV.Resources.Helpers;
     using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
     using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
     using Fenmerex.OFV.Modules.DataViewer.Utils;
@@ -21,7 +19,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Views
     using Enums = Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums;
     using DataModels = Libraries.ActivityViewer.DataModels;
     using Fenmerex.OFV.Modules.DataViewer.VisualHelpers;
-    using Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer.ViewerActivity;
+    using static Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer.ViewerActivity;
     using Libraries.ActivityViewer;
     using CustomControls;
     using Printing.DocumentTypes;
@@ -179,8 +177,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.Views
                 DebugTrace.WriteLine("HeaderBorder Margin.Left=" + newMargin.Left + 
                     " - Last ViewMode=" + this.activityViewerHost.LastViewMode + 
                     " - CurrentViewMode=" + this.activityViewerHost.ViewMode, false, 9999);
-                newMargin.Left += (this.activityViewerHost.LastViewMode == Enums.ActivityViewerMode.None 
-                    && this.activityViewerHost.ViewMode != Enums.ActivityViewerMode.None ? 14 : -14);
+                newMargin.Left += (this.activityViewerHost.LastViewMode == Enums.ViewModes.Default 
+                    && this.activityViewerHost.ViewMode != Enums.ViewModes.Default ? 14 : -14);
                 this.HeaderBorder.Margin = newMargin;
                 DebugTrace.WriteLine("HeaderBorder Margin.Left set to=" + this.HeaderBorder.Margin.Left, false, 9999);
             }

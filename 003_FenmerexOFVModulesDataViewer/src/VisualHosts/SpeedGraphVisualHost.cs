@@ -253,6 +253,12 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
                     iRec++;
                 }
 
+                // The day graph draws a batch when the next one starts, so the last batch is drawn here.
+                if (SpeedDataRangeVal == SpeedDataRange.Day && fiveMinCount == 5)
+                {
+                    GetBatchSpeedPoints(ref xRecordStart, iRec, ref speedPointValues, ref speedPoints);
+                }
+
                 return speedPoints;
             }
 

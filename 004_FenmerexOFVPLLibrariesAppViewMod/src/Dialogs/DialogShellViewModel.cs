@@ -123,9 +123,9 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
         /// Execute Result method.
         /// </summary>
         /// <param name="context">The action execution context.</param>
-        public void Execute( ActionExecutionContext context )
+        public void Execute( CoroutineExecutionContext context )
         {
-            _innerContent.Init( context );
+            _innerContent.Init( new ActionExecutionContext { View = context == null ? null : context.View as System.Windows.DependencyObject } );
 
             var windows = IoC.Get<IWindowManager>();
             windows.ShowDialog(this, null);
@@ -153,6 +153,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
         /// </summary>
         public void Populate()
         {
+            _innerContent.Populate();
         }
 
         /// <summary>
@@ -160,6 +161,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
         /// </summary>
         public void UpdateModel()
         {
+            _innerContent.UpdateModel();
         }
 
         /// <summary>
@@ -168,7 +170,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
         /// <returns>True if valid else False.</returns>
         public bool Validate()
         {
-            return true;
+            return _innerContent.Validate();
         }
 
         /// <summary>

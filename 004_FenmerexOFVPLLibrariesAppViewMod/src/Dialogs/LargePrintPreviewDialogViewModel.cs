@@ -14,7 +14,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
     /// <summary>
     /// Class <see cref="LargePrintPreviewDialogViewModel" />.
     /// </summary>
-    public sealed class LargePrintPreviewDialogViewModel : Screen, IResult
+    public sealed class LargePrintPreviewDialogViewModel : Caliburn.Micro.Screen, IResult
     {
         #region Constants and Fields
 
@@ -101,7 +101,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
         /// Executes the result using the specified context.
         /// </summary>
         /// <param name="context">The context.</param>
-        public void Execute(ActionExecutionContext context)
+        public void Execute(CoroutineExecutionContext context)
         {
             var windowManager = IoC.Get<IWindowManager>();
             windowManager.ShowDialog(this);

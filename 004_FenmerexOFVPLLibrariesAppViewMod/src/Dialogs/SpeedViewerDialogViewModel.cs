@@ -36,7 +36,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs
             Completed( this, new ResultCompletionEventArgs() );
         }
 
-        public void Execute( ActionExecutionContext context )
+        public void Execute( CoroutineExecutionContext context )
         {
             var windows = IoC.Get<IWindowManager>();
             windows.ShowDialog(this, null);

@@ -65,6 +65,13 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
                 return true;
             return base.Validate();
         }
+
+        public override void UpdateModel()
+        {
+            // The skip keeps the password the user already changed.
+            if (!_advancing)
+                base.UpdateModel();
+        }
         
         void CheckForDefaultPassword()
         {

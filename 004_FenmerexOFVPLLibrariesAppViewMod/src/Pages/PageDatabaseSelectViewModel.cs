@@ -43,7 +43,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
         protected override void OnActivate()
         {
             if (_model == null || _model.Servers == null) return;
-            if (!string.IsNullOrEmpty(AppConfiguration.Settings.ServerLocation))
+            if (!string.IsNullOrEmpty(AppConfiguration.Settings.ServerLocation) && !ServerList.Contains(AppConfiguration.Settings.ServerLocation))
             {
                 
                 ServerList.Insert(0,AppConfiguration.Settings.ServerLocation);

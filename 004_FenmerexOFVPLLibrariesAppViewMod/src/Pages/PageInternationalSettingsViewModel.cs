@@ -55,8 +55,8 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
 
         public override void UpdateModel()
         {
-            _model.SetSelectedLocation(SelectedLocation);      
             SelectedLocation = _model.Locations[SelectedLocationIndex];
+            _model.SetSelectedLocation(SelectedLocation);
             _model.SaveLangCultureNameToConfigFile(SelectedLocation);
             UpdateUIValues();
             EA.Publish(new CultureChangedMessage());         

@@ -18,7 +18,7 @@ public ShowDradavikToolManualsWizardDefinition( WizardDefinitionBase previousDef
 protected override IList<Lazy<IPageViewModel>> InitialisePages()
 {
 return MakeWizard().
-WithInitialisedModelOfType<IShowManuals>().Set( "manual" ).ToValue( "DRADAVIK_Tool_Manual.pdf" ).
+WithInitialisedModelOfType<IShowManuals>().Set( "manual" ).ToValue( Common.Libraries.App.XCut.Enums.ShowManualTypes.DradavikTool ).
 AddPageOfType<PageAutoAdvanceViewModel>().WithDescription(string.Empty).
 EndsWithFinishPageWithDescription( Fleetviewer.ClickFinishToEndTheWizard, true );
 }

@@ -20,7 +20,7 @@ namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Maintenance
     {
         public DeleteTwentyFiveMonthsDataWizardDefinition(WizardDefinitionBase previousDefinition) : base(previousDefinition)
         {
-            if (Thread.CurrentPrincipal.IsInRole(UserType.User.ToString()) || Thread.CurrentPrincipal.IsInRole(UserType.StandardAdmin.ToString()))
+            if (Thread.CurrentPrincipal.IsInRole(UserType.Admin.ToString()) || Thread.CurrentPrincipal.IsInRole(UserType.SuperAdmin.ToString()))
             {
                 //warn the user first!
                 var warning = IoC.Get<IUserNeedsToConfirmWizardStartMessage>("message", Fleetviewer.YouAreAboutToDeleteAllData);

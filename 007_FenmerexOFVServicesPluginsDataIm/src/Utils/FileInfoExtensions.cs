@@ -39,7 +39,16 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport.Utils
             }
 
             var currentPrincipal = new WindowsPrincipal(currentIdentity);
-            var security = File.GetAccessControl(file.FullName);
+            FileSecurity security;
+            try
+            {
+                security = File.GetAccessControl(file.FullName);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+                // No access rules on this platform (Mono): the file system itself refuses what is not allowed.
+                return true;
+            }
             var authorisationRuleCollection = security.GetAccessRules(true, true, typeof (NTAccount));
 
             return authorisationRuleCollection.Cast<FileSystemAccessRule>()

@@ -32,9 +32,17 @@ namespace Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer
     private List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
 
     public SpeedViewerXmlExportProvider(ISpeedViewerHost speedViewerHost, IEnumerable<ISpeedRecord> speedRecords)
+      : this(speedViewerHost.GraphRange, speedViewerHost.VRN, speedViewerHost.VIN, speedViewerHost.VehicleNationResKey, speedRecords)
     {
-      _xmlExportOpen = "<" + MakeValueXmlFriendly(Fleetviewer.ofvDetailedSpeed + "_" + speedViewerHost.GraphRange) + ">";
-      _xmlExportClose = "</" + MakeValueXmlFriendly(Fleetviewer.ofvDetailedSpeed + "_" + speedViewerHost.GraphRange) + ">";
+    }
+
+    /// <summary>
+    /// Exports the viewer's vehicle (registration, VIN, nation resource key) and speed records of a graph range.
+    /// </summary>
+    public SpeedViewerXmlExportProvider(string graphRange, string vrn, string vin, string vehicleNationResKey, IEnumerable<ISpeedRecord> speedRecords)
+    {
+      _xmlExportOpen = "<" + MakeValueXmlFriendly(Fleetviewer.ofvDetailedSpeed + "_" + graphRange) + ">";
+      _xmlExportClose = "</" + MakeValueXmlFriendly(Fleetviewer.ofvDetailedSpeed + "_" + graphRange) + ">";
       _vehicleInfoOpen = "<" + MakeValueXmlFriendly(Fleetviewer.VehicleInformation) + ">";
       _vehicleInfoClose = "</" + MakeValueXmlFriendly(Fleetviewer.VehicleInformation) + ">";
       _vrnOpen = "<" + MakeValueXmlFriendly(Fleetviewer.ofvVehicleRegistration) + ">";
@@ -55,11 +63,11 @@ namespace Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer
       // open new class
       AddRow();
       this[_vehicleInfoOpen] = string.Empty;
-      this[_vrnOpen] = speedViewerHost.VRN;
+      this[_vrnOpen] = vrn;
       this[_vrnClose] = string.Empty;
-      this[_vuNationOpen] = Resources.Utils.Translate(speedViewerHost.VehicleNationResKey);
+      this[_vuNationOpen] = Resources.Utils.Translate(vehicleNationResKey);
       this[_vuNationClose] = string.Empty;
-      this[_vinOpen] = speedViewerHost.VIN;
+      this[_vinOpen] = vin;
       this[_vinClose] = string.Empty;
       this[_vuSerialNoOpen] = string.Empty;
       this[_vuSerialNoClose] = string.Empty; ;

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer;
 using Fenmerex.OFV.Modules.DataViewer.Printing.CustomControls;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Interfaces;
-using Fenmerex.OFV.Modules.DataViewer.Printing.ValueConverters;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.RulerHelpers;
 using Fenmerex.OFV.Modules.DataViewer.VisualHosts;
 using Fenmerex.OFV.Modules.DataViewer.VisualHosts.RulerTypes;

@@ -1,8 +1,6 @@
 using System;
 using Fenmerex.OFV.Resources.Properties;
 
-using Fenmerex.OFV.Modules.DataViewer.BL.PageModels.CardDetails;
-using Fenmerex.OFV.Modules.DataViewer.DA.Ext.BL.Helpers;
 using Fenmerex.OFV.Modules.DataViewer.Utils;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers;
 

@@ -1,5 +1,4 @@
 using System.Windows.Media;
-using xtension.wpf;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums;
 
 namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ActivityTypes

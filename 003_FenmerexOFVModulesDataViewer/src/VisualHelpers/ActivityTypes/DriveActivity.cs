@@ -1,6 +1,5 @@
 using System.Windows.Media;
 using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.Enums;
-using xtension.wpf;
 
 namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ActivityTypes
 {

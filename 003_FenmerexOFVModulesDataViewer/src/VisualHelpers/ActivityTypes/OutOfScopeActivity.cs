@@ -18,7 +18,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ActivityTypes
         public OutOfScopeActivity()
         {
             // set the height
-            this.BlockHeight = ActivityBlockHeight.Large;
+            this.BlockHeight = ActivityBlockHeight.Drive;
 
             // get its brush
             this.Fill = this.FindAppResource<SolidColorBrush>("OutOfScopeCyan");

@@ -63,7 +63,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
             IRulerType rulerType = (IRulerType)Activator.CreateInstance(typeof(T));
 
             // Assign Speed and Time Ruler
-            SpeedRuler = new RulerVisualHost<SpeedValueRuler>
+            SpeedRuler = new RulerVisualHost<SpeedValueRuler>(false)
             {
                 Width = 11,
                 Height = 200,
@@ -75,7 +75,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
             // A Double.NaN width lets the time ruler take its width from layout. The speed ruler
             // keeps a fixed 11 by 200 size, which fits the 11-unit longest tick and the y range up
             // to 199 that SpeedValueRuler draws.
-            TimeRuler = new RulerVisualHost<T>
+            TimeRuler = new RulerVisualHost<T>(false)
             {
                 Width = Double.NaN,
                 Height = 25,
@@ -124,10 +124,10 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
 
         #region Ruler Glyph String Methods
         /// <summary>
-        /// Builds five label pairs and a closing label: an "hh:mm " label, then a ":10 :20 :30 :40
-        /// :50 " group, then the next minute's pair. For a start of 14:07 this yields 02:07, its
-        /// group, 02:08 and so on up to 02:11 and its group, then 02:12 in slot 10; "hh" gives a
-        /// 12-hour clock. Only the closing label is returned.
+        /// Builds five label pairs and a closing label: an "HH:mm " label, then a ":10 :20 :30 :40
+        /// :50 " group, then the next minute's pair. For a start of 14:07 this yields 14:07, its
+        /// group, 14:08 and so on up to 14:11 and its group, then 14:12 in slot 10. Only the
+        /// closing label is returned.
         /// </summary>
         private string GetFiveMinRulerGlyphString(DateTime StartTime)
         {
@@ -148,9 +148,9 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
                 if (i > 60)
                     showTimeFrom = showTimeFrom.AddHours(1);
 
-                workingGlyphString = showTimeFrom.ToString("hh:mm") + spaceChar;
+                workingGlyphString = showTimeFrom.ToString("HH:mm") + spaceChar;
 
-                // The index list has one ",N;" entry per character, so "hh:mm " gets six entries.
+                // The index list has one ",N;" entry per character, so "HH:mm " gets six entries.
                 // The trailing semicolon is cut off before use.
                 glyphIndices = ",55;,55;,25;,55;,55;,47;";
 
@@ -185,7 +185,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
             if (i > 60)
                 showTimeFrom = showTimeFrom.AddHours(1);
 
-            workingGlyphString = showTimeFrom.ToString("hh:mm") + spaceChar;
+            workingGlyphString = showTimeFrom.ToString("HH:mm") + spaceChar;
 
             glyphIndices = ",55;,55;,25;,55;,55;,47;";
             timeRulerGlyphsCollection[k] = speedViewer.GetNewGlyphs(k - 1, true, workingGlyphString, glyphIndices.Substring(0, glyphIndices.Length - 1), true);

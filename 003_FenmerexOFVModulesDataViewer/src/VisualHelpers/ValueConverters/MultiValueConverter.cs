@@ -52,7 +52,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ValueConverters
                     {
                         continue;
                     }
-                    result += n > 0 && n < values.GetUpperBound(0) ? seperator + value : value;
+                    result += n > 0 ? seperator + value : value;
                 }
 
                 n++;

@@ -1,0 +1,10 @@
+namespace Fenmerex.OFV.Modules.DataViewer.Printing.DocumentTypes
+{
+    public class SingleDayActivity : ActivityDocumentType
+    {
+        public SingleDayActivity()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fenmerex.OFV.Common.Libraries.App.Messages.BL
+{
+    public sealed class SmartCardNoDataMessage
+    {
+
+    }
+}

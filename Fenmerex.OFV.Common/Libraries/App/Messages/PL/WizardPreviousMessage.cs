@@ -1,0 +1,7 @@
+namespace Fenmerex.OFV.Common.Libraries.App.Messages.PL
+{
+    public sealed class WizardPreviousMessage
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fenmerex.OFV.Common.Libraries.App.Messages.UI
+{
+    public sealed class ClosingActivityViewMessage
+    {
+
+    }
+}

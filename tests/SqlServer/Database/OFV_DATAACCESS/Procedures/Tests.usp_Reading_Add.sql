@@ -1,0 +1,2 @@
+-- Adds one reading of @vehicleID.
+INSERT INTO tblReading (VehicleID, ReadingTime, Speed) VALUES (@vehicleID, @readingTime, @speed);

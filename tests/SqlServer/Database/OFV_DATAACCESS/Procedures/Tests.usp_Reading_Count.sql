@@ -1,0 +1,2 @@
+-- How many readings @vehicleID has.
+SELECT COUNT(*) FROM tblReading WHERE VehicleID = @vehicleID;
