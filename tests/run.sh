@@ -4,10 +4,11 @@ set -o pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build OFV.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
+mkdir -p out
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a -s "-screen 0 1024x768x24" mono "$runner" tests/bin/Debug/OFV.Tests.dll -noshadow -parallel none "$@" | tee /tmp/ofv-tests.log
+xvfb-run -a -s "-screen 0 1024x768x24" mono "$runner" tests/bin/Debug/OFV.Tests.dll -noshadow -parallel none "$@" | tee out/tests.log
 rc=${PIPESTATUS[0]}
-line=$(grep -E "Total: [0-9]+" /tmp/ofv-tests.log | tail -n 1)
+line=$(grep -aE "Total: [0-9]+" out/tests.log | tail -n 1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
 errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
