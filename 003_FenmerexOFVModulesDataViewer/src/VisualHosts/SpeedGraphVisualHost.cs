@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
 using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
 using Fenmerex.OFV.Modules.DataViewer.CustomControls;
@@ -27,7 +28,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
         protected VisualCollection Children;
         protected IList<Point> VisualSpeedPoints;
         private ISpeedRecord _preceedingMinute;
-        private SpeedViewerDataProvider _speedViewerDataProvider = new SpeedViewerDataProvider();
+        private ISpeedViewerDataProvider _speedViewerDataProvider = IoC.Get<ISpeedViewerDataProvider>();
         private readonly double speedPointVisualWidth = 1.0d;
 
         public SpeedGraphVisualHost(SpeedViewer speedViewer, ref bool hasNoData)
@@ -85,7 +86,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
             {
                 IList<Point> speedPoints = new List<Point>();
 
-                var provider = new SpeedViewerDataProvider();
+                var provider = IoC.Get<ISpeedViewerDataProvider>();
 
                 DateTime endDate = viewerHost.StartDate.AddDays(1);
 
@@ -265,7 +266,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
             return new List<Point>();
         }
 
-        private IEnumerable<ISpeedRecord> AdjustSpeedRecords(SpeedViewerDataProvider provider, DateTime endDate)
+        private IEnumerable<ISpeedRecord> AdjustSpeedRecords(ISpeedViewerDataProvider provider, DateTime endDate)
         {
             var specialSpeedRecords = new List<ISpeedRecord>();
 
