@@ -31,9 +31,9 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
             container.RegisterType(typeof(IPageViewContext<>), typeof(PageViewContext<>));
             container.RegisterType(typeof(IOptionPageViewContext<>), typeof(OptionPageViewContext<>));
             container.RegisterType<IEmbeddedPageViewContext, EmbeddedPageViewContext>();
-            container.RegisterType<ILicenceInfoViewContext, EmbeddedPageViewContext>();
-            container.RegisterType<IToolsAndSettingsViewContext, EmbeddedPageViewContext>();
-            container.RegisterType<IRestoreServerDatabaseViewContext, EmbeddedPageViewContext>();
+            container.RegisterType<ILicenceInfoViewContext, LicenceInfoViewContext>();
+            container.RegisterType<IToolsAndSettingsViewContext, ToolsAndSettingsViewContext>();
+            container.RegisterType<IRestoreServerDatabaseViewContext, RestoreServerDatabaseViewContext>();
             container.RegisterType<IFileBrowserPageViewContext, FileBrowserPageViewContext>();
             container.RegisterType<IInitialValueOptionPageViewContext, OptionPageViewContext>();
             container.RegisterType<IFinishedPageViewContext, FinishedPageViewContext>();

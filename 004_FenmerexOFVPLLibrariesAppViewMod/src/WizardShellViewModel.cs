@@ -69,7 +69,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
 
         public bool CanPrevious
         {
-            get { return ActiveItem != null && ActiveItem.CanPrevious; }
+            get { return ActiveItem != null && ActiveItem.CanPrevious && _definition.HasPrevious; }
         }
 
         public bool CanCancel

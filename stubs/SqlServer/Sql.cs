@@ -18,6 +18,14 @@ static class Sql
             var use = Regex.Match(stmt, @"^USE\s+\[?([^\]\s]+)\]?$", I);
             if (use.Success) { s.Use(use.Groups[1].Value, t); continue; }
             if (Regex.IsMatch(stmt, @"^SET\s+\w+(\s*,\s*\w+)*\s+(ON|OFF)$", I)) continue; // session options (NOCOUNT, ANSI_NULLS...)
+            var disk = Regex.Match(stmt, @"^(BACKUP|RESTORE)\s+DATABASE\s+(\[[^\]]+\]|@?\w+)\s+(?:TO|FROM)\s+DISK\s*=\s*('(?:[^']|'')*'|@\w+)(\s+WITH\s+[\w\s,=]+)?$", I);
+            if (disk.Success)
+            {
+                string Value(string v) => v.StartsWith('@') ? Convert.ToString(p.GetValueOrDefault(v)) : v.StartsWith('\'') ? v[1..^1].Replace("''", "'") : v.Trim('[', ']');
+                Databases.Copy(Value(disk.Groups[2].Value), Value(disk.Groups[3].Value), disk.Groups[1].Value.Equals("BACKUP", StringComparison.OrdinalIgnoreCase));
+                t.Done(done, Tokens.More, 0);
+                continue;
+            }
             using var cmd = s.Connection.CreateCommand();
             cmd.CommandText = stmt;
             foreach (Match m in Regex.Matches(stmt, @"(?<!@)@\w+"))
@@ -153,6 +161,21 @@ static class Databases
         lock (ready)
             if (folder != null && ready.Add(name)) Apply(c, folder);
         return c;
+    }
+
+    /// <summary>BACKUP DATABASE .. TO DISK / RESTORE DATABASE .. FROM DISK: copies the database's SQLite file to / from the file
+    /// (a relative name is in the data folder, as in SQL Server's backup directory).</summary>
+    public static void Copy(string name, string file, bool backup)
+    {
+        file = Path.Combine(Server.Settings.DataFolder, file);
+        if (!backup && !File.Exists(file))
+            throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 2(The system cannot find the file specified.).");
+        using var database = Open(name);
+        using var disk = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false }.ToString());
+        disk.Open();
+        if (backup) database.BackupDatabase(disk);
+        else disk.BackupDatabase(database);
+        Console.WriteLine($"{(backup ? "backed up" : "restored")} {name} {(backup ? "to" : "from")} {file}");
     }
 
     /// <summary>Runs the table scripts not yet run on this file, in name order, each in one transaction.</summary>

@@ -27,7 +27,8 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
 
         public override void Populate()
         {
-            SelectedLocation = _model.Locations[_model.GetCurrentLanguageIndex(Thread.CurrentThread.CurrentCulture.Name)];
+            SelectedLocationIndex = _model.GetCurrentLanguageIndex(Thread.CurrentThread.CurrentCulture.Name);
+            SelectedLocation = _model.Locations[SelectedLocationIndex];
             _model.SetSelectedLocation(SelectedLocation);
             _model.SaveLangCultureNameToConfigFile(SelectedLocation);
             UpdateUIValues();

@@ -5,6 +5,7 @@ using System.Reflection;
 using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Common.Libraries.App.XCut;
 using Fenmerex.OFV.Resources;
+using Fenmerex.OFV.Resources.Properties;
 using Fenmerex.OFV.WizardFramework.Contracts.BL.PageModels;
 using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
@@ -27,9 +28,34 @@ namespace Fenmerex.OFV.WizardFramework.Plugins.PL
             _wizardGroup = wizardGroup;
         }
 
+        /// <summary>
+        ///     The group's welcome text.
+        /// </summary>
         public string Description
         {
-            get { return _wizardGroup.ToString().Translate(); }
+            get
+            {
+                switch (_wizardGroup)
+                {
+                    case WizardGroup.Admin:
+                        return Fleetviewer.WelcomeToTheSettingsWizardThis;
+                    case WizardGroup.DataCentre:
+                    case WizardGroup.DataCentreXP:
+                        return Fleetviewer.WelcomeToTheDataCentreThis;
+                    case WizardGroup.Help:
+                        return Fleetviewer.WelcomeToTheHelpWizardThis;
+                    case WizardGroup.DataViewer:
+                        return Fleetviewer.WelcomeToTheViewingDataWizard;
+                    case WizardGroup.Export:
+                        return Fleetviewer.WelcomeToTheExportCentreThis;
+                    case WizardGroup.Maintenance:
+                        return Fleetviewer.WelcomeToTheMaintenanceWizardThis;
+                    case WizardGroup.Reports:
+                        return Fleetviewer.WelcomeToTheReportCentreThis;
+                    default:
+                        return string.Empty;
+                }
+            }
         }
 
         public IEnumerable<WizardMenuItemModel> GetWizardsExt()

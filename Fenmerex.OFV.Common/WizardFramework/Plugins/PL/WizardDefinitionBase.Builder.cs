@@ -248,7 +248,7 @@ namespace Fenmerex.OFV.WizardFramework.Plugins.PL
 
         public WizardDefinitionBase.IWizardPagesBuilder WithDescription(string description)
         {
-            _page.ContextType = _page.ContextType ?? _page.ContextParameterType() ?? typeof(IPageViewContext);
+            // the context type is the one the page asks for, looked up when the page is created
             _page.Context("description", description);
             return this;
         }
@@ -438,7 +438,7 @@ namespace Fenmerex.OFV.WizardFramework.Plugins.PL
             /// <summary>
             ///     The view context type the page's constructor asks for.
             /// </summary>
-            public Type ContextParameterType()
+            private Type ContextParameterType()
             {
                 foreach (var ctor in Common.Libraries.App.CaliburnMicroExtensions.IoC.ConcreteType(_pageType).GetConstructors())
                 {
@@ -455,6 +455,10 @@ namespace Fenmerex.OFV.WizardFramework.Plugins.PL
 
             public object Create(object model)
             {
+                if (ContextType == null && _contextArgs.Count > 0)
+                {
+                    ContextType = ContextParameterType() ?? typeof(IPageViewContext);
+                }
                 var context = ContextType == null ? null : Common.Libraries.App.CaliburnMicroExtensions.IoC.Build(ContextType, _contextArgs);
                 var inner = Inner == null ? null : Inner.Create(model);
                 var args = new Dictionary<string, object>(Args);

@@ -40,6 +40,14 @@ namespace Fenmerex.OFV.WizardFramework.Plugins.PL
             get { return CurrentPageIndex < Pages.Count - 1 || LeadsToWizard; }
         }
 
+        /// <summary>
+        ///     True when Previous leaves the current page: an earlier page of this wizard or the wizard it was started from.
+        /// </summary>
+        public bool HasPrevious
+        {
+            get { return CurrentPageIndex > 0 || PreviousDefinition != null; }
+        }
+
         protected abstract IList<Lazy<IPageViewModel>> InitialisePages();
 
         /// <summary>

@@ -46,8 +46,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewContexts
         }
     }
 
-    public class EmbeddedPageViewContext : PageViewContext, IEmbeddedPageViewContext, IRestoreServerDatabaseViewContext,
-        ILicenceInfoViewContext, IToolsAndSettingsViewContext
+    public class EmbeddedPageViewContext : PageViewContext, IEmbeddedPageViewContext
     {
         public EmbeddedPageViewContext(string description = "", bool canCancel = true, bool canPrevious = true, bool canNext = true, bool canFinish = false)
             : base(description)

@@ -1,0 +1,2 @@
+-- Sets the built-in administrator's password.
+UPDATE tblUser SET Password = @password WHERE UserName = 'admin';

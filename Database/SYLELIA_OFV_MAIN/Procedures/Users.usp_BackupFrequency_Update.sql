@@ -1,0 +1,2 @@
+-- Chooses the backup-reminder frequency.
+UPDATE tblBackupFrequency SET Selected = CASE WHEN BackupFrequencyID = @backupFrequencyID THEN 1 ELSE 0 END;

@@ -1,0 +1,2 @@
+-- The download-reminder reports' limits (days).
+SELECT CardGreen, CardAmber, VUGreen, VUAmber FROM tblReminderSettings;

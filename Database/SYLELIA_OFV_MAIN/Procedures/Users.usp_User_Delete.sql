@@ -1,0 +1,2 @@
+-- Removes a user.
+DELETE FROM tblUser WHERE UserID = @userID;

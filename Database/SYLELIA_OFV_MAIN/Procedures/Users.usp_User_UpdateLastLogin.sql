@@ -1,0 +1,2 @@
+-- Records a user's login time.
+UPDATE tblUser SET LastLogin = GETDATE() WHERE UserName = @userName;

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DradavikTool;
+using Fenmerex.OFV.BL.Contracts.Plugins.App.Help;
+using Fenmerex.OFV.Common.Contracts.Libraries.App.Messages;
+using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
+using Fenmerex.OFV.Common.Libraries.App.Messages.BL;
+using Fenmerex.OFV.Resources;
+using Fenmerex.OFV.Resources.Properties;
+
+namespace Fenmerex.OFV.BL.Plugins.App.Help
+{
+    /// <summary>
+    ///     Diagnoses the plugged-in download tool from the status it keeps on its drive (Status.dat, one "key=value" a
+    ///     line): Error (the error it last met, named as its DradavikToolError… text), LastDownloadStatus (how its last
+    ///     download ended, named as its DradavikToolLastDownloadStatus… text) and LastDownload (when). Answering "Yes"
+    ///     to the error clears it from the tool.
+    /// </summary>
+    public sealed class DiagnoseDradavikToolModel : IDiagnoseDradavikTool
+    {
+        internal const string StatusFileName = "Status.dat";
+
+        private readonly Dictionary<string, string> _status = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private string _drive;
+        private Timer _watch;
+
+        public bool CanProgress
+        {
+            get
+            {
+                _drive = RemovableDrive.Find((ConfigurationManager.AppSettings["DRADAVIKVolumeLabels"] ?? string.Empty).Split(','));
+                return _drive != null;
+            }
+        }
+
+        /// <summary>True when the tool reports an error: the page then asks whether to clear it.</summary>
+        public bool WizardVisibility
+        {
+            get { return !string.IsNullOrEmpty(Value("Error")); }
+        }
+
+        /// <summary>Tells the page whether the tool is plugged in, then again each time that changes, until DeInit.</summary>
+        public void Initialize()
+        {
+            var connected = CanProgress;
+            EA.Publish(new ToolConnectedMessage(connected));
+            DeInit();
+            _watch = new Timer(state =>
+            {
+                if (CanProgress != connected)
+                {
+                    connected = !connected;
+                    EA.Publish(new ToolConnectedMessage(connected));
+                }
+            }, null, 1000, 1000);
+        }
+
+        public void DeInit()
+        {
+            if (_watch != null)
+            {
+                _watch.Dispose();
+                _watch = null;
+            }
+        }
+
+        public void DoAction()
+        {
+            if (!CanProgress)
+            {
+                throw new IOException("The download tool is not plugged in.");
+            }
+            _status.Clear();
+            var path = Path.Combine(_drive, StatusFileName);
+            if (File.Exists(path))
+            {
+                foreach (var pair in File.ReadAllLines(path).Select(line => line.Split(new[] { '=' }, 2)).Where(pair => pair.Length == 2))
+                {
+                    _status[pair[0].Trim()] = pair[1].Trim();
+                }
+            }
+
+            DescriptionMessages.Publish<IErrorDescriptionMessage>(new ErrorDescriptionMessage(WizardVisibility
+                ? ("DradavikToolError" + Value("Error")).Translate(Fleetviewer.DradavikToolErrorUnknownErrorCode)
+                : string.Format(Fleetviewer.DradavikToolFoundAt, _drive)));
+            var lastDownload = Value("LastDownloadStatus") == null
+                ? Fleetviewer.DradavikToolLastDownloadStatusNo
+                : ("DradavikToolLastDownloadStatus" + Value("LastDownloadStatus")).Translate(Fleetviewer.DradavikToolLastDownloadStatusUnknown);
+            DescriptionMessages.Publish<ILastDownloadDescriptionMessage>(new LastDownloadDescriptionMessage(Value("LastDownload") == null
+                ? lastDownload
+                : string.Format("{0}: {1}{2}{3}", Fleetviewer.ofvrptLastDownload, Value("LastDownload"), Environment.NewLine, lastDownload)));
+        }
+
+        public void SelectedOption(string option)
+        {
+            if (option != Fleetviewer.ofvYes || !WizardVisibility)
+            {
+                return;
+            }
+            _status.Remove("Error");
+            File.WriteAllLines(Path.Combine(_drive, StatusFileName), _status.Select(setting => setting.Key + "=" + setting.Value));
+        }
+
+        private string Value(string key)
+        {
+            string value;
+            return _status.TryGetValue(key, out value) && value.Length > 0 ? value : null;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess;
+using Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataModel;
+using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+
+namespace Fenmerex.OFV.DA.Plugins.App.ViewData
+{
+    /// <summary>
+    ///     What the view-data wizards ask of the main database before the viewer opens: the days a driver or vehicle
+    ///     (entity type 0 or 1) has activities or speed records, and a vehicle's nation.
+    /// </summary>
+    public class ViewDataDP : DataProviderBase
+    {
+        public ViewDataDP()
+            : base(new SqlServerAccess(AppConfiguration.Settings.ServerLocation, AppConfiguration.Settings.MainDatabaseName))
+        {
+        }
+
+        public IList<DateTime> GetActivityDays(int entityType, int entityId, bool allData)
+        {
+            return Days(UseStoredProcedure("Users.usp_ViewerActivityTimes_Select")
+                .WithParameterAndValue("@entityType", entityType)
+                .WithParameterAndValue("@entityID", entityId)
+                .WithParameterAndValue("@allData", allData ? 1 : 0)
+                .GetData());
+        }
+
+        public IList<DateTime> GetSpeedDays(int vehicleId)
+        {
+            return Days(UseStoredProcedure("Users.usp_VehicleSpeedDataTimes_Select").WithParameterAndValue("@vehicleID", vehicleId).GetData());
+        }
+
+        /// <summary>The resource key of the vehicle's registering nation, null when unknown.</summary>
+        public string GetVehicleNationResKey(int vehicleId)
+        {
+            var rows = UseStoredProcedure("Users.usp_VehicleAdditionalDetails_Select").WithParameterAndValue("@vehicleID", vehicleId).GetData().Rows;
+            return rows.Count == 0 ? null : rows[0][0] as string;
+        }
+
+        private static IList<DateTime> Days(DataTable times)
+        {
+            return times.Rows.Cast<DataRow>().Select(row => Convert.ToDateTime(row[0]).Date).Distinct().ToList();
+        }
+    }
+}

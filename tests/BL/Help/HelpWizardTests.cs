@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Caliburn.Micro;
+using DradavikTool;
+using Fenmerex.OFV.BL.Plugins.App.Help;
+using Fenmerex.OFV.Host.Application;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Dialogs;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
+using Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Help;
+using Fenmerex.OFV.Resources.Properties;
+using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
+using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
+using Xunit;
+using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
+
+namespace OFV.Tests.BL.Help
+{
+    /// <summary>
+    ///     The Help wizards (C44–C48) from their definitions through the shell, with the models the client's composition
+    ///     registers: the download tool's drive is a folder (stubs/DradavikTool), and the programs the shell would start
+    ///     (mail client, PDF viewer) are recorded instead.
+    /// </summary>
+    public class HelpWizardTests : IDisposable
+    {
+        private readonly string _drive = Path.Combine(Path.GetTempPath(), "ofv-help-" + Guid.NewGuid().ToString("N"));
+        private readonly List<ProcessStartInfo> _started = new List<ProcessStartInfo>();
+
+        public HelpWizardTests()
+        {
+            Wizards.Compose();
+            ShellStart.Start = _started.Add;
+        }
+
+        public void Dispose()
+        {
+            RemovableDrive.Folder = null;
+            if (Directory.Exists(_drive))
+            {
+                Directory.Delete(_drive, true);
+            }
+        }
+
+        [Fact]
+        public void C44_DiagnoseTool_WaitsForTheTool_ShowsItsErrorAndLastDownload_AndClearsTheErrorOnYes()
+        {
+            Wizards.SetVolumeLabels("DRADAVIK");
+            var shell = Wizards.Open(WizardGroup.Help, typeof(DiagnoseDradavikToolWizardDefinition));
+            var plugIn = shell.ActiveItem;
+            shell.Next();
+            Assert.Same(plugIn, shell.ActiveItem);
+
+            Directory.CreateDirectory(_drive);
+            File.WriteAllLines(Path.Combine(_drive, "Status.dat"), new[] { "Error=NoCardDetected", "LastDownloadStatus=Unknown", "LastDownload=2026-01-05 08:00" });
+            RemovableDrive.Folder = _drive;
+            shell.Next();
+            Wizards.Run(shell);
+
+            var error = (PageSimpleRadioArrayViewModel)shell.ActiveItem;
+            Assert.Equal(Fleetviewer.DradavikToolErrorNoCardDetected, error.Description);
+            Assert.Equal(new[] { Fleetviewer.ofvYes, Fleetviewer.ofvNo }, error.Options);
+            error.SelectedOption = Fleetviewer.ofvYes;
+            shell.Next();
+
+            var finish = Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
+            Assert.Contains("2026-01-05 08:00", finish.Description);
+            Assert.Contains(Fleetviewer.DradavikToolLastDownloadStatusUnknown, finish.Description);
+            shell.Previous();
+            Assert.Same(error, shell.ActiveItem);
+
+            // the error is cleared from the tool: the next diagnosis finds none and asks nothing
+            shell = Wizards.Open(WizardGroup.Help, typeof(DiagnoseDradavikToolWizardDefinition));
+            shell.Next();
+            Wizards.Run(shell);
+            error = (PageSimpleRadioArrayViewModel)shell.ActiveItem;
+            Assert.Equal(string.Format(Fleetviewer.DradavikToolFoundAt, _drive), error.Description);
+            Assert.Empty(error.Options);
+            Assert.True(error.CanNext);
+        }
+
+        [Fact]
+        public void C45_InstalledComponents_ListsTheProgramsAssembliesWithTheirVersions()
+        {
+            var shell = Wizards.Open(WizardGroup.Help, typeof(InstalledComponentsWizardDefinition));
+            var dialog = (ToolsAndSettingsDialogPageViewModel)((PageEmbeddedDialogViewModel)shell.ActiveItem).Dialog;
+
+            var component = dialog.InstalledComponents.Single(c => c.Name == "Fenmerex.OFV.BL.Plugins.App");
+            Assert.Equal(typeof(ShellStart).Assembly.GetName().Version.ToString(), component.Version);
+            Assert.Contains(dialog.InstalledComponents, c => c.Name == "Fenmerex.OFV.Modules.DataViewer");
+            Assert.Equal(Environment.OSVersion.VersionString, dialog.OperatingSystemName);
+        }
+
+        [Fact]
+        public void C46_EmailSupport_StartsTheMailClientOnASupportRequest()
+        {
+            var shell = Wizards.Open(WizardGroup.Help, typeof(OpenEmailWizardDefinition));
+            Wizards.Run(shell);
+
+            Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
+            var mail = _started.Single();
+            Assert.StartsWith("mailto:", mail.FileName);
+            Assert.Contains("subject=" + Uri.EscapeDataString(Fleetviewer.DradavikSupportRequest), mail.FileName);
+        }
+
+        [Theory]
+        [InlineData(typeof(ShowDradavikToolManualsWizardDefinition), "DRADAVIK_Tool_Manual.pdf")]
+        [InlineData(typeof(ShowOfvManualsWizardDefinition), "OFV_Manual.pdf")]
+        public void C47_C48_ShowManual_OpensItsManualInThePdfViewer_AndFailsWhenItIsNotInstalled(Type wizard, string manual)
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manuals", manual);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.Delete(file);
+            var shell = Wizards.Start((IWizardDefinition)Activator.CreateInstance(wizard, new object[] { null }));
+            Wizards.Run(shell);
+            Assert.IsType<PageAnExceptionHasOccurredViewModel>(shell.ActiveItem);
+            Assert.Empty(_started);
+
+            File.WriteAllText(file, "%PDF-1.4");
+            shell = Wizards.Start((IWizardDefinition)Activator.CreateInstance(wizard, new object[] { null }));
+            Wizards.Run(shell);
+
+            Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
+            Assert.Equal(file, _started.Single().FileName);
+            Assert.True(_started.Single().UseShellExecute);
+            File.Delete(file);
+        }
+    }
+
+    /// <summary>Runs the wizards as the client does, in the container its start composes.</summary>
+    internal static class Wizards
+    {
+        public static void Compose()
+        {
+            AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+        }
+
+        public static WizardShellViewModel Open(WizardGroup group, Type wizard)
+        {
+            var shell = IoC.Get<WizardShellViewModel>("wizardGroup", group);
+            ((IActivate)shell).Activate();
+            var menu = (PageWizardsMenuViewModel)shell.ActiveItem;
+            menu.SelectedWizard = menu.Wizards.Single(w => w.Type == wizard);
+            shell.Next();
+            return shell;
+        }
+
+        public static WizardShellViewModel Start(IWizardDefinition wizard)
+        {
+            return Start(new WizardShellViewModel(wizard));
+        }
+
+        public static WizardShellViewModel Start(WizardShellViewModel shell)
+        {
+            ((IActivate)shell).Activate();
+            return shell;
+        }
+
+        /// <summary>The auto-advance page runs its model's action when its view loads, then moves on.</summary>
+        public static void Run(WizardShellViewModel shell)
+        {
+            var page = shell.ActiveItem;
+            Assert.IsAssignableFrom<PageAutoAdvanceViewModel>(page);
+            page.GetType().GetMethod("OnViewLoaded", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null });
+            for (var i = 0; i < 400 && shell.ActiveItem == page; i++)
+            {
+                Thread.Sleep(50);
+            }
+        }
+
+        public static object ModelOf(object page)
+        {
+            for (var type = page.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(f => f.Name == "_model" || f.Name == "myModel");
+                if (field != null)
+                {
+                    return field.GetValue(page);
+                }
+            }
+            return null;
+        }
+
+        public static void SetVolumeLabels(string labels)
+        {
+            var config = ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile }, ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("DRADAVIKVolumeLabels");
+            config.AppSettings.Settings.Add("DRADAVIKVolumeLabels", labels);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        public static int Sql(string text, params object[] nameValuePairs)
+        {
+            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
+            {
+                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
+                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
+            }.ConnectionString))
+            using (var command = new SqlCommand(text, connection))
+            {
+                for (var i = 0; i + 1 < nameValuePairs.Length; i += 2)
+                {
+                    command.Parameters.AddWithValue((string)nameValuePairs[i], nameValuePairs[i + 1]);
+                }
+                connection.Open();
+                return Convert.ToInt32(command.ExecuteScalar() ?? 0);
+            }
+        }
+
+        private sealed class Windows : IWindowManager
+        {
+            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+                return null;
+            }
+
+            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+            }
+
+            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using Caliburn.Micro;
+using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
+using Fenmerex.OFV.Common.Libraries.App.Messages.PL;
+using Fenmerex.OFV.DA.Contracts.Plugins.App.Admin;
+using Fenmerex.OFV.Host.Application;
+using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Interfaces;
+using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
+using Fenmerex.OFV.Resources.Properties;
+using Fenmerex.OFV.Services.Contracts.Plugins.DataImport;
+using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc;
+using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc.Enums;
+using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+using Fenmerex.OFV.Services.Plugins.Utils.Misc;
+using Microsoft.Practices.Unity;
+using Xunit;
+
+namespace OFV.Tests.Client
+{
+    /// <summary>
+    ///     The client's start: the container the host's bootstrapper composes from the assemblies of its folder, with
+    ///     a double only for the window manager (WPF); the login is tried for a user the test adds in the SQL
+    ///     Server stand-in, with no USB key attached.
+    /// </summary>
+    public class ClientStartTests : IHandle<RequestCredentialsMessage>, IDisposable
+    {
+        private readonly WindowManagerDouble _windows = new WindowManagerDouble();
+        private readonly IUnityContainer _container;
+
+        public ClientStartTests()
+        {
+            _container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, _windows);
+            EA.Subscribe(this);
+            Sql("DELETE FROM tblUser WHERE UserName = 'starter'");
+            Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, 'starter', 'Start-1', 0)", new Random().Next(1000000, int.MaxValue));
+        }
+
+        public void Dispose()
+        {
+            Sql("DELETE FROM tblUser WHERE UserName = 'starter'");
+        }
+
+        [Fact]
+        public void Compose_JoinsEveryPlugIn_AndOpensOnTheLoginPanel()
+        {
+            Assert.True(_container.IsRegistered<ISpeedViewerDataProvider>());
+            Assert.True(_container.IsRegistered<IImportFileCollection>());
+            Assert.IsType<USBKeyFunctions>(_container.Resolve<IUSBKeyFunctions>());
+            Assert.NotNull(_container.Resolve<DialogWizardShellViewModel>("NoDongle"));
+            Assert.True(_container.IsRegistered<IUserLoginDP>());
+
+            Assert.IsType<LoginViewModel>(_container.Resolve<IMainWindowPanelViewModel>());
+        }
+
+        [Fact]
+        public void Login_IsGatedByTheDongle()
+        {
+            var login = _container.Resolve<IMainWindowPanelViewModel>();
+
+            // no key attached: the no-dongle wizard instead of the login
+            Assert.Same(login, login.DoAction());
+            Assert.IsType<DialogWizardShellViewModel>(_windows.Shown.Single());
+        }
+
+        /// <summary>Stands for the login view, which hands over what was typed.</summary>
+        public void Handle(RequestCredentialsMessage message)
+        {
+            message.Username = "starter";
+            message.Password = "Start-1";
+        }
+
+        private sealed class WindowManagerDouble : IWindowManager
+        {
+            public readonly List<object> Shown = new List<object>();
+
+            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+                Shown.Add(rootModel);
+                return false;
+            }
+
+            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+                Shown.Add(rootModel);
+            }
+
+            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+                Shown.Add(rootModel);
+            }
+        }
+
+        private static void Sql(string text, params object[] values)
+        {
+            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
+            {
+                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
+                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
+            }.ConnectionString))
+            using (var command = new SqlCommand(text, connection))
+            {
+                for (var i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}
