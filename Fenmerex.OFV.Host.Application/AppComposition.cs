@@ -34,6 +34,9 @@ namespace Fenmerex.OFV.Host.Application
             container.RegisterType<ILogger, Logger>(new ContainerControlledLifetimeManager());
             container.RegisterType<IMainWindowPanelViewModel, LoginViewModel>();
             container.RegisterType<MainWindowViewModel>(new ContainerControlledLifetimeManager());
+            // The pages that ask Caliburn's own IoC get the same container (the bootstrapper hands it on too).
+            IoC.GetInstance = (service, key) => container.Resolve(service, key);
+            IoC.GetAllInstances = service => container.ResolveAll(service);
 
             var exported = ExportedTypes(folder).ToList();
             var bootstrappers = exported.Where(typeof(IPartImportsSatisfiedNotification).IsAssignableFrom).ToList();

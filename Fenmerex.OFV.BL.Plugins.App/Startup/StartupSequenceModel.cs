@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
+using Fenmerex.OFV.BL.Contracts.Plugins.App.Admin;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.Startup;
+using Fenmerex.OFV.BL.Plugins.App.Admin;
 using Fenmerex.OFV.BL.Plugins.App.Settings;
 using Fenmerex.OFV.BL.Plugins.App.Users;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
@@ -15,15 +17,17 @@ namespace Fenmerex.OFV.BL.Plugins.App.Startup
 {
     /// <summary>
     ///     The first run after an installation: language and database (as the settings models), the built-in
-    ///     administrator's new password, the backup-reminder frequency, and the installation's feedback to the vendor.
+    ///     administrator's new password, the backup-reminder frequency (an upgrade keeps the one already stored), and the
+    ///     installation's feedback to the vendor.
     /// </summary>
-    public sealed class StartupSequenceModel : InternationalSettingsModel, IStartupSequence
+    public sealed class StartupSequenceModel : InternationalSettingsModel, IStartupSequence, IBackupFrequencyReminder
     {
         private const int FeedbackTimeoutMilliseconds = 3000;
 
         private readonly DatabaseSelectModel _database = new DatabaseSelectModel();
         private readonly UsersDP _users = new UsersDP();
         private readonly AdminSettingsDP _settings = new AdminSettingsDP();
+        private readonly BackupFrequencyReminderModel _frequency = new BackupFrequencyReminderModel();
 
         #region IPerformAction, IDatabaseSelect
 
@@ -106,6 +110,16 @@ namespace Fenmerex.OFV.BL.Plugins.App.Startup
             {
                 _settings.SetBackupFrequency(id);
             }
+        }
+
+        public int GetBackUpFrequency()
+        {
+            return _frequency.GetBackUpFrequency();
+        }
+
+        public void SelectedOption(string option)
+        {
+            _frequency.SelectedOption(option);
         }
 
         #endregion

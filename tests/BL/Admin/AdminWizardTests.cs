@@ -32,6 +32,7 @@ using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewContexts;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Microsoft.Practices.Unity;
+using Microsoft.Win32;
 using Xunit;
 using EA = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.EA;
 using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
@@ -174,14 +175,14 @@ namespace OFV.Tests.BL.Admin
         [Fact]
         public void C4_ActivateDriversAndVehicles_TheSelectedBecomeActive_TheOthersListedInactive()
         {
-            Sql("INSERT INTO tblDriver (DriverID, CardNumber, Surname, IsActive) VALUES (@p0, 'X1', 'Ames', 0), (@p1, 'X2', 'Bell', 1)", _id, _id + 1);
-            Sql("INSERT INTO tblVehicle (VehicleID, VRN, IsActive) VALUES (@p0, 'VX1', 1)", _id);
+            Sql("INSERT INTO tblDriver (DriverID, CardNumber, Surname, IsActive) VALUES (@p0, 'ADM1', 'Ames', 0), (@p1, 'ADM2', 'Bell', 1)", _id, _id + 1);
+            Sql("INSERT INTO tblVehicle (VehicleID, VRN, IsActive) VALUES (@p0, 'ADMV1', 1)", _id);
             try
             {
                 var shell = Open(typeof(ActivateDriverAndVehiclesWizardDefinition), 0);
                 var drivers = (PageMultiSelectItemViewModel<IDriverDTO>)shell.ActiveItem;
                 Assert.True(drivers.DataCollection.Single(d => d.Id == _id + 1).Selected);
-                drivers.Search("Ames (X1)");
+                drivers.Search("Ames (ADM1)");
                 drivers.DataCollection.Single(d => d.Id == _id).Selected = true;
                 shell.Next();
                 Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
@@ -393,6 +394,42 @@ namespace OFV.Tests.BL.Admin
             {
                 Sql("UPDATE tblUser SET Password = 'admin' WHERE UserName = 'admin'");
                 Sql("UPDATE tblBackupFrequency SET Selected = CASE WHEN BackupFrequencyID = @p0 THEN 1 ELSE 0 END", before);
+            }
+        }
+
+        [Fact]
+        public void C54_FirstRun_LocalUpgrade_TakesTheOldLanguage_KeepsTheServerFrequencyAndAChangedPassword()
+        {
+            const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DRADAVIK Fleet Viewer";
+            var frequency = Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1");
+            Registry.SetValue(key, "InstallationKey", "2");
+            Registry.SetValue(key, "Language", "7");
+            Sql("UPDATE tblUser SET Password = 'Kept-1' WHERE UserName = 'admin'");
+            try
+            {
+                var shell = new WizardShellViewModel(_container.Resolve<IStartUpSequenceWizard>("FirstRun"));
+                ((IActivate)shell).Activate();
+                shell.Next();
+                Assert.IsType<PageInternationalSettingsExtViewModel>(shell.ActiveItem);
+                // each page takes the old installation's value when its view loads, and moves on
+                for (var i = 0; i < 4; i++)
+                {
+                    shell.ActiveItem.GetType().GetMethod("OnViewLoaded", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shell.ActiveItem, new object[] { null });
+                }
+
+                Assert.IsType<PageInstallerFeedbackViewModel>(shell.ActiveItem);
+                Assert.Equal("de-DE", Setting("Language"));
+                Assert.Equal(AppConfiguration.Settings.ServerLocation, Setting("ServerLocation"));
+                Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblUser WHERE UserName = 'admin' AND Password = 'Kept-1'"));
+                Assert.Equal(frequency, Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1"));
+            }
+            finally
+            {
+                Registry.SetValue(key, "InstallationKey", "1");
+                Sql("UPDATE tblUser SET Password = 'admin' WHERE UserName = 'admin'");
+                SetSetting("Language", "en-GB");
+                AppConfiguration.Settings.Language = "en-GB";
+                Fenmerex.OFV.Resources.Utils.SetCulture("en-GB");
             }
         }
 

@@ -40,8 +40,6 @@ namespace OFV.Tests.BL.Reports
         {
             Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("reporter"), new[] { "Admin" });
             var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
-            // as the host's bootstrapper does for Caliburn's own IoC (the preview page reads the reminder settings through it)
-            Caliburn.Micro.IoC.GetInstance = (type, key) => container.Resolve(type, key);
             Sql("INSERT INTO tblDriver (DriverID, CardNumber, Forenames, Surname) VALUES (@p0, 'X1', 'Ann', 'Lee'), (@p1, 'Y1', 'Bo', 'Ray')", _x, _y);
             Sql("INSERT INTO tblVehicle (VehicleID, VRN) VALUES (@p0, 'AA1'), (@p1, 'BB2')", _v1, _v2);
         }
