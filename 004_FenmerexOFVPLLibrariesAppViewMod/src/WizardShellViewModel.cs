@@ -40,6 +40,8 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
         private readonly HashSet<IPageViewModel> _populatedPages = new HashSet<IPageViewModel>();
         private WizardDefinitionBase _definition;
         private bool _startConfirmed;
+        private bool _showingPage;
+        private System.Action _moveWhenShown;
         private bool _wizardVisible = true;
         private string _validationMessage;
 
@@ -199,12 +201,23 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
 
         public void Handle(AutoAdvanceWizardMessage message)
         {
-            Next();
+            WhenShown(Next);
         }
 
         public void Handle(AutoPreviousWizardMessage message)
         {
-            Previous();
+            WhenShown(Previous);
+        }
+
+        /// <summary>A page that moves on while it is being activated moves on once it is the active page.</summary>
+        private void WhenShown(System.Action move)
+        {
+            if (_showingPage)
+            {
+                _moveWhenShown = move;
+                return;
+            }
+            move();
         }
 
         public void Handle(CloseWizardMessage message)
@@ -315,8 +328,16 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
                 page.Populate();
             }
             page.InitialisationAction();
+            _showingPage = true;
             ChangeActiveItem(page, false);
+            _showingPage = false;
             Refresh();
+            var move = _moveWhenShown;
+            _moveWhenShown = null;
+            if (move != null)
+            {
+                move();
+            }
         }
 
         private void Close(bool dialogResult)

@@ -9,8 +9,9 @@ using Fenmerex.OFV.DA.Plugins.App.Admin;
 namespace Fenmerex.OFV.BL.Plugins.App.Login
 {
     /// <summary>
-    ///     Checks a login against the users table. A user who logs in becomes the thread's principal, in the roles named
-    ///     by every name of the user's type (the wizards check roles by several names of one type, see UserType).
+    ///     Checks a user's name and password against the users table (the login, the wizards' challenges). When the login
+    ///     completes, the user becomes the thread's principal, in the roles named by every name of the user's type (the
+    ///     wizards check roles by several names of one type, see UserType).
     /// </summary>
     public sealed class UserLoginModel : IUserLoginDP
     {
@@ -18,18 +19,14 @@ namespace Fenmerex.OFV.BL.Plugins.App.Login
 
         public bool Login(string userName, string password)
         {
-            var userType = _users.Login(userName, password);
-            if (userType == null)
-            {
-                return false;
-            }
-            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(userName), RoleNames(userType.Value));
-            return true;
+            return _users.Login(userName, password) != null;
         }
 
         public void UpdateLastLoginForUser(string userName)
         {
-            _users.UpdateLastLogin(userName);
+            var user = _users.GetUsers().Single(u => u.UserName.Equals(userName, StringComparison.OrdinalIgnoreCase));
+            _users.UpdateLastLogin(user.UserName);
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(user.UserName), RoleNames(user.UserType));
         }
 
         public string GetAdminPassword()

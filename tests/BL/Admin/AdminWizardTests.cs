@@ -59,6 +59,7 @@ namespace OFV.Tests.BL.Admin
             _container.RegisterType(typeof(PageAutoAdvanceViewModel), typeof(AutoAdvancePage));
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, @p2, 0)", _id, Admin, Password);
             Assert.True(IoC.Get<IUserLoginDP>().Login(Admin, Password));
+            IoC.Get<IUserLoginDP>().UpdateLastLoginForUser(Admin);
         }
 
         public void Dispose()
@@ -67,16 +68,16 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void B2_Login_AcceptsTheRightPassword_InEveryRoleNameOfItsType_AndRefusesAWrongOne()
+        public void B2_Login_RefusesAWrongPassword_AcceptsTheRightOne_AndLogsTheUserInWithEveryRoleNameOfItsType()
         {
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, 'Clerk-1', 1)", _id + 1, Clerk(1));
             var login = IoC.Get<IUserLoginDP>();
 
             Assert.False(login.Login(Clerk(1), "clerk-1"));
-            Assert.Equal(Admin, Thread.CurrentPrincipal.Identity.Name);
             Assert.True(new[] { "Admin", "Administrator", "SuperAdmin", "SuperAdministrator" }.All(Thread.CurrentPrincipal.IsInRole));
 
             Assert.True(login.Login(Clerk(1), "Clerk-1"));
+            Assert.Equal(Admin, Thread.CurrentPrincipal.Identity.Name); // a challenge's check changes no one's login
             login.UpdateLastLoginForUser(Clerk(1));
             Assert.True(Thread.CurrentPrincipal.IsInRole(UserType.StandardAdmin.ToString()) && Thread.CurrentPrincipal.IsInRole("User"));
             Assert.False(Thread.CurrentPrincipal.IsInRole(UserType.Admin.ToString()));
@@ -387,6 +388,7 @@ namespace OFV.Tests.BL.Admin
                 SelectOne<IBackupFrequencyDTO>(shell, 2);
                 // the feedback page moves on by itself: the vendor is not reachable here
                 Assert.False(((IInstallerFeedback)IoC.Get<IStartupSequence>()).CanPingDRADAVIK());
+                Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
                 Assert.Equal(2, Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1"));
                 Assert.Equal("en-GB", Setting("Language"));
             }
@@ -417,7 +419,7 @@ namespace OFV.Tests.BL.Admin
                     shell.ActiveItem.GetType().GetMethod("OnViewLoaded", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shell.ActiveItem, new object[] { null });
                 }
 
-                Assert.IsType<PageInstallerFeedbackViewModel>(shell.ActiveItem);
+                Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
                 Assert.Equal("de-DE", Setting("Language"));
                 Assert.Equal(AppConfiguration.Settings.ServerLocation, Setting("ServerLocation"));
                 Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblUser WHERE UserName = 'admin' AND Password = 'Kept-1'"));
