@@ -183,12 +183,6 @@ namespace OFV.Tests.BL.DataCentre
         /// <summary>The first page finds the tool's drive (labels as the client's settings give them) when its view is shown.</summary>
         private static void Find(WizardShellViewModel shell)
         {
-            var config = ConfigurationManager.OpenMappedExeConfiguration(
-                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile }, ConfigurationUserLevel.None);
-            config.AppSettings.Settings.Remove("DRADAVIKVolumeLabels");
-            config.AppSettings.Settings.Add("DRADAVIKVolumeLabels", "DRADAVIK,OPTAC");
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
             Loaded(shell.ActiveItem);
             Until(() => shell.CanNext);
             shell.Next();

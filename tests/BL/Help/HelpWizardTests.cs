@@ -52,7 +52,6 @@ namespace OFV.Tests.BL.Help
         [Fact]
         public void C44_DiagnoseTool_WaitsForTheTool_ShowsItsErrorAndLastDownload_AndClearsTheErrorOnYes()
         {
-            Wizards.SetVolumeLabels("DRADAVIK");
             var shell = Wizards.Open(WizardGroup.Help, typeof(DiagnoseDradavikToolWizardDefinition));
             var plugIn = shell.ActiveItem;
             shell.Next();
@@ -187,16 +186,6 @@ namespace OFV.Tests.BL.Help
                 }
             }
             return null;
-        }
-
-        public static void SetVolumeLabels(string labels)
-        {
-            var config = ConfigurationManager.OpenMappedExeConfiguration(
-                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile }, ConfigurationUserLevel.None);
-            config.AppSettings.Settings.Remove("DRADAVIKVolumeLabels");
-            config.AppSettings.Settings.Add("DRADAVIKVolumeLabels", labels);
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
         }
 
         public static int Sql(string text, params object[] nameValuePairs)
