@@ -1,4 +1,4 @@
-// Stands for WPF's System.Windows.Data.IValueConverter and ValueConversionAttribute (PresentationFramework) where WPF is missing; members as WPF's.
+// Stands for WPF's System.Windows.Data.IValueConverter, IMultiValueConverter and ValueConversionAttribute (PresentationFramework) where WPF is missing; members as WPF's.
 using System.Globalization;
 
 namespace System.Windows.Data
@@ -8,6 +8,13 @@ namespace System.Windows.Data
         object Convert(object value, Type targetType, object parameter, CultureInfo culture);
 
         object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+
+    public interface IMultiValueConverter
+    {
+        object Convert(object[] values, Type targetType, object parameter, CultureInfo culture);
+
+        object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture);
     }
 }
 

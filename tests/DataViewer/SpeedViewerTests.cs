@@ -2,12 +2,14 @@ using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
 using Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer;
 using Fenmerex.OFV.Modules.DataViewer.Utils;
+using Fenmerex.OFV.Modules.DataViewer.VisualHelpers.ValueConverters;
 using Microsoft.Practices.Unity;
 using Xunit;
 
@@ -87,6 +89,15 @@ namespace OFV.Tests.DataViewer
                 File.Delete(xmlFile);
                 File.Delete(csvFile);
             }
+        }
+
+        [Fact]
+        public void MultiValueConverter_PutsTheSeparatorBeforeEveryLaterValue()
+        {
+            var converter = new MultiValueConverter();
+
+            Assert.Equal("A / B / C", converter.Convert(new object[] { "A", "B", "C" }, typeof(string), null, CultureInfo.InvariantCulture));
+            Assert.Equal("Smith, John", converter.Convert(new object[] { "John", "Smith" }, typeof(string), "FormatLastFirst", CultureInfo.InvariantCulture));
         }
     }
 }
