@@ -20,6 +20,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.Attached;
 
 namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
 {
