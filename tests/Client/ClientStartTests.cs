@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using Caliburn.Micro;
 using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Common.Libraries.App.Messages.PL;
@@ -16,6 +17,7 @@ using Fenmerex.OFV.Services.Contracts.Plugins.DataImport;
 using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc;
 using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc.Enums;
 using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Fenmerex.OFV.Services.Plugins.Utils.Misc;
 using Microsoft.Practices.Unity;
 using Xunit;
@@ -65,6 +67,23 @@ namespace OFV.Tests.Client
             // no key attached: the no-dongle wizard instead of the login
             Assert.Same(login, login.DoAction());
             Assert.IsType<DialogWizardShellViewModel>(_windows.Shown.Single());
+        }
+
+        [Fact]
+        public void MainMenu_BehindTheDongleGate_OpensEachGroupsWizards_AndLogsOut()
+        {
+            var menu = _container.Resolve<MainMenuViewModel>();
+            // the commands' bodies, past their dongle check
+            var launch = typeof(MainMenuViewModel).GetMethod("LaunchWizard", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (var group in new[] { WizardGroup.Admin, WizardGroup.DataCentre, WizardGroup.Help, WizardGroup.DataViewer, WizardGroup.Export, WizardGroup.Maintenance, WizardGroup.Reports })
+            {
+                launch.Invoke(null, new object[] { group });
+                var shell = (WizardShellViewModel)_windows.Shown.Last();
+                ((IActivate)shell).Activate();
+                Assert.NotEmpty(((PageWizardsMenuViewModel)shell.ActiveItem).Wizards);
+            }
+
+            Assert.IsType<LoginViewModel>(menu.DoAction());
         }
 
         /// <summary>Stands for the login view, which hands over what was typed.</summary>
