@@ -93,27 +93,6 @@ namespace OFV.Tests.Client
             message.Password = "Start-1";
         }
 
-        private sealed class WindowManagerDouble : IWindowManager
-        {
-            public readonly List<object> Shown = new List<object>();
-
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
-                return false;
-            }
-
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
-            }
-
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
-            }
-        }
-
         private static void Sql(string text, params object[] values)
         {
             using (var connection = new SqlConnection(new SqlConnectionStringBuilder

@@ -55,7 +55,7 @@ namespace OFV.Tests.BL.Admin
         public AdminWizardTests()
         {
             Admin = "tester" + _id;
-            _container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+            _container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
             _container.RegisterType(typeof(PageAutoAdvanceViewModel), typeof(AutoAdvancePage));
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, @p2, 0)", _id, Admin, Password);
             Assert.True(IoC.Get<IUserLoginDP>().Login(Admin, Password));
@@ -545,22 +545,6 @@ namespace OFV.Tests.BL.Admin
             {
                 DoAction();
                 AfterAction();
-            }
-        }
-
-        private sealed class Windows : IWindowManager
-        {
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                return null;
-            }
-
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-            }
-
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
             }
         }
     }

@@ -42,7 +42,7 @@ namespace OFV.Tests.BL.DataCentre
             _tgd = Write("C_" + id + "_20240116_1000.TGD", "vehicle unit " + id);
             _other = Write("notes" + id + ".txt", "notes");
             RemovableDrive.Folder = _folder;
-            _container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+            _container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
         }
 
         public void Dispose()
@@ -252,13 +252,6 @@ namespace OFV.Tests.BL.DataCentre
                 }
                 return stored;
             }
-        }
-
-        internal sealed class Windows : IWindowManager
-        {
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null) { return null; }
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null) { }
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null) { }
         }
 
         #endregion

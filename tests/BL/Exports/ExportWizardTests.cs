@@ -48,7 +48,7 @@ namespace OFV.Tests.BL.Exports
         {
             Directory.CreateDirectory(_folder);
             Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("exporter"), new[] { UserType.Admin.ToString() });
-            var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+            var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
             container.RegisterInstance<IFileBrowser>(_browser);
             container.RegisterInstance<IFolderBrowser>(_browser);
             Sql("INSERT INTO tblDriver (DriverID, CardNumber, Forenames, Surname) VALUES (@d, 'C1', 'Ann', 'Lee'), (@d2, 'C2', 'Bo', 'Ray')",
@@ -469,22 +469,6 @@ namespace OFV.Tests.BL.Exports
             public void Execute(ActionExecutionContext context)
             {
                 Completed(this, new ResultCompletionEventArgs { WasCancelled = Path == null });
-            }
-        }
-
-        private sealed class Windows : IWindowManager
-        {
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                return null;
-            }
-
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-            }
-
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
             }
         }
 

@@ -138,7 +138,7 @@ namespace OFV.Tests.BL.Help
     {
         public static void Compose()
         {
-            AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+            AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
         }
 
         public static WizardShellViewModel Open(WizardGroup group, Type wizard)
@@ -203,22 +203,6 @@ namespace OFV.Tests.BL.Help
                 }
                 connection.Open();
                 return Convert.ToInt32(command.ExecuteScalar() ?? 0);
-            }
-        }
-
-        private sealed class Windows : IWindowManager
-        {
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                return null;
-            }
-
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-            }
-
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
             }
         }
     }

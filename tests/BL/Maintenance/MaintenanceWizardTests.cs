@@ -37,7 +37,7 @@ namespace OFV.Tests.BL.Maintenance
         private const string Password = "Maint-42";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ofv-mnt-" + Guid.NewGuid().ToString("N"));
         private readonly long _driver = new Random().Next(1000000, int.MaxValue);
-        private readonly Windows _windows = new Windows();
+        private readonly WindowManagerDouble _windows = new WindowManagerDouble();
         private readonly List<string> _serverFiles = new List<string>();
 
         public MaintenanceWizardTests()
@@ -391,27 +391,6 @@ namespace OFV.Tests.BL.Maintenance
             {
                 Confirmations.Add(message);
                 return true;
-            }
-        }
-
-        private sealed class Windows : IWindowManager
-        {
-            public readonly List<object> Shown = new List<object>();
-
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
-                return null;
-            }
-
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
-            }
-
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
-            {
-                Shown.Add(rootModel);
             }
         }
 

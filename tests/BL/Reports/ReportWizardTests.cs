@@ -39,7 +39,7 @@ namespace OFV.Tests.BL.Reports
         public ReportWizardTests()
         {
             Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("reporter"), new[] { "Admin" });
-            var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new Windows());
+            var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
             Sql("INSERT INTO tblDriver (DriverID, CardNumber, Forenames, Surname) VALUES (@p0, 'X1', 'Ann', 'Lee'), (@p1, 'Y1', 'Bo', 'Ray')", _x, _y);
             Sql("INSERT INTO tblVehicle (VehicleID, VRN) VALUES (@p0, 'AA1'), (@p1, 'BB2')", _v1, _v2);
         }
@@ -457,12 +457,5 @@ namespace OFV.Tests.BL.Reports
         }
 
         #endregion
-
-        private sealed class Windows : IWindowManager
-        {
-            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null) { return null; }
-            public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null) { }
-            public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null) { }
-        }
     }
 }

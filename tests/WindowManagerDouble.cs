@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Caliburn.Micro;
+
+namespace OFV.Tests
+{
+    /// <summary>
+    ///     Stands in the tests for Caliburn's window manager, which needs WPF: records what the code shows.
+    /// </summary>
+    internal sealed class WindowManagerDouble : IWindowManager
+    {
+        public readonly List<object> Shown = new List<object>();
+
+        public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        {
+            Shown.Add(rootModel);
+            return null;
+        }
+
+        public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        {
+            Shown.Add(rootModel);
+        }
+
+        public void ShowPopup(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        {
+            Shown.Add(rootModel);
+        }
+    }
+}
