@@ -442,21 +442,9 @@ namespace OFV.Tests.BL.Admin
             return "clerk" + n + "_" + _id;
         }
 
-        /// <summary>Opens an Admin wizard from the group's menu; option wizards go on with the option given.</summary>
         private static WizardShellViewModel Open(Type wizard, int? option = null)
         {
-            var shell = IoC.Get<WizardShellViewModel>("wizardGroup", WizardGroup.Admin);
-            ((IActivate)shell).Activate();
-            var menu = (PageWizardsMenuViewModel)shell.ActiveItem;
-            menu.SelectedWizard = menu.Wizards.Single(w => w.Type == wizard);
-            shell.Next();
-            if (option.HasValue)
-            {
-                var radio = (PageRadioArrayViewModel)shell.ActiveItem;
-                radio.SelectedOption = radio.Options[option.Value];
-                shell.Next();
-            }
-            return shell;
+            return Wizards.Open(WizardGroup.Admin, wizard, option);
         }
 
         private static void SelectOne<T>(WizardShellViewModel shell, int id) where T : class, IIdentifiable

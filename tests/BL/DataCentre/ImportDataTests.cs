@@ -58,7 +58,7 @@ namespace OFV.Tests.BL.DataCentre
             var all = group == WizardGroup.Ext;
             var chosen = all ? new[] { _ddd, _tgd, _other } : new[] { _ddd, _tgd };
             var texts = chosen.Select(File.ReadAllText).OrderBy(t => t).ToList();
-            var shell = Open(group, wizard);
+            var shell = Wizards.Open(group, wizard);
             ((PageBrowseForFolderExtViewModel)shell.ActiveItem).SelectedFolder = _folder;
             shell.Next();
             Choose(shell, all ? Fleetviewer.AllFileExtensions : Fleetviewer.LegalFileExtensions);
@@ -80,7 +80,7 @@ namespace OFV.Tests.BL.DataCentre
         {
             CardReader.Folder = _folder;
             File.Delete(_other);
-            var shell = Open(WizardGroup.DataCentre, typeof(ImportDataFromSmartCardWizardDefinition));
+            var shell = Wizards.Open(WizardGroup.DataCentre, typeof(ImportDataFromSmartCardWizardDefinition));
 
             Import(shell);
 
@@ -89,7 +89,7 @@ namespace OFV.Tests.BL.DataCentre
             Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "OFV", "CardDownloads", Path.GetFileName(_ddd))));
 
             CardReader.Folder = Path.Combine(_folder, "empty");
-            shell = Open(WizardGroup.DataCentre, typeof(ImportDataFromSmartCardWizardDefinition));
+            shell = Wizards.Open(WizardGroup.DataCentre, typeof(ImportDataFromSmartCardWizardDefinition));
             Loaded(shell.ActiveItem);
             Until(() => shell.ActiveItem is PageAnExceptionHasOccurredViewModel);
             Assert.Contains(Fleetviewer.CannotFindValidSmartCardForDownload, ((PageAnExceptionHasOccurredViewModel)shell.ActiveItem).ExceptionDetail);
@@ -103,7 +103,7 @@ namespace OFV.Tests.BL.DataCentre
             var late = Write(Path.Combine("VU", "C_20240117_0800_late" + Guid.NewGuid().ToString("N") + ".DDD"), "");
             var empty = Write("C_20240118_0800_empty.DDD", "");
             var texts = new[] { _ddd, _tgd }.Select(File.ReadAllText).ToList();
-            var shell = Open(group, wizard);
+            var shell = Wizards.Open(group, wizard);
 
             Find(shell);
             Choose(shell, Fleetviewer.LegalFileExtensions);
@@ -168,16 +168,6 @@ namespace OFV.Tests.BL.DataCentre
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, text);
             return path;
-        }
-
-        private static WizardShellViewModel Open(WizardGroup group, Type wizard)
-        {
-            var shell = IoC.Get<WizardShellViewModel>("wizardGroup", group);
-            ((IActivate)shell).Activate();
-            var menu = (PageWizardsMenuViewModel)shell.ActiveItem;
-            menu.SelectedWizard = menu.Wizards.Single(w => w.Type == wizard);
-            shell.Next();
-            return shell;
         }
 
         /// <summary>The first page finds the tool's drive (labels as the client's settings give them) when its view is shown.</summary>

@@ -381,18 +381,7 @@ namespace OFV.Tests.BL.Reports
 
         private static WizardShellViewModel Open(Type wizard, int? option = null)
         {
-            var shell = IoC.Get<WizardShellViewModel>("wizardGroup", WizardGroup.Reports);
-            ((IActivate)shell).Activate();
-            var menu = (PageWizardsMenuViewModel)shell.ActiveItem;
-            menu.SelectedWizard = menu.Wizards.Single(w => w.Type == wizard);
-            shell.Next();
-            if (option.HasValue)
-            {
-                var radio = (PageRadioArrayViewModel)shell.ActiveItem;
-                radio.SelectedOption = radio.Options[option.Value];
-                shell.Next();
-            }
-            return shell;
+            return Wizards.Open(WizardGroup.Reports, wizard, option);
         }
 
         private static void Select<T>(WizardShellViewModel shell, params int[] ids) where T : class, IIdentifiable
