@@ -21,7 +21,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
     /// <summary>
     ///     Runs a wizard: shows its pages one at a time (Next, Previous, Cancel, Finish), follows the pages'
     ///     auto-advance and auto-previous requests, and moves into the wizards a menu or option page leads to.
-    ///     Each page is populated once; it is validated and updates the model before the wizard moves on.
+    ///     A page is populated each time the wizard moves forward onto it; it is validated and updates the model before the wizard moves on.
     /// </summary>
     public class WizardShellViewModel : Conductor<IPageViewModel>,
         IHandle<AutoAdvanceWizardMessage>,
@@ -132,7 +132,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
             var next = _definition.Next(page.NextOption);
             if (next != null && _startConfirmed)
             {
-                Show(next);
+                Show(next, true);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
             var previous = _definition.Previous(ActiveItem == null ? null : ActiveItem.PreviousOption);
             if (previous != null)
             {
-                Show(previous);
+                Show(previous, false);
             }
         }
 
@@ -314,16 +314,16 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
             return true;
         }
 
-        private void Show(Tuple<IWizardDefinition, IPageViewModel> wizardPage)
+        private void Show(Tuple<IWizardDefinition, IPageViewModel> wizardPage, bool forward)
         {
             _definition = (WizardDefinitionBase)wizardPage.Item1;
-            ShowPage(wizardPage.Item2);
+            ShowPage(wizardPage.Item2, forward);
         }
 
-        private void ShowPage(IPageViewModel page)
+        private void ShowPage(IPageViewModel page, bool forward = false)
         {
             ValidationMessage = null;
-            if (_populatedPages.Add(page))
+            if (_populatedPages.Add(page) || forward)
             {
                 page.Populate();
             }

@@ -76,6 +76,27 @@ namespace OFV.Tests.BL.DataCentre
         }
 
         [Fact]
+        public void C12_BackToTheFileTypes_ListsAndStoresTheFilesOfTheNewChoice()
+        {
+            var texts = new[] { _ddd, _tgd, _other }.Select(File.ReadAllText).OrderBy(t => t).ToList();
+            var shell = Wizards.Open(WizardGroup.DataCentre, typeof(ImportDataWizardDefinition));
+            ((PageBrowseForFolderExtViewModel)shell.ActiveItem).SelectedFolder = _folder;
+            shell.Next();
+            Choose(shell, Fleetviewer.LegalFileExtensions);
+            shell.Previous();
+            Choose(shell, Fleetviewer.AllFileExtensions);
+            var files = (PageMultiSelectItemViewModel<IDigitalFile>)shell.ActiveItem;
+            Assert.Equal(3, files.DataCollection.Count);
+            files.All();
+            shell.Next();
+            Choose(shell, Fleetviewer.ofvYes);
+
+            Import(shell);
+
+            Assert.Equal(texts, Stored(_ddd, _tgd, _other).OrderBy(t => t));
+        }
+
+        [Fact]
         public void C13_SmartCard_StoresTheInsertedCards_OrShowsThatNoCardIsThere()
         {
             CardReader.Folder = _folder;
