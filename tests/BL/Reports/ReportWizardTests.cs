@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Security.Principal;
 using System.Threading;
 using System.Xml.Linq;
@@ -16,6 +19,7 @@ using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
 using Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Reports;
 using Fenmerex.OFV.Resources;
 using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+using Fenmerex.OFV.UI.Libraries.App.ViewHelpers;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Microsoft.Practices.Unity;
 using Xunit;
@@ -101,7 +105,10 @@ namespace OFV.Tests.BL.Reports
             var shell = Open(typeof(DriverActivityTotalsReportWizardDefinition));
             Select<IDriverDTO>(shell, _x, _y);
             Range(shell, 0, 1);
-            Assert.Equal(new[] { "Ann Lee (X1)|300|30|45|105", "Bo Ray (Y1)|15|0|0|0" }, Rows(Data(Preview(shell))));
+            var preview = Preview(shell);
+            Assert.Equal(new[] { "Ann Lee (X1)|300|30|45|105", "Bo Ray (Y1)|15|0|0|0" }, Rows(Data(preview)));
+            Assert.Equal(new[] { "Ann Lee (X1)  300  30  45  105", "Bo Ray (Y1)  15  0  0  0", "checked" }, Printed(preview, 1000));
+            Assert.Equal(2, Printed(preview, 2).Count);
         }
 
         [Theory]
@@ -438,6 +445,30 @@ namespace OFV.Tests.BL.Reports
                 .Descendants().Where(e => e.Name.LocalName == "Field").Select(e => (string)e.Attribute("Name"));
             Assert.Equal(fields, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             return table;
+        }
+
+        /// <summary>What Print (default printer) puts on its first page, with room for the given number of lines.</summary>
+        private static List<string> Printed(PagePrintPreviewViewModel preview, int lines)
+        {
+            var document = new ReportPrintDocument(preview.ReportPreview.LocalReport);
+            var call = (Action<string, object>)((name, e) => typeof(ReportPrintDocument).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(document, new[] { e }));
+            call("OnBeginPrint", new PrintEventArgs());
+            var rows = (System.Collections.IEnumerator)typeof(ReportPrintDocument).GetField("_rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(document);
+            using (var bitmap = new Bitmap(10, 10))
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font(FontFamily.GenericSansSerif, 9))
+            {
+                var page = new PrintPageEventArgs(graphics, new Rectangle(0, 0, 500, font.Height * lines), new Rectangle(0, 0, 500, 1000), null);
+                call("OnPrintPage", page);
+                Assert.Equal(lines < 3, page.HasMorePages);
+            }
+            var printed = new List<string>();
+            rows.Reset();
+            while (printed.Count < lines && rows.MoveNext())
+            {
+                printed.Add((string)rows.Current);
+            }
+            return printed;
         }
 
         private static IEnumerable<string> Rows(DataTable table)

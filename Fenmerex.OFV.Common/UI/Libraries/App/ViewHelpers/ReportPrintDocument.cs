@@ -1,12 +1,16 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Drawing.Printing;
 using Microsoft.Reporting.WinForms;
 
 namespace Fenmerex.OFV.UI.Libraries.App.ViewHelpers
 {
     /// <summary>
-    ///     Prints a local report without a dialog: the rows of its data sources, one line each.
+    ///     Prints a local report without a dialog: the rows of its data sources (tables or lists), one line each,
+    ///     a row's values in the data's column order.
     /// </summary>
     public sealed class ReportPrintDocument : PrintDocument
     {
@@ -24,12 +28,13 @@ namespace Fenmerex.OFV.UI.Libraries.App.ViewHelpers
             var rows = new ArrayList();
             foreach (var source in _report.DataSources)
             {
-                var items = source.Value as IEnumerable;
+                var table = source.Value as DataTable;
+                var items = table != null ? table.Rows : source.Value as IEnumerable;
                 if (items != null)
                 {
                     foreach (var item in items)
                     {
-                        rows.Add(item);
+                        rows.Add(string.Join("  ", Values(item)));
                     }
                 }
             }
@@ -54,6 +59,13 @@ namespace Fenmerex.OFV.UI.Libraries.App.ViewHelpers
                 }
                 e.HasMorePages = true;
             }
+        }
+
+        /// <summary>A table row's values, or an object's property values (the notes), in their order.</summary>
+        private static IEnumerable<object> Values(object item)
+        {
+            var row = item as DataRow;
+            return row != null ? row.ItemArray : item.GetType().GetProperties().Select(p => p.GetValue(item, null));
         }
     }
 }
