@@ -24,6 +24,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Exports
                 FilePath,
                 new[] { "Driver card number", "Forenames", "Surname", "VRN", "VIN", "Slot", "Activity", "Start", "End", "Minutes" },
                 SelectedIds.SelectMany(id => DataProvider.GetActivities(EntityType, id, StartDate, EndDate).Rows.Cast<DataRow>())
+                    .Where(row => (DateTime)row["StartTime"] >= StartDate)
                     .Select(row => new[]
                     {
                         row["DriverCardNumber"], row["DriverForenames"], row["DriverSurname"], row["VRN"], row["VIN"],
@@ -47,7 +48,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Exports
 
     /// <summary>
     ///     Exports the chosen drivers' activity totals to a CSV file: per driver and day of the range, the minutes of
-    ///     each activity type (an activity over midnight counts towards both days).
+    ///     each activity type (an activity over midnight counts towards both days, one begun before the range from its start).
     /// </summary>
     [Export(typeof(IExportDriverActivityTotalsToCsv))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
@@ -62,7 +63,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Exports
                 var days = new SortedDictionary<DateTime, double[]>();
                 foreach (var row in rows)
                 {
-                    var start = (DateTime)row["StartTime"];
+                    var start = (DateTime)row["StartTime"] < StartDate ? StartDate : (DateTime)row["StartTime"];
                     var end = (DateTime)row["EndTime"];
                     while (start < end)
                     {

@@ -23,14 +23,15 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         {
         }
 
-        protected IEnumerable<ViewerActivity> LoadSlots(int driverId)
+        /// <summary>Both slots' activities starting in the period; with fromBefore also those begun before it that run into it.</summary>
+        protected IEnumerable<ViewerActivity> LoadSlots(int driverId, bool fromBefore = false)
         {
             foreach (var slot in new[] { 0, 1 })
             {
                 var activities = new ViewerActivity();
                 activities.GetData(ViewerActivity.EntityDataType.DriverData, driverId, slot, FromDate.Date, Until.AddSeconds(-1),
                     AppConfiguration.Settings.ServerLocation, AppConfiguration.Settings.MainDatabaseName,
-                    AppConfiguration.OFVSQLUser, AppConfiguration.OFVSQLUserPassword, false);
+                    AppConfiguration.OFVSQLUser, AppConfiguration.OFVSQLUserPassword, false, fromBefore);
                 yield return activities;
             }
         }
@@ -53,13 +54,13 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
             var table = Table("Driver", "TotalDrive", "TotalOtherWork", "TotalPOA", "TotalRest");
             foreach (var driver in Selected)
             {
-                var activities = LoadSlots(driver).SelectMany(slot => slot.Activities).ToList();
+                var activities = LoadSlots(driver, true).SelectMany(slot => slot.Activities).ToList();
                 var row = new List<object> { NameOf(driver) };
                 foreach (var type in Totals)
                 {
-                    // an activity running past the period counts up to its end
+                    // an activity running into or past the period counts from its start up to its end
                     row.Add((int)activities.Where(a => a.ActivityTypeID == type)
-                        .Sum(a => ((a.EndTime > Until ? Until : a.EndTime) - a.StartTime).TotalMinutes));
+                        .Sum(a => ((a.EndTime > Until ? Until : a.EndTime) - (a.StartTime < FromDate.Date ? FromDate.Date : a.StartTime)).TotalMinutes));
                 }
                 table.Rows.Add(row.ToArray());
             }

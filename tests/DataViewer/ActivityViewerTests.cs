@@ -36,8 +36,9 @@ namespace OFV.Tests.DataViewer
             Add(9, ActivityType.Drive, "3d 08:00", "3d 09:00", source: VuSource);
             Add(10, ActivityType.Drive, "1d 10:00", "1d 11:00", slot: 1, driver: CrewOnlyDriver);
             Run("INSERT INTO tblViewerActivityPlace (DriverID, EntryTime, EntryType, Country, Place) VALUES (@driver, @start, 0, 'Germany', 'Bavaria');" +
-                "INSERT INTO tblViewerActivityPlace (DriverID, EntryTime, EntryType, Country, Place) VALUES (@driver, @end, 1, 'Germany', 'Hesse')",
-                new SqlParameter("@driver", Driver), new SqlParameter("@start", At("06:00")), new SqlParameter("@end", At("14:00")));
+                "INSERT INTO tblViewerActivityPlace (DriverID, EntryTime, EntryType, Country, Place) VALUES (@driver, @end, 1, 'Germany', 'Hesse');" +
+                "INSERT INTO tblViewerActivityPlace (VehicleID, EntryTime, EntryType, Country, Place) VALUES (@driver, @vehicle, 0, 'France', 'Lyon')",
+                new SqlParameter("@driver", Driver), new SqlParameter("@start", At("06:00")), new SqlParameter("@end", At("14:00")), new SqlParameter("@vehicle", At("05:00")));
         }
 
         private static void Add(int n, ActivityType type, string start, string end, int slot = 0, int source = CardSource, long? driver = null)
@@ -96,16 +97,21 @@ namespace OFV.Tests.DataViewer
         }
 
         [Fact]
-        public void DailyLocations_GiveTheDaysFirstStartAndLastEnd()
+        public void DailyLocations_GiveTheDaysFirstStartAndLastEnd_OfTheDriverOrOfTheVehicleWithTheSameId()
         {
             var viewerActivity = new ViewerActivity(AppConfiguration.Settings.ServerLocation, AppConfiguration.Settings.MainDatabaseName,
                 AppConfiguration.OFVSQLUser, AppConfiguration.OFVSQLUserPassword);
 
-            viewerActivity.GetDailyLocationData(Driver, Start, Start.AddDays(1).AddSeconds(-1));
+            viewerActivity.GetDailyLocationData(ViewerActivity.EntityDataType.DriverData, Driver, Start, Start.AddDays(1).AddSeconds(-1));
             Assert.Equal("Germany, Bavaria", viewerActivity.StartLocationResources[0]);
             Assert.Equal("Germany, Hesse", viewerActivity.EndLocationResources[0]);
+            Assert.Equal(new[] { "Germany, Bavaria" }, Load(0, false).StartLocations);
 
-            viewerActivity.GetDailyLocationData(Driver, Start.AddDays(1), Start.AddDays(2));
+            viewerActivity.GetDailyLocationData(ViewerActivity.EntityDataType.VehicleData, Driver, Start, Start.AddDays(1).AddSeconds(-1));
+            Assert.Equal("France, Lyon", viewerActivity.StartLocationResources[0]);
+            Assert.Equal(string.Empty, viewerActivity.EndLocationResources[0]);
+
+            viewerActivity.GetDailyLocationData(ViewerActivity.EntityDataType.DriverData, Driver, Start.AddDays(1), Start.AddDays(2));
             Assert.Equal(string.Empty, viewerActivity.StartLocationResources[0]);
         }
 
@@ -183,6 +189,29 @@ namespace OFV.Tests.DataViewer
             Assert.Equal(Start.AddMinutes(180 + 10 + 60 + 30 + 30), infringement.StartTime);
             Assert.Equal(90, infringement.Duration);
             Assert.Equal(4, infringement.ActivityIndex);
+        }
+
+        [Fact]
+        public void FourAndAHalfHours_AreCountedPerDriver_AndTimeWithNoRecordCountsAsABreak()
+        {
+            Func<long[], int, ViewerActivity> drive = (drivers, gap) =>
+            {
+                var viewer = new ViewerActivity();
+                DateTime t = Start;
+                viewer.SetActivities(new[] { 200, 100, 100 }.Select((minutes, i) =>
+                {
+                    var a = new CardActivity { ActivityTypeID = ActivityType.Drive, DriverID = drivers[i], StartTime = t, EndTime = t.AddMinutes(minutes), UniqueID = i };
+                    t = a.EndTime.AddMinutes(i == 0 ? gap : 0);
+                    return a;
+                }).ToList());
+                return viewer;
+            };
+
+            Assert.Empty(drive(new long[] { 1, 2, 1 }, 0).FourAndAHalfHourInfingements); // the first driver's 100 minutes off driving end his period
+            Assert.Empty(drive(new long[] { 1, 1, 2 }, 45).FourAndAHalfHourInfingements);
+            var infringement = Assert.Single(drive(new long[] { 1, 1, 2 }, 44).FourAndAHalfHourInfingements);
+            Assert.Equal(Start.AddMinutes(200 + 44 + 70), infringement.StartTime);
+            Assert.Equal(30, infringement.Duration);
         }
     }
 }

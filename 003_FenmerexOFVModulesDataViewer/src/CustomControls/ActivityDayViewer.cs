@@ -364,6 +364,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
                                                                 AppConfiguration.OFVSQLUser, AppConfiguration.OFVSQLUserPassword);
 
                 viewerActivity.GetDailyLocationData(
+                                    _activityDayViewerCollection.SevenDayActivityViewerHost.EntityType,
                                     _activityDayViewerCollection.SevenDayActivityViewerHost.EntityId,
                                     ZoomActivitiesData.StartDateTime,
                                     ZoomActivitiesData.EndDateTime);

@@ -1,6 +1,7 @@
--- Start (EntryType 0) and end (1) places of the work periods of a driver or vehicle between two times, in time order.
+-- Start (EntryType 0) and end (1) places of the work periods of a driver (@entityType 0, by DriverID) or vehicle
+-- (1, by VehicleID) between two times, in time order.
 SELECT EntryType, Country, Place
 FROM tblViewerActivityPlace
-WHERE (DriverID = @entityID OR VehicleID = @entityID)
+WHERE ((@entityType = 0 AND DriverID = @entityID) OR (@entityType = 1 AND VehicleID = @entityID))
   AND EntryTime >= @startDate AND EntryTime <= @endDate
 ORDER BY EntryTime;

@@ -79,6 +79,7 @@ namespace OFV.Tests.BL.Exports
             Activity(2, 0, 30, 15, 1, 1);   // the vehicle unit's
             Activity(3, 2, 60 * 47, 30, 0); // the second day's last minutes
             Activity(4, 3, 60 * 48, 30, 0); // after the range
+            Activity(5, 0, -60, 120, 0);    // begun before the range
 
             var shell = Open(typeof(ExportActivitiesToCsvFileExportWizardDefinition), driver ? Fleetviewer.ofvDriver : Fleetviewer.ofvVehicle);
             PickDriverOrVehicle(shell, driver);
@@ -100,6 +101,7 @@ namespace OFV.Tests.BL.Exports
             Activity(3, 3, 47 * 60 + 30, 60, 0);      // 30 in the range, 30 the day after
             Activity(4, 2, 24 * 60, 45, 0, 0, _driver2);
             Activity(5, 3, 48 * 60, 45, 0, 0, _driver2); // after the range
+            Activity(6, 0, -120, 480, 0, 0, _driver2);   // 360 of rest in the range
 
             var shell = Open(typeof(ExportDriverActivityTotalsToCsvExportWizardDefinition));
             PickMany<IDriverDTO>(shell, _driver, _driver2);
@@ -107,7 +109,8 @@ namespace OFV.Tests.BL.Exports
 
             string day1 = _day.ToString("yyyy-MM-dd"), day2 = _day.AddDays(1).ToString("yyyy-MM-dd");
             Assert.Equal(
-                new[] { "C1,Ann,Lee," + day1 + ",30,0,0,60,0,0", "C1,Ann,Lee," + day2 + ",0,0,0,90,0,0", "C2,Bo,Ray," + day2 + ",0,0,45,0,0,0" },
+                new[] { "C1,Ann,Lee," + day1 + ",30,0,0,60,0,0", "C1,Ann,Lee," + day2 + ",0,0,0,90,0,0", "C2,Bo,Ray," + day1 + ",360,0,0,0,0,0",
+                        "C2,Bo,Ray," + day2 + ",0,0,45,0,0,0" },
                 Csv(shell).OrderBy(line => line));
         }
 

@@ -98,6 +98,7 @@ namespace OFV.Tests.BL.Reports
             Activity(_x, 0, 1, T(0, "11:15"), T(0, "12:00"));
             Activity(_x, 0, 3, T(1, "08:00"), T(1, "09:00"), slot: 1);
             Activity(_x, 1, 3, T(1, "12:00"), T(1, "13:00"));  // the vehicle unit's record
+            Activity(_x, 0, 0, T(-1, "22:00"), T(0, "02:00")); // counts from the period's start
             Activity(_x, 0, 0, T(1, "23:00"), T(2, "01:00"));  // counts up to the period's end
             Activity(_x, 0, 3, T(2, "08:00"), T(2, "09:00"));  // after the period
             Activity(_y, 0, 3, T(1, "08:00"), T(1, "08:15"));
@@ -106,8 +107,8 @@ namespace OFV.Tests.BL.Reports
             Select<IDriverDTO>(shell, _x, _y);
             Range(shell, 0, 1);
             var preview = Preview(shell);
-            Assert.Equal(new[] { "Ann Lee (X1)|300|30|45|105", "Bo Ray (Y1)|15|0|0|0" }, Rows(Data(preview)));
-            Assert.Equal(new[] { "Ann Lee (X1)  300  30  45  105", "Bo Ray (Y1)  15  0  0  0", "checked" }, Printed(preview, 1000));
+            Assert.Equal(new[] { "Ann Lee (X1)|300|30|45|225", "Bo Ray (Y1)|15|0|0|0" }, Rows(Data(preview)));
+            Assert.Equal(new[] { "Ann Lee (X1)  300  30  45  225", "Bo Ray (Y1)  15  0  0  0", "checked" }, Printed(preview, 1000));
             Assert.Equal(2, Printed(preview, 2).Count);
         }
 

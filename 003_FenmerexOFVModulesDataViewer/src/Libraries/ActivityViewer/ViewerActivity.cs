@@ -88,11 +88,12 @@ namespace Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer
         #region Public Methods
 
         /// <summary>
-        /// Loads the activities of one card slot (0 driver, 1 crew) between two times; allData adds
-        /// the other download kind (vehicle unit data for a driver, card data for a vehicle).
+        /// Loads the activities of one card slot (0 driver, 1 crew) starting between two times; allData adds
+        /// the other download kind (vehicle unit data for a driver, card data for a vehicle); fromBefore adds
+        /// the activities begun before startDate that run into it.
         /// </summary>
         public void GetData(EntityDataType entityType, long entityId, int slot, DateTime startDate, DateTime endDate,
-                            string server, string database, string sqlUser, string sqlPassword, bool allData)
+                            string server, string database, string sqlUser, string sqlPassword, bool allData, bool fromBefore = false)
         {
             _server = server;
             _database = database;
@@ -109,21 +110,22 @@ namespace Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer
                       cmd.Parameters.AddWithValue("@startDate", startDate);
                       cmd.Parameters.AddWithValue("@endDate", endDate);
                       cmd.Parameters.AddWithValue("@allData", allData);
+                      cmd.Parameters.AddWithValue("@fromBefore", fromBefore);
                   },
                   r => activities.Add(ActivityRecord.ToCardActivity(r)));
 
             SetActivities(activities);
-            ReadLocations(entityId, startDate, endDate, StartLocations, EndLocations);
+            ReadLocations(entityType, entityId, startDate, endDate, StartLocations, EndLocations);
         }
 
         /// <summary>
-        /// Loads the first start and last end location of a day.
+        /// Loads the first start and last end location of a driver's or vehicle's day.
         /// </summary>
-        public void GetDailyLocationData(long entityId, DateTime startDate, DateTime endDate)
+        public void GetDailyLocationData(EntityDataType entityType, long entityId, DateTime startDate, DateTime endDate)
         {
             var starts = new List<string>();
             var ends = new List<string>();
-            ReadLocations(entityId, startDate, endDate, starts, ends);
+            ReadLocations(entityType, entityId, startDate, endDate, starts, ends);
 
             StartLocationResources = new List<string> { starts.FirstOrDefault() ?? string.Empty };
             EndLocationResources = new List<string> { ends.LastOrDefault() ?? string.Empty };
@@ -170,48 +172,48 @@ namespace Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer
         /// <summary>
         /// After 4.5 hours of driving a break of 45 minutes is due, or one of 15 followed by one of 30
         /// minutes. Driving beyond that before the break is an infringement, one per drive activity.
+        /// Driving is counted per driver; time with no recorded activity counts as a break.
         /// </summary>
         private static IList<FourAndAHalfHourInfringement> GetFourAndAHalfHourInfringements(IList<CardActivity> activities)
         {
             var infringements = new List<FourAndAHalfHourInfringement>();
-            double driven = 0;
-            bool firstPartTaken = false;
+            var periods = new Dictionary<long, DrivingPeriod>();
 
             for (int i = 0; i < activities.Count; i++)
             {
                 var activity = activities[i];
                 double minutes = (activity.EndTime - activity.StartTime).TotalMinutes;
+                DrivingPeriod period;
+                if (!periods.TryGetValue(activity.DriverID, out period))
+                {
+                    periods[activity.DriverID] = period = new DrivingPeriod { LastEnd = activity.StartTime };
+                }
+                period.Rest((activity.StartTime - period.LastEnd).TotalMinutes);
+                period.LastEnd = activity.EndTime;
 
                 if (activity.ActivityTypeID == CardActivity.ActivityType.BreakRest)
                 {
-                    if (minutes >= 45 || (firstPartTaken && minutes >= 30))
-                    {
-                        driven = 0;
-                        firstPartTaken = false;
-                    }
-                    else if (minutes >= 15)
-                    {
-                        firstPartTaken = true;
-                    }
+                    period.Rest(minutes);
                 }
                 else if (activity.ActivityTypeID == CardActivity.ActivityType.Drive)
                 {
-                    if (driven + minutes > MaxDriveMinutes)
+                    if (period.Driven + minutes > MaxDriveMinutes)
                     {
-                        DateTime start = driven >= MaxDriveMinutes ? activity.StartTime : activity.StartTime.AddMinutes(MaxDriveMinutes - driven);
+                        DateTime start = period.Driven >= MaxDriveMinutes ? activity.StartTime : activity.StartTime.AddMinutes(MaxDriveMinutes - period.Driven);
                         infringements.Add(new FourAndAHalfHourInfringement(start, (activity.EndTime - start).TotalMinutes) { ActivityIndex = i });
                     }
-                    driven += minutes;
+                    period.Driven += minutes;
                 }
             }
             return infringements;
         }
 
-        private void ReadLocations(long entityId, DateTime startDate, DateTime endDate, List<string> starts, List<string> ends)
+        private void ReadLocations(EntityDataType entityType, long entityId, DateTime startDate, DateTime endDate, List<string> starts, List<string> ends)
         {
             Query("Users.usp_ViewerActivityPlaces_Select",
                   cmd =>
                   {
+                      cmd.Parameters.AddWithValue("@entityType", (int)entityType);
                       cmd.Parameters.AddWithValue("@entityID", entityId);
                       cmd.Parameters.AddWithValue("@startDate", startDate);
                       cmd.Parameters.AddWithValue("@endDate", endDate);
@@ -239,6 +241,36 @@ namespace Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer
                     {
                         row(reader);
                     }
+                }
+            }
+        }
+
+        #endregion
+
+        #region Nested Types
+
+        /// <summary>
+        /// One driver's driving since the last break that ended a driving period.
+        /// </summary>
+        private sealed class DrivingPeriod
+        {
+            public double Driven;
+            public bool FirstPartTaken;
+            public DateTime LastEnd;
+
+            /// <summary>
+            /// A break of 45 minutes, or one of 30 after one of 15, ends the driving period.
+            /// </summary>
+            public void Rest(double minutes)
+            {
+                if (minutes >= 45 || (FirstPartTaken && minutes >= 30))
+                {
+                    Driven = 0;
+                    FirstPartTaken = false;
+                }
+                else if (minutes >= 15)
+                {
+                    FirstPartTaken = true;
                 }
             }
         }
