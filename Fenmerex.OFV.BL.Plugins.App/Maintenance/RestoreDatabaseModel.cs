@@ -37,13 +37,10 @@ namespace Fenmerex.OFV.BL.Plugins.App.Maintenance
             set { _backupFirst = value; }
         }
 
-        /// <summary>
-        ///     Other clients' connections can't be told from here (the server keeps no record the client can read),
-        ///     so none are reported.
-        /// </summary>
+        /// <summary>True when other connections to the database are open on the server.</summary>
         public bool UsersConnected()
         {
-            return false;
+            return _provider.CountOtherConnections() > 0;
         }
 
         public void DoAction()

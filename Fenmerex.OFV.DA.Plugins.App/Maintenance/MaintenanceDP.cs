@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using Fenmerex.OFV.DA.Contracts.Plugins.App.Maintenance;
 using Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess;
 using Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataModel;
@@ -57,6 +58,13 @@ namespace Fenmerex.OFV.DA.Plugins.App.Maintenance
             UseStoredProcedure("Users.usp_OldData_Delete")
                 .WithParameter(new SqlParameter<DateTime>(cutOff, "@cutOff"))
                 .ExecuteWithTimeout(LongTimeout);
+        }
+
+        /// <summary>The client's own idle pooled connections are closed first: they are no other users.</summary>
+        public int CountOtherConnections()
+        {
+            SqlConnection.ClearAllPools();
+            return UseStoredProcedure("Users.usp_OtherConnections_Select").ExecuteIntScalar();
         }
     }
 }

@@ -14,14 +14,27 @@ sealed class SqlError(int number, string message, byte cls = 16) : Exception(mes
 
 sealed class Session(TcpClient client)
 {
+    static readonly List<Session> live = new();
+    static int lastSpid = 50;
+    public readonly int Spid = Interlocked.Increment(ref lastSpid);
     readonly TdsStream io = new(client.GetStream());
     readonly Dictionary<string, SqliteConnection> open = new(StringComparer.OrdinalIgnoreCase);
     string loginDatabase;
     public string Database;
     public SqliteConnection Connection => open[Database];
 
+    /// <summary>The sessions in a database whose clients are still connected.</summary>
+    public static Session[] Live
+    {
+        get { lock (live) return live.Where(x => x.Database != null && x.Connected()).ToArray(); }
+    }
+
+    /// <summary>A socket the client has closed reads as readable and empty.</summary>
+    bool Connected() => !(client.Client.Poll(0, SelectMode.SelectRead) && client.Available == 0);
+
     public void Run()
     {
+        lock (live) live.Add(this);
         try
         {
             while (io.Read() is var (type, status, data))
@@ -47,6 +60,7 @@ sealed class Session(TcpClient client)
         catch (Exception e) { Console.WriteLine("session: " + e); }
         finally
         {
+            lock (live) live.Remove(this);
             foreach (var c in open.Values) c.Dispose();
             client.Dispose();
         }

@@ -26,6 +26,7 @@ static class Sql
                 t.Done(done, Tokens.More, 0);
                 continue;
             }
+            if (Regex.IsMatch(stmt, @"\bsys\.dm_exec_sessions\b", I)) stmt = Sessions(s, stmt);
             using var cmd = s.Connection.CreateCommand();
             cmd.CommandText = stmt;
             foreach (Match m in Regex.Matches(stmt, @"(?<!@)@\w+"))
@@ -53,6 +54,20 @@ static class Sql
             set.Done(done, Tokens.More | Tokens.Count, rows.Count);
             t.W.Write(set.ToArray());
         }
+    }
+
+    /// <summary>sys.dm_exec_sessions: the connected sessions (session_id, database_id) as a temporary table; DB_ID() and @@SPID: this session's.</summary>
+    static string Sessions(Session s, string stmt)
+    {
+        using (var cmd = s.Connection.CreateCommand())
+        {
+            cmd.CommandText = "DROP TABLE IF EXISTS temp.dm_exec_sessions; CREATE TEMP TABLE dm_exec_sessions (session_id INT, database_id INT);"
+                + string.Concat(Session.Live.Select(x => $"INSERT INTO temp.dm_exec_sessions VALUES ({x.Spid}, {Databases.Id(x.Database)});"));
+            cmd.ExecuteNonQuery();
+        }
+        stmt = Regex.Replace(stmt, @"\bsys\.dm_exec_sessions\b", "temp.dm_exec_sessions", I);
+        stmt = Regex.Replace(stmt, @"\bDB_ID\s*\(\s*\)", Databases.Id(s.Database).ToString(), I);
+        return Regex.Replace(stmt, @"@@SPID\b", s.Spid.ToString(), I);
     }
 
     /// <summary>Splits on GO lines and on ';' outside quotes, brackets and comments (comments are dropped).</summary>
@@ -146,6 +161,17 @@ static class Sql
 static class Databases
 {
     static readonly HashSet<string> ready = new(StringComparer.OrdinalIgnoreCase);
+    static readonly List<string> ids = new();
+
+    /// <summary>DB_ID: a database's number, given in the order the databases are first asked for (user databases from 5).</summary>
+    public static int Id(string name)
+    {
+        lock (ids)
+        {
+            if (!ids.Contains(name, StringComparer.OrdinalIgnoreCase)) ids.Add(name);
+            return 5 + ids.FindIndex(n => n.Equals(name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
 
     /// <summary>The database's script folder (names compare case-insensitively), or null.</summary>
     public static string Folder(string name) => Server.Settings.DatabasesFolders.Where(Directory.Exists).SelectMany(Directory.GetDirectories)

@@ -113,8 +113,15 @@ namespace OFV.Tests.BL.Maintenance
             dialog.SelectedBackup = dialog.AvailableBackups.Single(d => d == (DateTime)Scalar("SELECT BackupDate FROM tblBackupLog WHERE FileName = @f", "@f", file));
             Assert.True(shell.ActiveItem.CanNext);
 
-            // the dialog's Next asks (WPF message boxes) whether to back up first: no; then the auto-advance page runs
+            // the dialog's Next asks (WPF message boxes) whether to back up first: no; whether to go on while other
+            // connections are open (only when there are); then the auto-advance page runs
             var model = (IRestoreDatabase)ModelOf(dialog);
+            Assert.False(model.UsersConnected());
+            using (var other = Connection())
+            {
+                other.Open();
+                Assert.True(model.UsersConnected());
+            }
             model.BackupDatabase = false;
             model.DoAction();
 
@@ -129,6 +136,14 @@ namespace OFV.Tests.BL.Maintenance
             var snapshot = Snapshot();
             try
             {
+                foreach (var time in new[] { cutOff.AddMinutes(-1), cutOff })
+                {
+                    Sql("INSERT INTO tblCardInsertion (DriverID, VehicleID, InsertionTime, WithdrawalTime, OdometerInsertion, OdometerWithdrawal) VALUES (@d, @d, @t, @t, 1, 2);" +
+                        "INSERT INTO tblVuOdometerMidnight (VehicleID, OdometerDate, Odometer) VALUES (@d, @t, 1);" +
+                        "INSERT INTO tblDownloadFile (DownloadFileID, FileName, DownloadDate, DriverID, FileData) VALUES (@f, 'old.DDD', @t, @d, @data);" +
+                        "INSERT INTO tblDownloadFileSignature (DownloadFileID, SignatureValid) VALUES (@f, 1)",
+                        "@d", _driver, "@t", time, "@f", _driver * 2 + (time == cutOff ? 1 : 0), "@data", new byte[1]);
+                }
                 var shell = Open(typeof(DeleteThirteenMonthsDataWizardDefinition));
                 Assert.Equal(new[] { Fleetviewer.YouAreAboutToDeleteAll }, shell.Confirmations);
                 var challenge = (PageUserChallengeViewModel)shell.ActiveItem;
@@ -152,6 +167,15 @@ namespace OFV.Tests.BL.Maintenance
 
                 Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
                 Assert.Equal(new[] { cutOff, DateTime.Today }, ActivityStarts());
+                Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[]
+                {
+                    Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d", "@d", _driver),
+                    Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d AND InsertionTime = @t", "@d", _driver, "@t", cutOff),
+                    Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d", "@d", _driver),
+                    Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d AND OdometerDate = @t", "@d", _driver, "@t", cutOff),
+                    Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID IN (@f, @f + 1)", "@f", _driver * 2),
+                    Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID = @f + 1", "@f", _driver * 2)
+                });
             }
             finally
             {

@@ -14,5 +14,8 @@ namespace Fenmerex.OFV.DA.Contracts.Plugins.App.Maintenance
         DataTable GetBackups(int? backupType);
 
         void DeleteDataOlderThan(DateTime cutOff);
+
+        /// <summary>The other connections to the main database on the server.</summary>
+        int CountOtherConnections();
     }
 }
