@@ -6,9 +6,11 @@ using Fenmerex.OFV.Resources;
 using Fenmerex.OFV.Resources.Properties;
 using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
 using Fenmerex.OFV.WizardFramework.Plugins.PL;
+using Fenmerex.OFV.WizardFramework.Plugins.PL.Attributes;
 
 namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Help
 {
+[WizardRoot("ViewTheDradavikToolManual", "OpenTheDradavikToolManualInYourPdfViewer", WizardFramework.Libraries.PL.Enums.WizardGroup.Help, 600)]
 public sealed class ShowDradavikToolManualsWizardDefinition : WizardDefinitionBase
 {
 public ShowDradavikToolManualsWizardDefinition( WizardDefinitionBase previousDefinition ) : base( previousDefinition )

@@ -7,9 +7,11 @@ using Fenmerex.OFV.Resources;
 using Fenmerex.OFV.Resources.Properties;
 using Fenmerex.OFV.WizardFramework.Contracts.PL.ViewModels;
 using Fenmerex.OFV.WizardFramework.Plugins.PL;
+using Fenmerex.OFV.WizardFramework.Plugins.PL.Attributes;
 
 namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Help
 {
+[WizardRoot("ViewTheOfvManual", "OpenTheOfvManualInYourPdfViewer", WizardFramework.Libraries.PL.Enums.WizardGroup.Help, 700)]
 public sealed class ShowOfvManualsWizardDefinition : WizardDefinitionBase
 {
 public ShowOfvManualsWizardDefinition( WizardDefinitionBase previousDefinition ) : base( previousDefinition )

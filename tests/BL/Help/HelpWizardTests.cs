@@ -112,24 +112,29 @@ namespace OFV.Tests.BL.Help
         [Theory]
         [InlineData(typeof(ShowDradavikToolManualsWizardDefinition), "DRADAVIK_Tool_Manual.pdf")]
         [InlineData(typeof(ShowOfvManualsWizardDefinition), "OFV_Manual.pdf")]
-        public void C47_C48_ShowManual_OpensItsManualInThePdfViewer_AndFailsWhenItIsNotInstalled(Type wizard, string manual)
+        public void C47_C48_ShowManual_FromTheHelpMenu_OpensTheShippedManualInThePdfViewer_AndFailsWhenItIsNotInstalled(Type wizard, string manual)
         {
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manuals", manual);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.Delete(file);
-            var shell = Wizards.Start((IWizardDefinition)Activator.CreateInstance(wizard, new object[] { null }));
-            Wizards.Run(shell);
-            Assert.IsType<PageAnExceptionHasOccurredViewModel>(shell.ActiveItem);
-            Assert.Empty(_started);
-
-            File.WriteAllText(file, "%PDF-1.4");
-            shell = Wizards.Start((IWizardDefinition)Activator.CreateInstance(wizard, new object[] { null }));
+            var shell = Wizards.Open(WizardGroup.Help, wizard);
             Wizards.Run(shell);
 
             Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
             Assert.Equal(file, _started.Single().FileName);
             Assert.True(_started.Single().UseShellExecute);
-            File.Delete(file);
+            Assert.StartsWith("%PDF", File.ReadAllText(file));
+
+            File.Move(file, file + ".away");
+            try
+            {
+                shell = Wizards.Open(WizardGroup.Help, wizard);
+                Wizards.Run(shell);
+                Assert.IsType<PageAnExceptionHasOccurredViewModel>(shell.ActiveItem);
+                Assert.Single(_started);
+            }
+            finally
+            {
+                File.Move(file + ".away", file);
+            }
         }
     }
 }
