@@ -10,7 +10,8 @@ using Microsoft.Practices.Unity;
 namespace Fenmerex.OFV.Host.Application
 {
     /// <summary>
-    ///     Starts the client: composes the container and opens the main window with the login panel.
+    ///     Starts the client: composes the container and opens the main window with the login panel, after an
+    ///     installation with the first-run wizard over it.
     /// </summary>
     public sealed class AppBootstrapper : BootstrapperBase
     {
@@ -52,6 +53,7 @@ namespace Fenmerex.OFV.Host.Application
         protected override void OnStartup(object sender, StartupEventArgs e)
         {
             DisplayRootViewFor<MainWindowViewModel>();
+            AppComposition.ShowFirstRun(_container);
         }
     }
 }

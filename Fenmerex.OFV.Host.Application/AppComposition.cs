@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Caliburn.Micro;
+using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
+using Fenmerex.OFV.PL.Contracts.Plugins.App.WizardDefinitions;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels.Interfaces;
 using Fenmerex.OFV.Resources;
@@ -61,6 +63,19 @@ namespace Fenmerex.OFV.Host.Application
             }
 
             return container;
+        }
+
+        /// <summary>
+        ///     On the first start after an installation (the installer's InstallationKey in the registry) shows the
+        ///     first-run wizard; once it has finished the key is removed, so that later starts go straight to the login.
+        /// </summary>
+        public static void ShowFirstRun(IUnityContainer container)
+        {
+            if (RegistryReadWrite.GetRegistryValue("InstallationKey") != null &&
+                container.Resolve<IWindowManager>().ShowDialog(new WizardShellViewModel(container.Resolve<IStartUpSequenceWizard>("FirstRun"))) == true)
+            {
+                RegistryReadWrite.DeleteRegistryValue("InstallationKey");
+            }
         }
 
         /// <summary>

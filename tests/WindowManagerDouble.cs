@@ -10,10 +10,13 @@ namespace OFV.Tests
     {
         public readonly List<object> Shown = new List<object>();
 
+        /// <summary>How the dialogs close.</summary>
+        public bool? Result;
+
         public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
         {
             Shown.Add(rootModel);
-            return null;
+            return Result;
         }
 
         public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)

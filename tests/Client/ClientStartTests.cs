@@ -20,6 +20,7 @@ using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Fenmerex.OFV.Services.Plugins.Utils.Misc;
 using Microsoft.Practices.Unity;
+using Microsoft.Win32;
 using Xunit;
 
 namespace OFV.Tests.Client
@@ -84,6 +85,35 @@ namespace OFV.Tests.Client
             }
 
             Assert.IsType<LoginViewModel>(menu.DoAction());
+        }
+
+        [Fact]
+        public void FirstStartAfterAnInstallation_ShowsTheFirstRunWizard_UntilItHasFinished()
+        {
+            const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DRADAVIK Fleet Viewer";
+            var installation = Registry.GetValue(key, "InstallationKey", null);
+            Registry.SetValue(key, "InstallationKey", "1");
+            try
+            {
+                _windows.Result = false; // cancelled: shown again on the next start
+                AppComposition.ShowFirstRun(_container);
+                _windows.Result = true;
+                AppComposition.ShowFirstRun(_container);
+                AppComposition.ShowFirstRun(_container);
+
+                Assert.Equal(2, _windows.Shown.Count);
+                var shell = (WizardShellViewModel)_windows.Shown.Last();
+                ((IActivate)shell).Activate();
+                Assert.IsType<PageDisplayStartupMessageViewModel>(shell.ActiveItem);
+                Assert.Null(Registry.GetValue(key, "InstallationKey", null));
+            }
+            finally
+            {
+                if (installation != null)
+                {
+                    Registry.SetValue(key, "InstallationKey", installation);
+                }
+            }
         }
 
         /// <summary>Stands for the login view, which hands over what was typed.</summary>

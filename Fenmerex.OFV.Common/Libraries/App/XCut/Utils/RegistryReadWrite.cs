@@ -17,5 +17,19 @@ namespace Fenmerex.OFV.Common.Libraries.App.XCut.Utils
             var value = Registry.GetValue(RegPath, name, null);
             return value == null ? null : value.ToString();
         }
+
+        /// <summary>
+        ///     Removes a value of the installation's key, if it is there.
+        /// </summary>
+        public static void DeleteRegistryValue(string name)
+        {
+            using (var key = Registry.LocalMachine.OpenSubKey(RegPath.Substring(RegPath.IndexOf('\\') + 1), true))
+            {
+                if (key != null)
+                {
+                    key.DeleteValue(name, false);
+                }
+            }
+        }
     }
 }
