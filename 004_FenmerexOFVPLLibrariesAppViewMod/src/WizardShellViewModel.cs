@@ -174,10 +174,13 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
             return ActiveItem != null && ActiveItem.CancelState;
         }
 
-        /// <summary>True when the wizard has finished successfully on its page.</summary>
+        /// <summary>
+        ///     True when the wizard has finished successfully on its page. A dongle wizard (a dialog wizard) succeeds only
+        ///     on a page that reports the key's state: its plain "finished OK" page (after exporting all data) does not.
+        /// </summary>
         protected bool GetOnFinishState()
         {
-            return ActiveItem != null && ActiveItem.FinishState;
+            return ActiveItem != null && ActiveItem.FinishState && !(this is DialogWizardShellViewModel && ActiveItem is PageFinishedOKViewModel);
         }
 
         protected Action<bool> GetOnCancel()

@@ -7,6 +7,7 @@ using Caliburn.Micro;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.Dongle;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.PageModels;
 using Fenmerex.OFV.BL.Contracts.Plugins.Ext.Exports;
+using Fenmerex.OFV.Common.Libraries.App.Messages.PL;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Enums;
 using Fenmerex.OFV.PL.Contracts.Plugins.App.WizardDefinitions;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels;
@@ -25,11 +26,18 @@ namespace OFV.Tests.BL.Dongle
     ///     The dongle wizards (C49–C53, B6) as the dongle gate opens them by name, with the client's models on 008's USB-key
     ///     code and the Sentinel stand-in, which reports no key attached: every activation code is refused, none is made.
     /// </summary>
-    public class DongleWizardTests
+    public class DongleWizardTests : IHandle<CloseMainWindowMessage>
     {
+        private int _closes;
+
         public DongleWizardTests()
         {
             Wizards.Compose();
+        }
+
+        public void Handle(CloseMainWindowMessage message)
+        {
+            _closes++;
         }
 
         [Fact]
@@ -114,9 +122,19 @@ namespace OFV.Tests.BL.Dongle
                 Assert.Equal(Fleetviewer.DataHasBeenExportedToThe, Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem).Description);
                 Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(folder, "C_card.DDD")));
                 Assert.Equal(new byte[] { 3 }, File.ReadAllBytes(Path.Combine(folder, "speed.DDD")));
+
+                // Finish: the key is still expired, so the dialog doesn't end successfully (the gate refuses the
+                // command) and the client is closed, as after a refused activation
+                var dialog = new DialogPlatform();
+                PlatformProvider.Current = dialog;
+                Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.EA.Subscribe(this);
+                shell.Finish();
+                Assert.NotEqual(true, dialog.Result);
+                Assert.Equal(1, _closes);
             }
             finally
             {
+                PlatformProvider.Current = new DefaultPlatformProvider();
                 Wizards.Sql("DELETE FROM tblDownloadFile WHERE DownloadFileID IN (@id, @id2); DELETE FROM tblUser WHERE UserName = 'keyholder'", "@id", id, "@id2", id + 1);
                 if (Directory.Exists(folder))
                 {
@@ -137,6 +155,17 @@ namespace OFV.Tests.BL.Dongle
             Assert.False(finish.FinishState);
             Assert.Equal(Fleetviewer.AnErrorHasOccurredWhenRunning, finish.Description);
             Assert.False(((IFinishedModel)Wizards.ModelOf(finish)).FinishIsSuccess);
+        }
+
+        /// <summary>Records the result a wizard closes its dialog with.</summary>
+        private sealed class DialogPlatform : DefaultPlatformProvider, IPlatformProvider
+        {
+            public bool? Result;
+
+            public new System.Action GetViewCloseAction(object viewModel, System.Collections.Generic.ICollection<object> views, bool? dialogResult)
+            {
+                return () => Result = dialogResult;
+            }
         }
 
         /// <summary>The wizard the dongle gate shows for a key state, by its name.</summary>
