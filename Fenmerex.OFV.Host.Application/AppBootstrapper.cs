@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
+using System.Windows.Threading;
 using Caliburn.Micro;
 using Fenmerex.OFV.Modules.DataViewer;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels;
@@ -54,6 +55,15 @@ namespace Fenmerex.OFV.Host.Application
         {
             DisplayRootViewFor<MainWindowViewModel>();
             AppComposition.ShowFirstRun(_container);
+        }
+
+        /// <summary>
+        ///     An exception nothing caught (such as the dongle check's error) is shown to the user, not the end of the program.
+        /// </summary>
+        protected override void OnUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
+            AppComposition.ShowException(e.Exception);
+            e.Handled = true;
         }
     }
 }

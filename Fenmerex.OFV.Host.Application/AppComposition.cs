@@ -5,7 +5,9 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Caliburn.Micro;
+using Fenmerex.OFV.Common.Libraries.App.Messages.PL;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
 using Fenmerex.OFV.PL.Contracts.Plugins.App.WizardDefinitions;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels;
@@ -16,6 +18,7 @@ using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.Services.Libraries.Utils.Logger;
 using MefContrib.Integration.Unity;
 using Microsoft.Practices.Unity;
+using EA = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.EA;
 
 namespace Fenmerex.OFV.Host.Application
 {
@@ -76,6 +79,14 @@ namespace Fenmerex.OFV.Host.Application
             {
                 RegistryReadWrite.DeleteRegistryValue("InstallationKey");
             }
+        }
+
+        /// <summary>
+        ///     Hands an exception nothing caught on to be shown: by the wizard shown, else in the main window's error box.
+        /// </summary>
+        public static void ShowException(Exception exception)
+        {
+            EA.Publish(new DisplayExceptionToUserMessage(exception.Message, exception.StackTrace, Marshal.GetHRForException(exception), exception.HelpLink));
         }
 
         /// <summary>

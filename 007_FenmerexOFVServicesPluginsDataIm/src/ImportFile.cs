@@ -73,6 +73,12 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
             get { return file.Name; }
         }
 
+        /// <summary>The file's name, as the file list shows it.</summary>
+        public override string ToString()
+        {
+            return Name;
+        }
+
         public FileUploadStatus Status { get; set; }
 
         public bool Selected { get; set; }

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using DradavikTool;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.Help;
+using Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool;
 using Fenmerex.OFV.Common.Contracts.Libraries.App.Messages;
-using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
-using Fenmerex.OFV.Common.Libraries.App.Messages.BL;
 using Fenmerex.OFV.Resources;
 using Fenmerex.OFV.Resources.Properties;
 
@@ -26,7 +24,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
 
         private readonly Dictionary<string, string> _status = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private string _drive;
-        private Timer _watch;
+        private readonly ToolConnectionWatch _watch = new ToolConnectionWatch();
 
         public bool CanProgress
         {
@@ -46,26 +44,12 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
         /// <summary>Tells the page whether the tool is plugged in, then again each time that changes, until DeInit.</summary>
         public void Initialize()
         {
-            var connected = CanProgress;
-            EA.Publish(new ToolConnectedMessage(connected));
-            DeInit();
-            _watch = new Timer(state =>
-            {
-                if (CanProgress != connected)
-                {
-                    connected = !connected;
-                    EA.Publish(new ToolConnectedMessage(connected));
-                }
-            }, null, 1000, 1000);
+            _watch.Start(() => CanProgress);
         }
 
         public void DeInit()
         {
-            if (_watch != null)
-            {
-                _watch.Dispose();
-                _watch = null;
-            }
+            _watch.Stop();
         }
 
         public void DoAction()

@@ -30,9 +30,10 @@ namespace OFV.Tests.Client
     ///     a double only for the window manager (WPF); the login is tried for a user the test adds in the SQL
     ///     Server stand-in, with no USB key attached.
     /// </summary>
-    public class ClientStartTests : IHandle<RequestCredentialsMessage>, IDisposable
+    public class ClientStartTests : IHandle<RequestCredentialsMessage>, IHandle<DisplayExceptionToUserMessage>, IDisposable
     {
         private readonly WindowManagerDouble _windows = new WindowManagerDouble();
+        private readonly List<DisplayExceptionToUserMessage> _errors = new List<DisplayExceptionToUserMessage>();
         private readonly IUnityContainer _container;
 
         public ClientStartTests()
@@ -114,6 +115,20 @@ namespace OFV.Tests.Client
                     Registry.SetValue(key, "InstallationKey", installation);
                 }
             }
+        }
+
+        [Fact]
+        public void AnExceptionNothingCaught_IsHandedOnToBeShown()
+        {
+            AppComposition.ShowException(new InvalidOperationException("Dongle has an error."));
+
+            Assert.Equal("Dongle has an error.", _errors.Single().Message);
+        }
+
+        /// <summary>Stands for the main window, which shows the error to the user.</summary>
+        public void Handle(DisplayExceptionToUserMessage message)
+        {
+            _errors.Add(message);
         }
 
         /// <summary>Stands for the login view, which hands over what was typed.</summary>

@@ -5,8 +5,6 @@ using System.IO;
 using System.Linq;
 using DradavikTool;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.PageModels;
-using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
-using Fenmerex.OFV.Common.Libraries.App.Messages.BL;
 
 namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
 {
@@ -19,6 +17,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
         internal const string SettingsFileName = "Settings.dat";
 
         protected readonly Dictionary<string, string> Settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly ToolConnectionWatch _watch = new ToolConnectionWatch();
         private bool _read;
 
         /// <summary>The tool's drive, null while it is not plugged in.</summary>
@@ -33,13 +32,15 @@ namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
             }
         }
 
+        /// <summary>Tells the page whether the tool is plugged in, then again each time that changes, until DeInit.</summary>
         public void Initialize()
         {
-            EA.Publish(new ToolConnectedMessage(CanProgress));
+            _watch.Start(() => CanProgress);
         }
 
         public void DeInit()
         {
+            _watch.Stop();
         }
 
         public void DoAction()

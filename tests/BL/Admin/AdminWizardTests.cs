@@ -259,7 +259,10 @@ namespace OFV.Tests.BL.Admin
                 Assert.False(shell.ActiveItem.CanNext);
                 Directory.CreateDirectory(RemovableDrive.Folder);
                 File.WriteAllText(Path.Combine(RemovableDrive.Folder, "Settings.dat"), "Serial=77\nSpecialDownloads=2\n");
-                ((IConditionalProgress)ModelOf(shell.ActiveItem)).Initialize();
+                for (var i = 0; i < 60 && !shell.ActiveItem.CanNext; i++)
+                {
+                    Thread.Sleep(50); // the page notices the tool plugged in while it is shown
+                }
                 Assert.True(shell.ActiveItem.CanNext);
                 shell.Next();
                 ((AutoAdvancePage)shell.ActiveItem).Run();

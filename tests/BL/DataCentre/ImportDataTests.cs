@@ -86,7 +86,7 @@ namespace OFV.Tests.BL.DataCentre
             shell.Previous();
             Choose(shell, Fleetviewer.AllFileExtensions);
             var files = (PageMultiSelectItemViewModel<IDigitalFile>)shell.ActiveItem;
-            Assert.Equal(3, files.DataCollection.Count);
+            Assert.Equal(new[] { _ddd, _tgd, _other }.Select(Path.GetFileName).OrderBy(n => n), files.DataCollection.Select(f => f.Item.ToString()).OrderBy(n => n));
             files.All();
             shell.Next();
             Choose(shell, Fleetviewer.ofvYes);
