@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using DradavikTool;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.Help;
 using Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool;
 using Fenmerex.OFV.Common.Contracts.Libraries.App.Messages;
@@ -23,16 +21,11 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
         internal const string StatusFileName = "Status.dat";
 
         private readonly Dictionary<string, string> _status = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private string _drive;
-        private readonly ToolConnectionWatch _watch = new ToolConnectionWatch();
+        private readonly DradavikToolDrive _drive = new DradavikToolDrive();
 
         public bool CanProgress
         {
-            get
-            {
-                _drive = RemovableDrive.Find((ConfigurationManager.AppSettings["DRADAVIKVolumeLabels"] ?? string.Empty).Split(','));
-                return _drive != null;
-            }
+            get { return _drive.Find(); }
         }
 
         /// <summary>True when the tool reports an error: the page then asks whether to clear it.</summary>
@@ -44,12 +37,12 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
         /// <summary>Tells the page whether the tool is plugged in, then again each time that changes, until DeInit.</summary>
         public void Initialize()
         {
-            _watch.Start(() => CanProgress);
+            _drive.Watch();
         }
 
         public void DeInit()
         {
-            _watch.Stop();
+            _drive.Stop();
         }
 
         public void DoAction()
@@ -59,7 +52,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
                 throw new IOException("The download tool is not plugged in.");
             }
             _status.Clear();
-            var path = Path.Combine(_drive, StatusFileName);
+            var path = Path.Combine(_drive.Path, StatusFileName);
             if (File.Exists(path))
             {
                 foreach (var pair in File.ReadAllLines(path).Select(line => line.Split(new[] { '=' }, 2)).Where(pair => pair.Length == 2))
@@ -70,7 +63,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
 
             DescriptionMessages.Publish<IErrorDescriptionMessage>(new ErrorDescriptionMessage(WizardVisibility
                 ? ("DradavikToolError" + Value("Error")).Translate(Fleetviewer.DradavikToolErrorUnknownErrorCode)
-                : string.Format(Fleetviewer.DradavikToolFoundAt, _drive)));
+                : string.Format(Fleetviewer.DradavikToolFoundAt, _drive.Path)));
             var lastDownload = Value("LastDownloadStatus") == null
                 ? Fleetviewer.DradavikToolLastDownloadStatusNo
                 : ("DradavikToolLastDownloadStatus" + Value("LastDownloadStatus")).Translate(Fleetviewer.DradavikToolLastDownloadStatusUnknown);
@@ -86,7 +79,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
                 return;
             }
             _status.Remove("Error");
-            File.WriteAllLines(Path.Combine(_drive, StatusFileName), _status.Select(setting => setting.Key + "=" + setting.Value));
+            File.WriteAllLines(Path.Combine(_drive.Path, StatusFileName), _status.Select(setting => setting.Key + "=" + setting.Value));
         }
 
         private string Value(string key)

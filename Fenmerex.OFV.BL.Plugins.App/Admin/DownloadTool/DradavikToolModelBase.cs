@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using DradavikTool;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.PageModels;
 
 namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
@@ -17,30 +15,23 @@ namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
         internal const string SettingsFileName = "Settings.dat";
 
         protected readonly Dictionary<string, string> Settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private readonly ToolConnectionWatch _watch = new ToolConnectionWatch();
+        private readonly DradavikToolDrive _drive = new DradavikToolDrive();
         private bool _read;
-
-        /// <summary>The tool's drive, null while it is not plugged in.</summary>
-        protected string Drive { get; private set; }
 
         public bool CanProgress
         {
-            get
-            {
-                Drive = RemovableDrive.Find((ConfigurationManager.AppSettings["DRADAVIKVolumeLabels"] ?? string.Empty).Split(','));
-                return Drive != null;
-            }
+            get { return _drive.Find(); }
         }
 
         /// <summary>Tells the page whether the tool is plugged in, then again each time that changes, until DeInit.</summary>
         public void Initialize()
         {
-            _watch.Start(() => CanProgress);
+            _drive.Watch();
         }
 
         public void DeInit()
         {
-            _watch.Stop();
+            _drive.Stop();
         }
 
         public void DoAction()
@@ -49,7 +40,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
             {
                 throw new IOException("The download tool is not plugged in.");
             }
-            var path = Path.Combine(Drive, SettingsFileName);
+            var path = Path.Combine(_drive.Path, SettingsFileName);
             if (!_read)
             {
                 Settings.Clear();

@@ -1,25 +1,36 @@
-using System;
+using System.Configuration;
 using System.Threading;
+using DradavikTool;
 using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Common.Libraries.App.Messages.BL;
 
 namespace Fenmerex.OFV.BL.Plugins.App.Admin.DownloadTool
 {
     /// <summary>
-    ///     Tells the page whether the download tool is plugged in, then again each time that changes, until stopped.
+    ///     The download tool's drive, found by the volume labels of the client's settings; watched for the page, which is
+    ///     told whether the tool is plugged in, then again each time that changes, until the watch stops.
     /// </summary>
-    internal sealed class ToolConnectionWatch
+    internal sealed class DradavikToolDrive
     {
         private Timer _timer;
 
-        public void Start(Func<bool> connectedNow)
+        /// <summary>The drive's root, null while the tool is not plugged in.</summary>
+        public string Path { get; private set; }
+
+        public bool Find()
         {
-            var connected = connectedNow();
+            Path = RemovableDrive.Find((ConfigurationManager.AppSettings["DRADAVIKVolumeLabels"] ?? string.Empty).Split(','));
+            return Path != null;
+        }
+
+        public void Watch()
+        {
+            var connected = Find();
             EA.Publish(new ToolConnectedMessage(connected));
             Stop();
             _timer = new Timer(state =>
             {
-                if (connectedNow() != connected)
+                if (Find() != connected)
                 {
                     connected = !connected;
                     EA.Publish(new ToolConnectedMessage(connected));
