@@ -79,11 +79,12 @@ namespace OFV.Tests.BL
 
         public static int Sql(string text, params object[] nameValuePairs)
         {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-            {
-                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-            }.ConnectionString))
+            return Convert.ToInt32(Scalar(text, nameValuePairs) ?? 0);
+        }
+
+        public static object Scalar(string text, params object[] nameValuePairs)
+        {
+            using (var connection = Connection())
             using (var command = new SqlCommand(text, connection))
             {
                 for (var i = 0; i + 1 < nameValuePairs.Length; i += 2)
@@ -91,8 +92,18 @@ namespace OFV.Tests.BL
                     command.Parameters.AddWithValue((string)nameValuePairs[i], nameValuePairs[i + 1]);
                 }
                 connection.Open();
-                return Convert.ToInt32(command.ExecuteScalar() ?? 0);
+                return command.ExecuteScalar();
             }
+        }
+
+        /// <summary>A connection to the main database the client's settings name.</summary>
+        public static SqlConnection Connection()
+        {
+            return new SqlConnection(new SqlConnectionStringBuilder
+            {
+                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
+                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
+            }.ConnectionString);
         }
     }
 }

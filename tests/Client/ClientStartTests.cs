@@ -16,11 +16,11 @@ using Fenmerex.OFV.Resources.Properties;
 using Fenmerex.OFV.Services.Contracts.Plugins.DataImport;
 using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc;
 using Fenmerex.OFV.Services.Contracts.Plugins.Utils.Misc.Enums;
-using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Fenmerex.OFV.Services.Plugins.Utils.Misc;
 using Microsoft.Practices.Unity;
 using Microsoft.Win32;
+using OFV.Tests.BL;
 using Xunit;
 
 namespace OFV.Tests.Client
@@ -140,11 +140,7 @@ namespace OFV.Tests.Client
 
         private static void Sql(string text, params object[] values)
         {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-            {
-                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-            }.ConnectionString))
+            using (var connection = Wizards.Connection())
             using (var command = new SqlCommand(text, connection))
             {
                 for (var i = 0; i < values.Length; i++)

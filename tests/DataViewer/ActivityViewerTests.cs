@@ -4,6 +4,7 @@ using System.Linq;
 using Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer;
 using Fenmerex.OFV.Modules.DataViewer.Model;
 using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
+using OFV.Tests.BL;
 using Xunit;
 using static Fenmerex.OFV.Modules.DataViewer.Libraries.ActivityViewer.CardActivity;
 
@@ -54,11 +55,7 @@ namespace OFV.Tests.DataViewer
         /// </summary>
         internal static void Run(string sql, params SqlParameter[] parameters)
         {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-                   {
-                       DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                       UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-                   }.ConnectionString))
+            using (var connection = Wizards.Connection())
             {
                 var command = new SqlCommand(sql, connection);
                 command.Parameters.AddRange(parameters);

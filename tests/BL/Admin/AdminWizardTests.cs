@@ -499,11 +499,7 @@ namespace OFV.Tests.BL.Admin
 
         private static int Sql(string text, params object[] values)
         {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-            {
-                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-            }.ConnectionString))
+            using (var connection = Wizards.Connection())
             using (var command = new SqlCommand(text, connection))
             {
                 for (var i = 0; i < values.Length; i++)

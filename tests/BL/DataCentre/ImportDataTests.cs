@@ -16,7 +16,6 @@ using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
 using Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.DataCentre;
 using Fenmerex.OFV.Resources.Properties;
 using Fenmerex.OFV.Services.Contracts.Plugins.DataImport;
-using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Microsoft.Practices.Unity;
 using SmartCardReader;
@@ -242,11 +241,7 @@ namespace OFV.Tests.BL.DataCentre
         /// <summary>The contents stored in the main database for these files (by name).</summary>
         internal static IEnumerable<string> Stored(params string[] files)
         {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-                   {
-                       DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                       UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-                   }.ConnectionString))
+            using (var connection = Wizards.Connection())
             {
                 var names = files.Select(Path.GetFileName).ToList();
                 var command = new SqlCommand("SELECT FileData FROM tblDownloadFile WHERE FileName IN (" +

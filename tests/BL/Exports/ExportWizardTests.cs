@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +19,6 @@ using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
 using Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Exports;
 using Fenmerex.OFV.Resources;
 using Fenmerex.OFV.Resources.Properties;
-using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Microsoft.Practices.Unity;
 using Xunit;
@@ -51,9 +49,9 @@ namespace OFV.Tests.BL.Exports
             var container = AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, new WindowManagerDouble());
             container.RegisterInstance<IFileBrowser>(_browser);
             container.RegisterInstance<IFolderBrowser>(_browser);
-            Sql("INSERT INTO tblDriver (DriverID, CardNumber, Forenames, Surname) VALUES (@d, 'C1', 'Ann', 'Lee'), (@d2, 'C2', 'Bo', 'Ray')",
+            Wizards.Sql("INSERT INTO tblDriver (DriverID, CardNumber, Forenames, Surname) VALUES (@d, 'C1', 'Ann', 'Lee'), (@d2, 'C2', 'Bo', 'Ray')",
                 "@d", _driver, "@d2", _driver2);
-            Sql("INSERT INTO tblVehicle (VehicleID, VRN, VIN, IsActive) VALUES (@v, 'AB12', 'VIN1', 1), (@i, 'OLD1', 'VIN2', 0)",
+            Wizards.Sql("INSERT INTO tblVehicle (VehicleID, VRN, VIN, IsActive) VALUES (@v, 'AB12', 'VIN1', 1), (@i, 'OLD1', 'VIN2', 0)",
                 "@v", _vehicle, "@i", _inactiveVehicle);
         }
 
@@ -61,13 +59,13 @@ namespace OFV.Tests.BL.Exports
         public void Dispose()
         {
             Directory.Delete(_folder, true);
-            Sql("DELETE FROM tblSpecialDownloadRecord WHERE DownloadFileID IN (SELECT DownloadFileID FROM tblDownloadFile WHERE FileName LIKE @p)", "@p", _prefix + "%");
-            Sql("DELETE FROM tblDownloadFile WHERE FileName LIKE @p", "@p", _prefix + "%");
-            Sql("DELETE FROM tblViewerActivity WHERE DriverID IN (@d, @d2)", "@d", _driver, "@d2", _driver2);
-            Sql("DELETE FROM tblEventFault WHERE DriverID = @d", "@d", _driver);
-            Sql("DELETE FROM tblVehicleSpeedData WHERE VehicleID = @v", "@v", _vehicle);
-            Sql("DELETE FROM tblDriver WHERE DriverID IN (@d, @d2)", "@d", _driver, "@d2", _driver2);
-            Sql("DELETE FROM tblVehicle WHERE VehicleID IN (@v, @i)", "@v", _vehicle, "@i", _inactiveVehicle);
+            Wizards.Sql("DELETE FROM tblSpecialDownloadRecord WHERE DownloadFileID IN (SELECT DownloadFileID FROM tblDownloadFile WHERE FileName LIKE @p)", "@p", _prefix + "%");
+            Wizards.Sql("DELETE FROM tblDownloadFile WHERE FileName LIKE @p", "@p", _prefix + "%");
+            Wizards.Sql("DELETE FROM tblViewerActivity WHERE DriverID IN (@d, @d2)", "@d", _driver, "@d2", _driver2);
+            Wizards.Sql("DELETE FROM tblEventFault WHERE DriverID = @d", "@d", _driver);
+            Wizards.Sql("DELETE FROM tblVehicleSpeedData WHERE VehicleID = @v", "@v", _vehicle);
+            Wizards.Sql("DELETE FROM tblDriver WHERE DriverID IN (@d, @d2)", "@d", _driver, "@d2", _driver2);
+            Wizards.Sql("DELETE FROM tblVehicle WHERE VehicleID IN (@v, @i)", "@v", _vehicle, "@i", _inactiveVehicle);
         }
 
         [Theory]
@@ -141,7 +139,7 @@ namespace OFV.Tests.BL.Exports
             var speeds = string.Join(",", Enumerable.Range(0, 60).Select(s => (50 + s).ToString()));
             foreach (var minute in new[] { 600, 601, 60 * 24 })
             {
-                Sql("INSERT INTO tblVehicleSpeedData (VehicleID, SpeedDateTime, SpeedData) VALUES (@v, @t, @s)", "@v", _vehicle, "@t", _day.AddMinutes(minute), "@s", speeds);
+                Wizards.Sql("INSERT INTO tblVehicleSpeedData (VehicleID, SpeedDateTime, SpeedData) VALUES (@v, @t, @s)", "@v", _vehicle, "@t", _day.AddMinutes(minute), "@s", speeds);
             }
 
             var shell = Open(typeof(ExportSpeedRecordsToCsvFileExportWizardDefinition));
@@ -165,7 +163,7 @@ namespace OFV.Tests.BL.Exports
             var values = new[] { "80", "1500", "1,0" };
             for (var t = 0; t < 3; t++)
             {
-                Sql("INSERT INTO tblSpecialDownloadRecord (DownloadFileID, RecordType, RecordTime, RecordValue) VALUES (@f, @t, @a, @x), (@f, @t, @b, @x)",
+                Wizards.Sql("INSERT INTO tblSpecialDownloadRecord (DownloadFileID, RecordType, RecordTime, RecordValue) VALUES (@f, @t, @a, @x), (@f, @t, @b, @x)",
                     "@f", chosen, "@t", t, "@a", _day.AddSeconds(1), "@b", _day, "@x", values[t]);
             }
 
@@ -387,10 +385,10 @@ namespace OFV.Tests.BL.Exports
         /// <summary>Stores a download file named after this test, downloaded days after the test's day; its id.</summary>
         private int Download(string name, int fileType, int days, int owner)
         {
-            Sql("INSERT INTO tblDownloadFile (FileName, DownloadDate, FileType, DriverID, VehicleID, FileData) VALUES (@n, @t, @f, @d, @v, @b)",
+            Wizards.Sql("INSERT INTO tblDownloadFile (FileName, DownloadDate, FileType, DriverID, VehicleID, FileData) VALUES (@n, @t, @f, @d, @v, @b)",
                 "@n", Name(name) + ".esm", "@t", _day.AddDays(days).AddHours(9), "@f", fileType, "@d", fileType == 0 ? owner : 0,
                 "@v", fileType == 0 ? 0 : owner, "@b", Bytes(Name(name)));
-            return Sql("SELECT DownloadFileID FROM tblDownloadFile WHERE FileName = @n", "@n", Name(name) + ".esm");
+            return Wizards.Sql("SELECT DownloadFileID FROM tblDownloadFile WHERE FileName = @n", "@n", Name(name) + ".esm");
         }
 
         /// <summary>An activity (from a card, or a vehicle unit: source 1) of the first driver (or another) in the test's vehicle,
@@ -398,7 +396,7 @@ namespace OFV.Tests.BL.Exports
         private void Activity(int n, int type, int start, int minutes, int slot, int source = 0, int driver = 0)
         {
             driver = driver == 0 ? _driver : driver;
-            Sql("INSERT INTO tblViewerActivity (ActivityID, ActivityTypeID, StartTime, EndTime, Slot, DataSource, DriverID, DriverCardNumber, " +
+            Wizards.Sql("INSERT INTO tblViewerActivity (ActivityID, ActivityTypeID, StartTime, EndTime, Slot, DataSource, DriverID, DriverCardNumber, " +
                 "DriverForenames, DriverSurname, VehicleID, VRN, VIN) VALUES (@id, @type, @s, @e, @slot, @source, @d, @c, @f, @n, @v, 'AB12', 'VIN1')",
                 "@id", driver * 10L + n, "@type", type, "@s", _day.AddMinutes(start), "@e", _day.AddMinutes(start + minutes), "@slot", slot, "@source", source,
                 "@d", driver, "@c", driver == _driver ? "C1" : "C2", "@f", driver == _driver ? "Ann" : "Bo", "@n", driver == _driver ? "Lee" : "Ray", "@v", _vehicle);
@@ -406,28 +404,10 @@ namespace OFV.Tests.BL.Exports
 
         private void EventFault(int n, bool fault, string key, int start, int source, int? maxSpeed, int? averageSpeed)
         {
-            Sql("INSERT INTO tblEventFault (EventFaultID, IsFault, EventFaultResKey, StartTime, EndTime, DataSource, DriverID, DriverCardNumber, VehicleID, VRN, " +
+            Wizards.Sql("INSERT INTO tblEventFault (EventFaultID, IsFault, EventFaultResKey, StartTime, EndTime, DataSource, DriverID, DriverCardNumber, VehicleID, VRN, " +
                 "MaxSpeed, AverageSpeed) VALUES (@id, @fault, @key, @s, @e, @source, @d, 'C1', @v, 'AB12', @max, @avg)",
                 "@id", _driver * 10L + n, "@fault", fault, "@key", key, "@s", _day.AddMinutes(start), "@e", _day.AddMinutes(start + 5), "@source", source,
                 "@d", _driver, "@v", _vehicle, "@max", (object)maxSpeed ?? DBNull.Value, "@avg", (object)averageSpeed ?? DBNull.Value);
-        }
-
-        private static int Sql(string text, params object[] nameValues)
-        {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder
-                   {
-                       DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                       UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-                   }.ConnectionString))
-            using (var command = new SqlCommand(text, connection))
-            {
-                for (var i = 0; i < nameValues.Length; i += 2)
-                {
-                    command.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
-                }
-                connection.Open();
-                return Convert.ToInt32(command.ExecuteScalar() ?? 0);
-            }
         }
 
         /// <summary>The file and folder dialogs: answer the path set, or Cancel when none.</summary>

@@ -45,7 +45,7 @@ namespace OFV.Tests.BL.Maintenance
             Directory.CreateDirectory(_folder);
             Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(User), new[] { UserType.Admin.ToString() });
             AppComposition.Compose(AppDomain.CurrentDomain.BaseDirectory, _windows);
-            Sql("DELETE FROM tblUser WHERE UserName = @n; INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@id, @n, @p, 0)",
+            Wizards.Sql("DELETE FROM tblUser WHERE UserName = @n; INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@id, @n, @p, 0)",
                 "@n", User, "@id", (int)(_driver % 1000000) + 1000, "@p", Password);
         }
 
@@ -61,11 +61,11 @@ namespace OFV.Tests.BL.Maintenance
             var snapshot = Snapshot();
             try
             {
-                Sql("DELETE FROM tblBackupLog");
+                Wizards.Sql("DELETE FROM tblBackupLog");
                 var file = BackupToFile("desktop.SBF");
 
                 Assert.True(new FileInfo(file).Length > 0);
-                Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblBackupLog WHERE FileName = @f AND BackupType = 0 AND UserName = @u", "@f", file, "@u", User));
+                Assert.Equal(1, Wizards.Sql("SELECT COUNT(*) FROM tblBackupLog WHERE FileName = @f AND BackupType = 0 AND UserName = @u", "@f", file, "@u", User));
                 var next = (PageBrowseForFileViewModel)Open(typeof(BackupDataDesktopWizardDefinition)).ActiveItem;
                 Assert.EndsWith(DateTime.Today.ToString("dd MMM yyyy"), next.Description);
             }
@@ -89,7 +89,7 @@ namespace OFV.Tests.BL.Maintenance
         {
             AddActivities(DateTime.Today, DateTime.Today.AddDays(-1));
             var file = BackupToFile("restore.SBF");
-            Sql("DELETE FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
+            Wizards.Sql("DELETE FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
 
             var shell = Open(typeof(RestoreDataDesktopWizardDefinition));
             ((PageBrowseForOpenFileViewModel)shell.ActiveItem).SelectedFile = file;
@@ -105,19 +105,19 @@ namespace OFV.Tests.BL.Maintenance
         {
             AddActivities(DateTime.Today);
             var file = BackupOnServer();
-            Sql("DELETE FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
+            Wizards.Sql("DELETE FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
 
             var shell = Open(typeof(RestoreDataWizardDefinition));
             var dialog = (ServerDatabaseRestoreDialogPageViewModel)((PageEmbeddedDialogViewModel)shell.ActiveItem).Dialog;
             Assert.False(dialog.CanNext);
-            dialog.SelectedBackup = dialog.AvailableBackups.Single(d => d == (DateTime)Scalar("SELECT BackupDate FROM tblBackupLog WHERE FileName = @f", "@f", file));
+            dialog.SelectedBackup = dialog.AvailableBackups.Single(d => d == (DateTime)Wizards.Scalar("SELECT BackupDate FROM tblBackupLog WHERE FileName = @f", "@f", file));
             Assert.True(shell.ActiveItem.CanNext);
 
             // the dialog's Next asks (WPF message boxes) whether to back up first: no; whether to go on while other
             // connections are open (only when there are); then the auto-advance page runs
             var model = (IRestoreDatabase)ModelOf(dialog);
             Assert.False(model.UsersConnected());
-            using (var other = Connection())
+            using (var other = Wizards.Connection())
             {
                 other.Open();
                 Assert.True(model.UsersConnected());
@@ -138,7 +138,7 @@ namespace OFV.Tests.BL.Maintenance
             {
                 foreach (var time in new[] { cutOff.AddMinutes(-1), cutOff })
                 {
-                    Sql("INSERT INTO tblCardInsertion (DriverID, VehicleID, InsertionTime, WithdrawalTime, OdometerInsertion, OdometerWithdrawal) VALUES (@d, @d, @t, @t, 1, 2);" +
+                    Wizards.Sql("INSERT INTO tblCardInsertion (DriverID, VehicleID, InsertionTime, WithdrawalTime, OdometerInsertion, OdometerWithdrawal) VALUES (@d, @d, @t, @t, 1, 2);" +
                         "INSERT INTO tblVuOdometerMidnight (VehicleID, OdometerDate, Odometer) VALUES (@d, @t, 1);" +
                         "INSERT INTO tblDownloadFile (DownloadFileID, FileName, DownloadDate, DriverID, FileData) VALUES (@f, 'old.DDD', @t, @d, @data);" +
                         "INSERT INTO tblDownloadFileSignature (DownloadFileID, SignatureValid) VALUES (@f, 1)",
@@ -169,12 +169,12 @@ namespace OFV.Tests.BL.Maintenance
                 Assert.Equal(new[] { cutOff, DateTime.Today }, ActivityStarts());
                 Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[]
                 {
-                    Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d", "@d", _driver),
-                    Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d AND InsertionTime = @t", "@d", _driver, "@t", cutOff),
-                    Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d", "@d", _driver),
-                    Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d AND OdometerDate = @t", "@d", _driver, "@t", cutOff),
-                    Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID IN (@f, @f + 1)", "@f", _driver * 2),
-                    Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID = @f + 1", "@f", _driver * 2)
+                    Wizards.Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d", "@d", _driver),
+                    Wizards.Sql("SELECT COUNT(*) FROM tblCardInsertion WHERE DriverID = @d AND InsertionTime = @t", "@d", _driver, "@t", cutOff),
+                    Wizards.Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d", "@d", _driver),
+                    Wizards.Sql("SELECT COUNT(*) FROM tblVuOdometerMidnight WHERE VehicleID = @d AND OdometerDate = @t", "@d", _driver, "@t", cutOff),
+                    Wizards.Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID IN (@f, @f + 1)", "@f", _driver * 2),
+                    Wizards.Sql("SELECT COUNT(*) FROM tblDownloadFileSignature WHERE DownloadFileID = @f + 1", "@f", _driver * 2)
                 });
             }
             finally
@@ -208,10 +208,10 @@ namespace OFV.Tests.BL.Maintenance
             try
             {
                 Frequency().SelectedOption(Fleetviewer.Weekly);
-                Sql("DELETE FROM tblBackupLog");
+                Wizards.Sql("DELETE FROM tblBackupLog");
                 Assert.Equal(DateTime.MaxValue, Reminder().GetLastBackupDate());
                 Assert.Equal(DateTime.Today, Reminder().GetNextBackupDate());
-                Sql("INSERT INTO tblBackupLog (BackupDate, BackupType, FileName) VALUES (@t, 0, 'old.SBF')", "@t", DateTime.Today.AddDays(-8));
+                Wizards.Sql("INSERT INTO tblBackupLog (BackupDate, BackupType, FileName) VALUES (@t, 0, 'old.SBF')", "@t", DateTime.Today.AddDays(-8));
                 Assert.True(Reminder().GetNextBackupDate() <= DateTime.Today);
                 var dialog = IoC.Get<BackupReminderDialogPageViewModel>();
                 Assert.Contains(DateTime.Today.AddDays(-8).ToString("dd MMM yyyy"), dialog.BackupReminderText);
@@ -255,7 +255,7 @@ namespace OFV.Tests.BL.Maintenance
             Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
             var file = Directory.GetFiles(_folder).Single();
             Assert.EndsWith(".SBF", file);
-            Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblBackupLog WHERE FileName = @f", "@f", file));
+            Assert.Equal(1, Wizards.Sql("SELECT COUNT(*) FROM tblBackupLog WHERE FileName = @f", "@f", file));
         }
 
         #region Helpers
@@ -296,12 +296,12 @@ namespace OFV.Tests.BL.Maintenance
         /// <summary>Runs the server backup wizard; the new backup's file as logged.</summary>
         private string BackupOnServer()
         {
-            var before = Sql("SELECT COUNT(*) FROM tblBackupLog WHERE BackupType = 1");
+            var before = Wizards.Sql("SELECT COUNT(*) FROM tblBackupLog WHERE BackupType = 1");
             var shell = Open(typeof(BackupDataWizardDefinition));
             Run(shell);
             Assert.IsType<PageFinishedOKViewModel>(shell.ActiveItem);
-            Assert.Equal(before + 1, Sql("SELECT COUNT(*) FROM tblBackupLog WHERE BackupType = 1"));
-            var file = (string)Scalar("SELECT FileName FROM tblBackupLog WHERE BackupType = 1 AND UserName = @u ORDER BY BackupLogID DESC", "@u", User);
+            Assert.Equal(before + 1, Wizards.Sql("SELECT COUNT(*) FROM tblBackupLog WHERE BackupType = 1"));
+            var file = (string)Wizards.Scalar("SELECT FileName FROM tblBackupLog WHERE BackupType = 1 AND UserName = @u ORDER BY BackupLogID DESC", "@u", User);
             _serverFiles.Add(Path.Combine(StandInDataFolder(), file));
             return file;
         }
@@ -333,19 +333,19 @@ namespace OFV.Tests.BL.Maintenance
         {
             foreach (var start in starts)
             {
-                Sql("INSERT INTO tblViewerActivity (ActivityID, ActivityTypeID, StartTime, EndTime, DriverID) VALUES (@id, 3, @t, @t, @d)",
+                Wizards.Sql("INSERT INTO tblViewerActivity (ActivityID, ActivityTypeID, StartTime, EndTime, DriverID) VALUES (@id, 3, @t, @t, @d)",
                     "@id", _driver * 100 + Activities(), "@t", start, "@d", _driver);
             }
         }
 
         private int Activities()
         {
-            return Sql("SELECT COUNT(*) FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
+            return Wizards.Sql("SELECT COUNT(*) FROM tblViewerActivity WHERE DriverID = @d", "@d", _driver);
         }
 
         private IEnumerable<DateTime> ActivityStarts()
         {
-            using (var connection = Connection())
+            using (var connection = Wizards.Connection())
             using (var command = new SqlCommand("SELECT StartTime FROM tblViewerActivity WHERE DriverID = @d ORDER BY StartTime", connection))
             {
                 command.Parameters.AddWithValue("@d", _driver);
@@ -360,34 +360,6 @@ namespace OFV.Tests.BL.Maintenance
                 }
                 return starts;
             }
-        }
-
-        private static int Sql(string text, params object[] nameValues)
-        {
-            return Convert.ToInt32(Scalar(text, nameValues) ?? 0);
-        }
-
-        private static object Scalar(string text, params object[] nameValues)
-        {
-            using (var connection = Connection())
-            using (var command = new SqlCommand(text, connection))
-            {
-                for (var i = 0; i < nameValues.Length; i += 2)
-                {
-                    command.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
-                }
-                connection.Open();
-                return command.ExecuteScalar();
-            }
-        }
-
-        private static SqlConnection Connection()
-        {
-            return new SqlConnection(new SqlConnectionStringBuilder
-            {
-                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-            }.ConnectionString);
         }
 
         /// <summary>The stand-in's data folder (its settings.json), where a server backup without a folder goes.</summary>

@@ -18,7 +18,6 @@ using Fenmerex.OFV.PL.Libraries.App.ViewModels;
 using Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages;
 using Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Reports;
 using Fenmerex.OFV.Resources;
-using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 using Fenmerex.OFV.UI.Libraries.App.ViewHelpers;
 using Fenmerex.OFV.WizardFramework.Libraries.PL.Enums;
 using Microsoft.Practices.Unity;
@@ -349,7 +348,7 @@ namespace OFV.Tests.BL.Reports
 
         private static object[] Query(string text)
         {
-            using (var connection = Connection())
+            using (var connection = Wizards.Connection())
             using (var command = new SqlCommand(text, connection))
             {
                 connection.Open();
@@ -365,22 +364,13 @@ namespace OFV.Tests.BL.Reports
 
         private static void Sql(string text, params object[] values)
         {
-            using (var connection = Connection())
+            using (var connection = Wizards.Connection())
             using (var command = new SqlCommand(text, connection))
             {
                 command.Parameters.AddRange(values.Select((v, i) => new SqlParameter("@p" + i, v)).ToArray());
                 connection.Open();
                 command.ExecuteNonQuery();
             }
-        }
-
-        private static SqlConnection Connection()
-        {
-            return new SqlConnection(new SqlConnectionStringBuilder
-            {
-                DataSource = AppConfiguration.Settings.ServerLocation, InitialCatalog = AppConfiguration.Settings.MainDatabaseName,
-                UserID = AppConfiguration.OFVSQLUser, Password = AppConfiguration.OFVSQLUserPassword
-            }.ConnectionString);
         }
 
         #endregion
