@@ -161,15 +161,15 @@ static class Sql
 static class Databases
 {
     static readonly HashSet<string> ready = new(StringComparer.OrdinalIgnoreCase);
-    static readonly List<string> ids = new();
+    static readonly Dictionary<string, int> ids = new(StringComparer.OrdinalIgnoreCase);
 
     /// <summary>DB_ID: a database's number, given in the order the databases are first asked for (user databases from 5).</summary>
     public static int Id(string name)
     {
         lock (ids)
         {
-            if (!ids.Contains(name, StringComparer.OrdinalIgnoreCase)) ids.Add(name);
-            return 5 + ids.FindIndex(n => n.Equals(name, StringComparison.OrdinalIgnoreCase));
+            if (!ids.TryGetValue(name, out var id)) ids[name] = id = 5 + ids.Count;
+            return id;
         }
     }
 
