@@ -125,6 +125,7 @@ namespace OFV.Tests.Installer
             string running = Path.Combine(_root, "DRADAVIKAutoDownloadTool");
             File.Copy("/bin/sleep", running);
             var tool = Process.Start(running, "60");
+            var secondTool = Process.Start(running, "60");
             string launcher = Path.Combine(_installed, "DRADAVIKAutoDownloadTool.exe");
             File.WriteAllText(launcher, "#!/bin/sh\necho launched > \"$(dirname \"$0\")/launched\"\n");
             Process.Start("chmod", "+x " + launcher).WaitForExit();
@@ -134,6 +135,7 @@ namespace OFV.Tests.Installer
             Assert.Equal(new[] { "DRADAVIK Auto Downloader" }, processes.DradavikProductsRunningList());
             processes.DradavikProductsClose();
             Assert.True(tool.WaitForExit(5000));
+            Assert.True(secondTool.WaitForExit(5000));
             Assert.False(processes.DradavikProductsRunning());
 
             processes.LaunchAutoDownloader();

@@ -101,9 +101,9 @@ namespace OFV6_SP.Helpers
         {
             _logger.Info(GetType().Name + "." + MethodBase.GetCurrentMethod().Name + " " + processName);
             var procs = Process.GetProcessesByName(processName);
-            if (procs.Length > 0)
+            foreach (var proc in procs)
             {
-                procs[0].Kill();
+                proc.Kill();
             }
         }
 
@@ -120,15 +120,17 @@ namespace OFV6_SP.Helpers
                         WorkingDirectory = Path.GetDirectoryName(path),
                         ErrorDialog = true,
                         UseShellExecute = false,
-                        RedirectStandardOutput = true,
-                        RedirectStandardError = true
+                        RedirectStandardOutput = false,
+                        RedirectStandardError = false
                     }
                 };
 
                 process.Start();
+                process.Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.Error(GetType().Name + " failed to launch " + path + ": " + ex);
             }
         }
     }
