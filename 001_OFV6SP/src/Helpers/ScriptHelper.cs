@@ -59,14 +59,16 @@ namespace OFV6_SP.Helpers
 
             var args = "-S " + QuoteArgument(databaseConfig.InstanceName) + " -U " + QuoteArgument(databaseConfig.UserName) + " -P " + QuoteArgument(databaseConfig.Password) + " -d " + QuoteArgument(databaseConfig.DatabaseName) + " -i " + QuoteArgument(filePath);
 
-            var proc = new Process();
-            var psi = new ProcessStartInfo();
-            psi.WindowStyle = ProcessWindowStyle.Hidden;
-            psi.FileName = "sqlcmd.exe";
-            psi.Arguments = args;
-            proc.StartInfo = psi;
-            proc.Start();
-            proc.WaitForExit();
+            using (var proc = new Process())
+            {
+                var psi = new ProcessStartInfo();
+                psi.WindowStyle = ProcessWindowStyle.Hidden;
+                psi.FileName = "sqlcmd.exe";
+                psi.Arguments = args;
+                proc.StartInfo = psi;
+                proc.Start();
+                proc.WaitForExit();
+            }
         }
 
         private static string QuoteArgument(string value)
