@@ -51,19 +51,20 @@ namespace OFV6_SP.Helpers
         private bool CheckRegistryForDbInstance()
         {
             var matched = false;
-            var instanceKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server");
-
-            if (instanceKey != null)
+            using (var instanceKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server"))
             {
-                string[] instanceNames = (string[])instanceKey.GetValue(@"InstalledInstances");
-
-                if (instanceNames != null && instanceNames.Length > 0)
+                if (instanceKey != null)
                 {
-                    foreach (var instanceName in instanceNames)
+                    string[] instanceNames = (string[])instanceKey.GetValue(@"InstalledInstances");
+
+                    if (instanceNames != null && instanceNames.Length > 0)
                     {
-                        if (instanceName.Equals("FLEETVIEWER"))
+                        foreach (var instanceName in instanceNames)
                         {
-                            matched = true;
+                            if (instanceName.Equals("FLEETVIEWER"))
+                            {
+                                matched = true;
+                            }
                         }
                     }
                 }
