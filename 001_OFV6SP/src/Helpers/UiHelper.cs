@@ -26,6 +26,11 @@ namespace OFV6_SP.Helpers
                 g.DrawLine(borderPen, new Point(rect.X, rect.Y), new Point(rect.X + box.Padding.Left, rect.Y));
 
                 g.DrawLine(borderPen, new Point(rect.X + box.Padding.Left + (int)strSize.Width, rect.Y), new Point(rect.X + rect.Width, rect.Y));
+
+                groupBoxBck.Dispose();
+                borderPen.Dispose();
+                borderBrush.Dispose();
+                textBrush.Dispose();
             }
 
             return box;
