@@ -82,7 +82,7 @@ namespace OFV6_SP
                 if (Int32.TryParse(RegistryProvider.GetValue(regPath, "ChosenLanguage"), out cultureInt))
                 {
                     cultureInfo = new CultureInfo(cultureInt);
-                    returnValue = ValidateCultureIsSupported(cultureInfo);
+                    returnValue = !validateCultureSupported || ValidateCultureIsSupported(cultureInfo);
                 }
             }
             catch
