@@ -55,11 +55,13 @@ namespace OFV6_SP
                 {
                     Cursor.Current = Cursors.Default;
                     _logger.Debug(this.GetType().Name + "." + MethodInfo.GetCurrentMethod().Name + "      OFV Instance NOT Detected");
-                    SqlInstance sqlInstanceDialog = new SqlInstance(_installerHelper,_logger);
+                    using (SqlInstance sqlInstanceDialog = new SqlInstance(_installerHelper,_logger))
+                    {
+                        sqlInstanceDialog.ShowDialog();
+                        mainDatabaseConfig = sqlInstanceDialog.MainDatabaseConfig;
+                        utilityDatabaseConfig = sqlInstanceDialog.UtilityDatabaseConfig;
+                    }
 
-                    sqlInstanceDialog.ShowDialog();
-                    mainDatabaseConfig = sqlInstanceDialog.MainDatabaseConfig;
-                    utilityDatabaseConfig = sqlInstanceDialog.UtilityDatabaseConfig;
                     if (mainDatabaseConfig == null)
                     {
                         throw new OfvException(_installerHelper.GetResource("ofvInstanceNotFound"));
