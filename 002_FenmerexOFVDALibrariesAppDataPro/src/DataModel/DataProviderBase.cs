@@ -71,7 +71,8 @@ namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataModel
                 {
                     dataAccess.OpenCommand(procName, CommandType.StoredProcedure);
                     work(dataAccess.Command.Parameters);
-                    result = (int)dataAccess.Command.ExecuteScalar();
+                    var scalar = dataAccess.Command.ExecuteScalar();
+                    result = scalar == null || scalar == DBNull.Value ? 0 : Convert.ToInt32(scalar);
                 }
 
                 return result;
