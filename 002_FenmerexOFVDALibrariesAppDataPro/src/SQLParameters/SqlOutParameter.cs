@@ -14,9 +14,14 @@ namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.SqlParameters
         {
             return param =>
             {
-                param.AddWithValue(
+                var outParam = param.AddWithValue(
                     this.param.Item1,
-                    this.param.Item2).Direction = ParameterDirection.Output;
+                    this.param.Item2);
+                outParam.Direction = ParameterDirection.Output;
+                if (typeof(T) == typeof(string))
+                {
+                    outParam.Size = -1;
+                }
             };
         }
     }
