@@ -156,20 +156,20 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
             {
                 UnknownDriverActivities = DaColVisible.DayActivitiesSevenDayList[DayIndex].Activities.Where(a => a.UnknownDriver());
                 UnknownVehicleActivities = DaColVisible.DayActivitiesSevenDayList[DayIndex].Activities.Where(a => a.UnknownVehicle());
-                MultipleOverlaps = from o in DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps
+                MultipleOverlaps = (from o in DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps
                                    join o2 in DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps on o.StartTime.Day equals o2.StartTime.Day
-                                   where o.StartTime >= o2.StartTime && o.StartTime <= o2.StartTime select o;
+                                   where o.StartTime >= o2.StartTime && o.StartTime <= o2.StartTime select o).Distinct();
             }
             else
             {
                 UnknownDriverActivities = ZoomActivitiesList.Where(a => a.UnknownDriver());
                 UnknownVehicleActivities = ZoomActivitiesList.Where(a => a.UnknownVehicle());
-                MultipleOverlaps = from o in DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps
+                MultipleOverlaps = (from o in DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps
                                    join o2 in
                                        DaColVisible.DayActivitiesSevenDayList[DayIndex].Overlaps on o.StartTime.Day equals o2.StartTime.Day
                                        where o.StartTime >= o2.StartTime && o.StartTime <= o2.StartTime &&
                                        o.StartTime >= Date && o.StartTime < Date.AddHours(24)
-                                   select o;
+                                   select o).Distinct();
             }
         }
 
@@ -702,6 +702,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
 
             if (Chart != null)
             {
+                ChartScrollViewer.MouseLeave -= Chart.ChartScrollViewer_MouseLeave;
                 ChartStack.Children.Remove(Chart);
                 Chart = null;
             }
