@@ -721,7 +721,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
                     {
                         // An overlap zoom is being done immediately after a 24 hr zoom of the current
                         // day and this is the key we'll use to store the current zoomed out view.
-                        dictKeyIncrimentFactor = (index * 100) + 1000 + 1;
+                        dictKeyIncrimentFactor = (index * 100) + 1000 + 1 - index;
                     }
 
                     DebugTrace.WriteLine("ActivityDayViewerCollection.ProcessZoom() - adding current chart at 7-day index = " + index +
