@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -645,7 +646,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
       if (glyphIndex > 0)
       {
         originX = TimeRulerGlyphsCollection[glyphIndex - 1].OriginX
-                    + TimeRulerGlyphsCollection[glyphIndex - 1].Width;
+                    + TimeRulerGlyphsCollection[glyphIndex - 1].ToGlyphRun().ComputeAlignmentBox().Width;
       }
       else
       {
@@ -655,7 +656,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
       var tempGlyphObject = new Glyphs
                             {
                               Width = Double.NaN,
-															FontUri = new Uri(@"C:\WINDOWS\Fonts\TIMES.TTF", UriKind.Absolute),
+															FontUri = new Uri(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "TIMES.TTF"), UriKind.Absolute),
 															FontRenderingEmSize = isMixedStyle ? isBold ? 12 : 10 : 12,
                               StyleSimulations = styleSim,
                               UnicodeString = glyphString,

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Documents;
 using System.Windows.Media;
 using Fenmerex.OFV.Common.Libraries.App.XCut.Utils;
@@ -180,7 +181,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.RulerHelpers
             Glyphs glyphSet = new Glyphs
             {
                 Width = Double.NaN,
-                FontUri = new Uri(@"C:\WINDOWS\Fonts\TIMES.TTF", UriKind.Absolute),
+                FontUri = new Uri(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "TIMES.TTF"), UriKind.Absolute),
                 FontRenderingEmSize = _fontSizePoints,
                 StyleSimulations = StyleSimulations.None,
                 UnicodeString = glyphContent,
