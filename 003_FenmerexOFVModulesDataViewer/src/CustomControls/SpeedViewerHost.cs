@@ -173,8 +173,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
         private bool minDimensionsSet;
 
         /// <summary>
-        /// Stored only on the first layout, while LastViewMode is still NotSet, so toolbar clicks
-        /// always size against that first render size.
+        /// Stored on every layout with data, so toolbar clicks size against the latest render
+        /// size.
         /// </summary>
         private SizeChangedInfo lastRenderSizeInfo;
 
@@ -233,6 +233,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.CustomControls
                 else
                 {
                     SetViewMode(this.ViewMode, sizeInfo);
+                    lastRenderSizeInfo = sizeInfo;
                 }
             }
         }
