@@ -61,6 +61,7 @@ namespace OFV.Tests.DataViewer
             Assert.All(records, r => Assert.Equal(60, r.SpeedPointValues.Count));
             Assert.Equal(95, records[9].SpeedPointValues[5]);
             Assert.Equal("ofvGermany", provider.GetVehicleNationResKey(Vehicle));
+            Assert.Null(provider.GetVehicleNationResKey(-Vehicle));
             Assert.Empty(provider.GetSpeedRecords(Vehicle, LastMinutes.AddDays(1), LastMinutes.AddDays(2)));
         }
 

@@ -71,6 +71,10 @@ namespace Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer
                 .WithParameter(new SqlParameter<Int32>(vehicleID, "@vehicleID"));
 
             var resultTable = GetData();
+            if (resultTable.Rows.Count == 0)
+            {
+                return null;
+            }
             return resultTable.Rows[0].Field<string>(0);
         }
         #endregion
