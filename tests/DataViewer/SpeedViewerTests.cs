@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
 using Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer;
@@ -84,6 +85,10 @@ namespace OFV.Tests.DataViewer
                 Assert.EndsWith(",AB12 CDE", csv[0]);
                 Assert.Equal(3 + records.Count, csv.Length);
                 Assert.EndsWith("," + records[9].SpeedMinuteCSVData, csv.Last());
+
+                // A registration with XML's own characters, no VIN and no known nation still gives a well-formed file.
+                new SpeedViewerXmlExportProvider("24hr", "A&B <1>", null, null, records);
+                Assert.Contains(XDocument.Load(xmlFile).Descendants(), e => e.Value == "A&B <1>");
             }
             finally
             {

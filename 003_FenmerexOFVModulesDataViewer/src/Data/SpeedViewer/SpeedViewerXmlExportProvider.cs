@@ -163,8 +163,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.Data.SpeedViewer
         {
           sb.Append(valuePair.Key);
 
-          if (!string.IsNullOrWhiteSpace(valuePair.Value.ToString()))
-            sb.Append(valuePair.Value);
+          if (!string.IsNullOrWhiteSpace(Convert.ToString(valuePair.Value)))
+            sb.Append(System.Security.SecurityElement.Escape(Convert.ToString(valuePair.Value)));
 
           // End tag
           if (valuePair.Key.IndexOf(@"/", StringComparison.Ordinal) > -1)
