@@ -42,6 +42,11 @@ namespace Fenmerex.OFV.Modules.DataViewer
         private readonly DateTime endDate;
 
         /// <summary>
+        /// whether the resource dictionaries have been merged into the application resources
+        /// </summary>
+        private static bool resourcesLoaded;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="DataViewerBootstrapper"/> class.
         /// </summary>
         /// <param name="model">The model.</param>
@@ -54,25 +59,30 @@ namespace Fenmerex.OFV.Modules.DataViewer
             this.endDate = this.model.ToDate;
 
             // load the resource dictionaries needed
-            Collection<ResourceDictionary> mergedDictionaries = Application.Current.Resources.MergedDictionaries;
+            if (!resourcesLoaded)
+            {
+                Collection<ResourceDictionary> mergedDictionaries = Application.Current.Resources.MergedDictionaries;
 
-            // for views
-            mergedDictionaries.Add(
-                Application.LoadComponent(
-                    new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/ControlStyles.xaml",
-                    UriKind.Relative)) as ResourceDictionary);
+                // for views
+                mergedDictionaries.Add(
+                    Application.LoadComponent(
+                        new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/ControlStyles.xaml",
+                        UriKind.Relative)) as ResourceDictionary);
 
-            // for views
-            mergedDictionaries.Add(
-                Application.LoadComponent(
-                    new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/DataTemplates.xaml",
-                    UriKind.Relative)) as ResourceDictionary);
+                // for views
+                mergedDictionaries.Add(
+                    Application.LoadComponent(
+                        new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/DataTemplates.xaml",
+                        UriKind.Relative)) as ResourceDictionary);
 
-            // generic styles and templates
-            mergedDictionaries.Add(
-                Application.LoadComponent(
-                    new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/Generic.xaml",
-                    UriKind.Relative)) as ResourceDictionary);
+                // generic styles and templates
+                mergedDictionaries.Add(
+                    Application.LoadComponent(
+                        new Uri("Fenmerex.OFV.Modules.DataViewer;component/Themes/Generic.xaml",
+                        UriKind.Relative)) as ResourceDictionary);
+
+                resourcesLoaded = true;
+            }
 
             // tell everyone to deactivate the wizard
             EA.Publish(new DeactivateWizardMessage());
