@@ -19,6 +19,7 @@ namespace OFV.Tests.DataViewer
         private static readonly DateTime Start = new DateTime(2026, 1, 5);
         private static readonly long Driver = new Random().Next(1000000, int.MaxValue);
         private static readonly long CrewOnlyDriver = Driver + 1;
+        private static readonly long LateDriver = Driver + 2;
         private static bool written;
 
         public ActivityViewerTests()
@@ -36,6 +37,7 @@ namespace OFV.Tests.DataViewer
             Add(8, ActivityType.Drive, "1d 10:00", "1d 11:00", slot: 1);
             Add(9, ActivityType.Drive, "3d 08:00", "3d 09:00", source: VuSource);
             Add(10, ActivityType.Drive, "1d 10:00", "1d 11:00", slot: 1, driver: CrewOnlyDriver);
+            Add(11, ActivityType.Drive, "6d 20:00", "7d 01:00", driver: LateDriver);
             Run("INSERT INTO tblViewerActivityPlace (DriverID, EntryTime, EntryType, Country, Place) VALUES (@driver, @start, 0, 'Germany', 'Bavaria');" +
                 "INSERT INTO tblViewerActivityPlace (DriverID, EntryTime, EntryType, Country, Place) VALUES (@driver, @end, 1, 'Germany', 'Hesse');" +
                 "INSERT INTO tblViewerActivityPlace (VehicleID, EntryTime, EntryType, Country, Place) VALUES (@driver, @vehicle, 0, 'France', 'Lyon')",
@@ -140,6 +142,10 @@ namespace OFV.Tests.DataViewer
             Assert.Single(day0.FourAndAHalfHourInfringements);
             Assert.Empty(days.DayActivitiesSevenDayList[1].Activities);
             Assert.Single(days.DayActivitiesSevenDayList[2].Activities);
+
+            // The last day's drive runs past midnight: its infringement falls on no charted day.
+            var late = new DayActivitiesCollection(ViewerActivity.EntityDataType.DriverData, LateDriver, 0, Start, 7, false);
+            Assert.Single(late.DayActivitiesSevenDayList[6].Activities);
         }
 
         [Fact]

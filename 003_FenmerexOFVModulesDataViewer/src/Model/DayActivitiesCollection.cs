@@ -61,7 +61,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Model
             _entityId = entityId;
             _typeOfEntity = typeOfEntity;
             _endDate = startDate.AddDays(numberOfDays).Subtract(new TimeSpan(10000000));// 1 second before next day start time
-            _endDateNextDay = _endDate.AddDays(1).Subtract(new TimeSpan(10000000));// 1 second before next day start time
+            _endDateNextDay = _endDate.AddDays(1);// 1 second before next day start time
             _ati = new ActivityTimeIntersect();
             CollectionHasData = GetDayActivities();
         }
@@ -317,7 +317,12 @@ namespace Fenmerex.OFV.Modules.DataViewer.Model
             foreach (var orderedFAAHH in _orderedFourAndAHalfHourInfringements)
             {
                 compareDate = DateTime.Parse(orderedFAAHH.StartTime.ToShortDateString());
-                indexOfDay = FindNextTargetDay(indexOfDay,compareDate);
+                var targetDay = FindNextTargetDay(indexOfDay,compareDate);
+                if (targetDay >= 7)
+                {
+                    continue; // Date is not one of the charted days
+                }
+                indexOfDay = targetDay;
                 DayActivitiesSevenDayList[indexOfDay].FourAndAHalfHourInfringements.Add(orderedFAAHH); // Add Infringements to day list
             }
 
