@@ -10,6 +10,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Model
         public SpeedViewerPageModel(int entityId)
         {
             EntityId = entityId;
+            TargetDates = new List<System.DateTime>();
         }
 
         #region ISpeedViewerPageModel Members
