@@ -50,14 +50,15 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
             pd.PrintTicket = pd.PrintQueue.DefaultPrintTicket;
             Size pageSize = GetPrintableSize(pd);
 
-            FixedDocument doc =
-                DayIndex > -1 ? printDocumentBuilder.BuildLandscapeDocument(pageSize) : printDocumentBuilder.BuildDocument();
             bool? result = false;
             if (!_useDefaultPrinter)
                 result = pd.ShowDialog();
             if (result == true || _useDefaultPrinter)
                 try
                 {
+                    pageSize = GetPrintableSize(pd);
+                    FixedDocument doc =
+                        DayIndex > -1 ? printDocumentBuilder.BuildLandscapeDocument(pageSize) : printDocumentBuilder.BuildDocument();
                     pd.PrintQueue.CurrentJobSettings.Description = "Dradavik";
                     XpsDocumentWriter writer = PrintQueue.CreateXpsDocumentWriter(pd.PrintQueue);
                     writer.WriteAsync(doc, pd.PrintTicket);
@@ -65,6 +66,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
                 catch (Exception ex)
                 {
                     DebugTrace.WriteLine(ex.Message, false, 9999);
+                    MessageBox.Show(ex.Message);
                 }
         }
 
