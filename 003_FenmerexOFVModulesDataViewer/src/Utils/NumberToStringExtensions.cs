@@ -8,7 +8,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.Utils
 
         public static string FormatHourToDoubleDigit(this int hour)
             {
-            return hour > 0 && hour < 10 ? 0.ToString(CultureInfo.InvariantCulture) + hour.ToString(CultureInfo.InvariantCulture) : hour.ToString(CultureInfo.InvariantCulture);
+            return hour >= 0 && hour < 10 ? 0.ToString(CultureInfo.InvariantCulture) + hour.ToString(CultureInfo.InvariantCulture) : hour.ToString(CultureInfo.InvariantCulture);
             }
 
         #endregion
