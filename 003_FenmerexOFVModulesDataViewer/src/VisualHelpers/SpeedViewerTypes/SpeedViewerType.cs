@@ -188,7 +188,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHelpers.SpeedViewerTypes
             workingGlyphString = showTimeFrom.ToString("HH:mm") + spaceChar;
 
             glyphIndices = ",55;,55;,25;,55;,55;,47;";
-            timeRulerGlyphsCollection[k] = speedViewer.GetNewGlyphs(k - 1, true, workingGlyphString, glyphIndices.Substring(0, glyphIndices.Length - 1), true);
+            timeRulerGlyphsCollection[k] = speedViewer.GetNewGlyphs(k, true, workingGlyphString, glyphIndices.Substring(0, glyphIndices.Length - 1), true);
 
             return workingGlyphString;
         }
