@@ -37,9 +37,10 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
             {
             HorizontalAlignment = HorizontalAlignment.Left;
             Margin = new Thickness(3, 0, 0, 0);
+            DateTime startDate = DateTime.MinValue.AddDays(1);
             if (startDateTime != null)
                 {
-                DateTime.Parse(startDateTime);
+                startDate = DateTime.Parse(startDateTime);
                 }
 
             IsZoomed = DataViewerConfiguration.ZoomForPrintIsInProgress ? true : isZoomed;
@@ -49,7 +50,7 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
             if (_rulerType is IActivityTimeRulerType)
                 {
                 IActivityTimeRulerType activityTimeRulerType = (IActivityTimeRulerType)_rulerType;
-                activityTimeRulerType.DrawRuler(this, DateTime.MinValue.AddDays(1), _isSevenDayZoomOut);
+                activityTimeRulerType.DrawRuler(this, startDate, _isSevenDayZoomOut);
                 }
             else
                 {
