@@ -96,7 +96,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels
                         string message = string.Format("{0} \n\n{1}", Fleetviewer.YouHaveAttemptedToLogIn,
                                                        Fleetviewer.PleaseContactYourAdministratorToHave);
 
-                        IoC.Get<IWindowManager>().ShowDialog(IoC.Get<UnsuccessfulLoginDialogViewModel>("strMessage", message,"strSecretCode", _secretCode), null, AppConfiguration.GetShowDialogueSetting());
+                        IoC.Get<IWindowManager>().ShowDialog(IoC.Get<UnsuccessfulLoginDialogViewModel>("strMessage", message,"strSecretCode", string.Empty), null, AppConfiguration.GetShowDialogueSetting());
                     }
                }
 
