@@ -88,6 +88,16 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
         {
             EA.Subscribe(this);
             var t = Task.Factory.StartNew(() => _model.DetermineDRADAVIKDrive(GetDradavikVolumeLabels()));
+            t.ContinueWith(task =>
+            {
+                Execute.OnUIThread(() =>
+                {
+                    SearchText = Fleetviewer.CouldNotFindDradavikTool;
+                    CanPrevious = true;
+                    CanFinish = true;
+                    ParentRefresh();
+                });
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
