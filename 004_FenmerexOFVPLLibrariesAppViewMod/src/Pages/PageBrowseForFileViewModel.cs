@@ -67,12 +67,14 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
 		public void SetupDialogBox()
 		{
 			fb.SetDefaultExtension(".SBF").SetFilter(Resources.Properties.Fleetviewer.FenmerexBackupFileSbfSbf).SetTitle(Description);
+			fb.Completed -= FileBrowserCompleted;
 			fb.Completed += FileBrowserCompleted;
 		}
 
 		public void Browse()
 		{
 			fb.SetDefaultExtension(".SBF").SetFilter(Resources.Properties.Fleetviewer.FenmerexBackupFileSbfSbf).SetTitle(Description);
+			fb.Completed -= FileBrowserCompleted;
 			fb.Completed += FileBrowserCompleted;
 			fb.Execute(new ActionExecutionContext()
 			{
