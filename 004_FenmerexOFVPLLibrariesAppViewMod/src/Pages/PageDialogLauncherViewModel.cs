@@ -34,9 +34,6 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
         protected  override void OnViewLoaded(object view)
         {
             var result = WM.ShowDialog(_dialogVm);
-            // A null Result is never shown, even after OK.
-            if (result == true && _dialogVm.Result != null)
-                MessageBox.Show(_dialogVm.Result.ToString());
 
             // Null and false both count as cancel here.
             if (result == null || result == false || _closeWizardOnOK)
