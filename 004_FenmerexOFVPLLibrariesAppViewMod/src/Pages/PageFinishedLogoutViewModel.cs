@@ -51,7 +51,11 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
         /// <param name="close">Inidicates whether or not this instance is being closed.</param>
         protected override void OnDeactivate(bool close)
         {
-            EA.Publish(new LogoutMessage(true));
+            if (close)
+            {
+                EA.Publish(new LogoutMessage(true));
+            }
+            base.OnDeactivate(close);
         }
     }
 }
