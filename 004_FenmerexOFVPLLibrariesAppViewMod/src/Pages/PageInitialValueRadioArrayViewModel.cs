@@ -68,7 +68,10 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
 
         public override void UpdateModel()
         {
-            _model.SelectedOption(SelectedOption.Text);
+            if (SelectedOption != null)
+            {
+                _model.SelectedOption(SelectedOption.Text);
+            }
         }
 
         protected override void OnActivate()
