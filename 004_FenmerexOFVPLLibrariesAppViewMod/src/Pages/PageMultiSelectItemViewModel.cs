@@ -216,7 +216,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
             HasSearchBox = PageViewContext.HasSearchBox;
             DataCollection = new SelectableObservableCollection<T>(_model.GetList());
             DataCollection.PreSelected(_model.InitialSelection());
-            _canAll = DataCollection.Count > 0;
+            SetAllButton();
         }
 
         /// <summary>
