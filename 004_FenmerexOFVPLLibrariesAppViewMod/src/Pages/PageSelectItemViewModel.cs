@@ -173,6 +173,10 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
             {
                 this.HelpBox = Fleetviewer.TheSearchCriteriaEnteredDoesNot;
             }
+            else
+            {
+                this.HelpBox = string.Empty;
+            }
         }
 
         /// <summary>
@@ -181,6 +185,7 @@ namespace Fenmerex.OFV.PL.Libraries.App.ViewModels.Pages
         public virtual void ResetSearch()
         {
             this.DataCollection = new SelectableObservableCollection<T>(this.Model.GetList());
+            this.HelpBox = string.Empty;
         }
         #endregion
     }
