@@ -17,7 +17,7 @@ namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Exports
     [WizardRoot(
           "ExportDriverActivityTotalsToCsv",
           "ThisWizardAllowsYouToExportAllDriver", 
-          WizardGroup.Exports,
+          WizardGroup.Export,
           900)]
     public sealed class ExportDriverActivityTotalsToCsvExportWizardDefinition : WizardDefinitionBase
     {

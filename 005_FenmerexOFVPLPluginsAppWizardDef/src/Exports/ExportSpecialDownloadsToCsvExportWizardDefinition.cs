@@ -18,7 +18,7 @@ namespace Fenmerex.OFV.PL.Plugins.App.WizardDefinitions.Exports
     [WizardRoot(
         "ExportSpecialDownloads",
         "ThisOptionAllowsYouToExport",
-        WizardGroup.Exports,
+        WizardGroup.Export,
         1000)]
     public sealed class ExportSpecialDownloadsToCsvExportWizardDefinition : OptionWizardDefinition
     {

@@ -15,7 +15,6 @@ namespace Fenmerex.OFV.WizardFramework.Libraries.PL.Enums
         ViewData = DataViewer,
         Viewer = DataViewer,
         Export = 5,
-        Exports = Export,
         Management = Export,
         Maintenance = 6,
         Settings = Maintenance,
