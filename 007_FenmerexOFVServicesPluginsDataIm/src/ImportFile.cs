@@ -93,7 +93,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
             Match regexResult = rx.Match(fileName);
             if (!regexResult.Success)
             {
-                return DateTime.UtcNow;
+                return DateTime.Now;
             }
 
             string dateTime = regexResult.Groups["datetime"].Value;
