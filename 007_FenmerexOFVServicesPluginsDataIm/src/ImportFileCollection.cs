@@ -196,7 +196,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
             string fileDrive = fileLocation.Substring(0, 1);
             string path = folderPath.Substring(0,1);
 
-            if (fileDrive.Equals(path))
+            if (fileDrive.Equals(path, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }
@@ -377,6 +377,7 @@ namespace Fenmerex.OFV.Services.Plugins.DataImport
             FailedSignature = new List<IDigitalFile>();
             FailedDeletion = new List<IDigitalFile>();
             SuccessCount = 0;
+            UploadCancelled = false;
 
             var currentFile = 0;
 

@@ -140,6 +140,10 @@ namespace OFV.Tests.DataImport
             Assert.True(complete.Cancelled);
             Assert.True(_files.UploadCancelled);
             Assert.Equal(3, Directory.GetFiles(_folder).Count(f => !f.EndsWith(".txt") && !f.EndsWith(".DAT")));
+
+            // The next run on the same collection isn't cancelled and deletes what it imported.
+            _files.UploadFiles(true, CancellationToken.None);
+            Assert.False(File.Exists(Path.Combine(_folder, Ddd)));
         }
 
         [Fact]
