@@ -8,7 +8,7 @@ using Res = Fenmerex.OFV.Resources.Properties.Fleetviewer;
 
 namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
 {
-    /// <summary>C15: every database backup logged, latest first, desktop (to a file) or server.</summary>
+    /// <summary>Every database backup logged, latest first, desktop (to a file) or server.</summary>
     [Export(typeof(IBackupLogStandAloneReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class BackupLogStandAloneReport : ReportModelBase, IBackupLogStandAloneReport

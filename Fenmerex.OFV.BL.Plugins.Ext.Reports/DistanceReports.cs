@@ -24,7 +24,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C18 detailed: the chosen driver's distance per day and vehicle.</summary>
+    /// <summary>The chosen driver's distance per day and vehicle.</summary>
     [Export(typeof(IDriverDistanceReportDetailed))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class DriverDistanceReportDetailed : DriverReportBase, IDriverDistanceReportDetailed
@@ -51,7 +51,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C18 summary: each chosen driver's total distance and days driven in the period.</summary>
+    /// <summary>Each chosen driver's total distance and days driven in the period.</summary>
     [Export(typeof(IDriverDistanceReportSummary))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class DriverDistanceReportSummary : DriverReportBase, IDriverDistanceReportSummary
@@ -73,7 +73,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C25 card insertions: the chosen vehicle's distance per card insertion.</summary>
+    /// <summary>The chosen vehicle's distance per card insertion.</summary>
     [Export(typeof(IVehicleDistanceReportDetailedCardInsertions))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class VehicleDistanceReportDetailedCardInsertions : VehicleReportBase, IVehicleDistanceReportDetailedCardInsertions
@@ -98,7 +98,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C25 midnight values: the chosen vehicle's distance per day, between the odometer values at midnight.</summary>
+    /// <summary>The chosen vehicle's distance per day, between the odometer values at midnight.</summary>
     [Export(typeof(IVehicleDistanceReportDetailMidnightValues))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class VehicleDistanceReportDetailMidnightValues : VehicleReportBase, IVehicleDistanceReportDetailMidnightValues
@@ -124,7 +124,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C25 summary: each chosen vehicle's distance over the period, between its first and last midnight values.</summary>
+    /// <summary>Each chosen vehicle's distance over the period, between its first and last midnight values.</summary>
     [Export(typeof(IVehicleDistanceReportSummary))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class VehicleDistanceReportSummary : VehicleReportBase, IVehicleDistanceReportSummary

@@ -51,7 +51,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C22 detailed.</summary>
+    /// <summary>Missing card downloads, detailed.</summary>
     [Export(typeof(IMissingCardDownloadsReportDetailed))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class MissingCardDownloadsReportDetailed : MissingDownloadsReportBase, IMissingCardDownloadsReportDetailed
@@ -59,7 +59,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         public MissingCardDownloadsReportDetailed() : base("MissingCardDownloads", true, false) { }
     }
 
-    /// <summary>C22 summary.</summary>
+    /// <summary>Missing card downloads, summary.</summary>
     [Export(typeof(IMissingCardDownloadsReportSummary))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class MissingCardDownloadsReportSummary : MissingDownloadsReportBase, IMissingCardDownloadsReportSummary
@@ -67,7 +67,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         public MissingCardDownloadsReportSummary() : base("MissingCardDownloadsSummary", true, true) { }
     }
 
-    /// <summary>C23 detailed.</summary>
+    /// <summary>Missing vehicle unit downloads, detailed.</summary>
     [Export(typeof(IMissingVUDownloadReportDetailed))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class MissingVuDownloadsReportDetailed : MissingDownloadsReportBase, IMissingVUDownloadReportDetailed
@@ -75,7 +75,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         public MissingVuDownloadsReportDetailed() : base("MissingVuDownloads", false, false) { }
     }
 
-    /// <summary>C23 summary.</summary>
+    /// <summary>Missing vehicle unit downloads, summary.</summary>
     [Export(typeof(IMissingVUDownloadReportSummary))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class MissingVuDownloadsReportSummary : MissingDownloadsReportBase, IMissingVUDownloadReportSummary
@@ -83,7 +83,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         public MissingVuDownloadsReportSummary() : base("MissingVuDownloadsSummary", false, true) { }
     }
 
-    /// <summary>C21: the downloads of the period whose digital signature is invalid.</summary>
+    /// <summary>The downloads of the period whose digital signature is invalid.</summary>
     [Export(typeof(IInvalidDigitalSignaturesReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class InvalidDigitalSignaturesReport : ReportModelBase, IInvalidDigitalSignaturesReport
@@ -186,7 +186,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C16.</summary>
+    /// <summary>Card download reminders.</summary>
     [Export(typeof(ICardDownloadReminderReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class CardDownloadReminderReport : DownloadReminderReportBase, ICardDownloadReminderReport
@@ -194,7 +194,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         public CardDownloadReminderReport() : base("CardDownloadReminder", true) { }
     }
 
-    /// <summary>C26.</summary>
+    /// <summary>Vehicle unit download reminders.</summary>
     [Export(typeof(IVUDownloadReminderReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class VuDownloadReminderReport : DownloadReminderReportBase, IVUDownloadReminderReport

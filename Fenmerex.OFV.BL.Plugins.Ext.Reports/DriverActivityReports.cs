@@ -37,7 +37,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C17: each chosen driver's minutes of driving, other work, availability and rest in the period.</summary>
+    /// <summary>Each chosen driver's minutes of driving, other work, availability and rest in the period.</summary>
     [Export(typeof(IDriverActivityTotalsReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class DriverActivityTotalsReport : DriverActivityReportBase, IDriverActivityTotalsReport
@@ -68,7 +68,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C20: each period of driving past 4½ hours without the break due, of the chosen drivers.</summary>
+    /// <summary>Each period of driving past 4½ hours without the break due, of the chosen drivers.</summary>
     [Export(typeof(IFourAndAHalfHourDriveWarningReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class FourAndAHalfHourDriveWarningReport : DriverActivityReportBase, IFourAndAHalfHourDriveWarningReport

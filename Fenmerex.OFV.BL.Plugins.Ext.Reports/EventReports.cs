@@ -59,7 +59,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C19: every event and fault of the period, by date or by vehicle.</summary>
+    /// <summary>Every event and fault of the period, by date or by vehicle.</summary>
     [Export(typeof(IEventsAndFaultsReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class EventsAndFaultsReport : EventReportBase, IEventsAndFaultsReport
@@ -80,7 +80,7 @@ namespace Fenmerex.OFV.BL.Plugins.Ext.Reports
         }
     }
 
-    /// <summary>C24: the overspeeding events of the period, by date, driver or maximum speed (fastest first).</summary>
+    /// <summary>The overspeeding events of the period, by date, driver or maximum speed (fastest first).</summary>
     [Export(typeof(IOverspeedEventsReport))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public sealed class OverspeedEventsReport : EventReportBase, IOverspeedEventsReport

@@ -11,7 +11,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Dongle
 {
     /// <summary>
     ///     Activates the attached USB key with the activation code the user enters: the code must be valid for that key
-    ///     (008's USB-key functions check it). No key attached, or a code that is not valid for it, is refused. Also tells
+    ///     (the USB-key functions check it). No key attached, or a code that is not valid for it, is refused. Also tells
     ///     the pages the key's serial number and, for the nearly-expired wizard, the days left.
     /// </summary>
     public sealed class ActivateDongleModel : IActivateDongleModel

@@ -14,7 +14,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.Help
 {
     /// <summary>
     ///     Registers the Help, Dongle and View Data models in the client's container when the wizard definitions'
-    ///     bootstrapper composes the BL plug-ins (the dongle model itself is 008's), and the view contexts of the pages
+    ///     bootstrapper composes the BL plug-ins (the dongle model itself is the USB-key utilities'), and the view contexts of the pages
     ///     that show the texts those models publish.
     /// </summary>
     [Export(typeof(IPartImportsSatisfiedNotification))]

@@ -12,7 +12,7 @@ using Microsoft.Practices.Unity;
 namespace OFV.Tests.Framework
 {
     /// <summary>
-    ///     The client's container as its start builds it: the framework's registrations, then 005's plug-in
+    ///     The client's container as its start builds it: the framework's registrations, then the wizard definitions' plug-in
     ///     bootstrapper run through MEF. Records the dialogs shown and the messages published.
     /// </summary>
     internal sealed class WizardHost : IWindowManager, IHandle<object>

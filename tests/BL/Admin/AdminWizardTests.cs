@@ -40,9 +40,9 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.Admin
 {
     /// <summary>
-    ///     Login (B2), the Admin wizards (C1–C10) and the first run (C54) from their definitions through the shell, with the
+    ///     Login, the Admin wizards and the first run from their definitions through the shell, with the
     ///     models the client's composition registers, on the stand-in's main database. The test logs in through the login
-    ///     model as an administrator it adds. 004's auto-advance and delete-confirmation pages use WPF (marquee, message
+    ///     model as an administrator it adds. The view models' auto-advance and delete-confirmation pages use WPF (marquee, message
     ///     box): a test page runs their model's action instead, as they do on "Yes".
     /// </summary>
     public class AdminWizardTests : IDisposable
@@ -68,7 +68,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void B2_Login_RefusesAWrongPassword_AcceptsTheRightOne_AndLogsTheUserInWithEveryRoleNameOfItsType()
+        public void Login_RefusesAWrongPassword_AcceptsTheRightOne_AndLogsTheUserInWithEveryRoleNameOfItsType()
         {
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, 'Clerk-1', 1)", _id + 1, Clerk(1));
             var login = IoC.Get<IUserLoginDP>();
@@ -85,7 +85,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C1_AddUser_RefusesAnEmptyNameAndMismatchedPasswords_ThenAddsTheUser()
+        public void AddUser_RefusesAnEmptyNameAndMismatchedPasswords_ThenAddsTheUser()
         {
             var shell = Open(typeof(AddUserWizardDefinition));
             var page = (PageEditUserViewModel)shell.ActiveItem;
@@ -139,7 +139,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C2_EditUser_ChangesTheChosenUser_AndRefusesAnotherUsersName()
+        public void EditUser_ChangesTheChosenUser_AndRefusesAnotherUsersName()
         {
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, 'Clerk-3', 1)", _id + 3, Clerk(3));
             var shell = Open(typeof(EditUserWizardDefinition));
@@ -159,7 +159,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C3_DeleteUser_RemovesTheChosenUser_NeverTheBuiltInAdministratorOrTheLoggedInUser()
+        public void DeleteUser_RemovesTheChosenUser_NeverTheBuiltInAdministratorOrTheLoggedInUser()
         {
             Sql("INSERT INTO tblUser (UserID, UserName, Password, UserType) VALUES (@p0, @p1, 'Clerk-4', 1)", _id + 4, Clerk(4));
             var shell = Open(typeof(DeleteUserWizardDefinition));
@@ -174,7 +174,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C4_ActivateDriversAndVehicles_TheSelectedBecomeActive_TheOthersListedInactive()
+        public void ActivateDriversAndVehicles_TheSelectedBecomeActive_TheOthersListedInactive()
         {
             Sql("INSERT INTO tblDriver (DriverID, CardNumber, Surname, IsActive) VALUES (@p0, 'ADM1', 'Ames', 0), (@p1, 'ADM2', 'Bell', 1)", _id, _id + 1);
             Sql("INSERT INTO tblVehicle (VehicleID, VRN, IsActive) VALUES (@p0, 'ADMV1', 1)", _id);
@@ -203,7 +203,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C5_BackupFrequency_StoresTheChosenInterval_WhichTheNextRunOffers()
+        public void BackupFrequency_StoresTheChosenInterval_WhichTheNextRunOffers()
         {
             var before = Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1");
             try
@@ -224,7 +224,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C6_DatabaseSettings_StoreTheChosenServerInTheSettings_AndLogOut()
+        public void DatabaseSettings_StoreTheChosenServerInTheSettings_AndLogOut()
         {
             var server = AppConfiguration.Settings.ServerLocation;
             AppConfiguration.Settings.ServerLocation = "old-server";
@@ -250,7 +250,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C7_DownloadToolConfig_WaitsForTheTool_ThenWritesItsConfigurationOnItsDrive()
+        public void DownloadToolConfig_WaitsForTheTool_ThenWritesItsConfigurationOnItsDrive()
         {
             RemovableDrive.Folder = Path.Combine(Path.GetTempPath(), "ofv-tool-" + _id);
             try
@@ -294,7 +294,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C8_InternationalSettings_SetTheLanguageInTheSettingsAndTheThreadsCulture()
+        public void InternationalSettings_SetTheLanguageInTheSettingsAndTheThreadsCulture()
         {
             try
             {
@@ -321,7 +321,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C9_LicenceInfo_ShowsTheDongleModelsSerialAndExpiry()
+        public void LicenceInfo_ShowsTheDongleModelsSerialAndExpiry()
         {
             var shell = Open(typeof(LicenceInfoWizardDefinition));
             var dialog = (LicenceInfoDialogPageViewModel)((PageEmbeddedDialogViewModel)shell.ActiveItem).Dialog;
@@ -332,7 +332,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C10_ReminderReportSettings_RefuseAmberNotBeyondGreen_AndStoreTheLimits()
+        public void ReminderReportSettings_RefuseAmberNotBeyondGreen_AndStoreTheLimits()
         {
             var before = IoC.Get<IBackupReminderDP>().GetReminderReportSettingsFormatted();
             try
@@ -360,7 +360,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C54_FirstRun_StandAlone_Language_Database_AdminPassword_BackupFrequency()
+        public void FirstRun_StandAlone_Language_Database_AdminPassword_BackupFrequency()
         {
             var before = Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1");
             var server = AppConfiguration.Settings.ServerLocation;
@@ -403,7 +403,7 @@ namespace OFV.Tests.BL.Admin
         }
 
         [Fact]
-        public void C54_FirstRun_LocalUpgrade_TakesTheOldLanguage_KeepsTheServerFrequencyAndAChangedPassword()
+        public void FirstRun_LocalUpgrade_TakesTheOldLanguage_KeepsTheServerFrequencyAndAChangedPassword()
         {
             const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DRADAVIK Fleet Viewer";
             var frequency = Sql("SELECT BackupFrequencyID FROM tblBackupFrequency WHERE Selected = 1");
@@ -520,7 +520,7 @@ namespace OFV.Tests.BL.Admin
             public string Password2 { get; set; }
         }
 
-        /// <summary>004's auto-advance page, its action run at once rather than on a task when its (WPF) view loads.</summary>
+        /// <summary>The view models' auto-advance page, its action run at once rather than on a task when its (WPF) view loads.</summary>
         public sealed class AutoAdvancePage : PageAutoAdvanceViewModel
         {
             public AutoAdvancePage(IPerformAction model, IPageViewContext pageViewContext)

@@ -25,7 +25,7 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.DataCentre
 {
     /// <summary>
-    ///     The Data Centre import wizards (C11–C14) run from their definitions through the shell with the client's container,
+    ///     The Data Centre import wizards run from their definitions through the shell with the client's container,
     ///     on files a test writes; the chosen files must end up in the main database (SQL Server stand-in).
     /// </summary>
     public class ImportDataTests : IDisposable
@@ -52,7 +52,7 @@ namespace OFV.Tests.BL.DataCentre
         [Theory]
         [InlineData(typeof(ImportDataWizardDefinition), WizardGroup.DataCentre)]
         [InlineData(typeof(ImportDataWizardDefinitionExt), WizardGroup.Ext)]
-        public void C12_ImportFromAFolder_StoresTheChosenFilesAndDeletesThem(Type wizard, WizardGroup group)
+        public void ImportFromAFolder_StoresTheChosenFilesAndDeletesThem(Type wizard, WizardGroup group)
         {
             var all = group == WizardGroup.Ext;
             var chosen = all ? new[] { _ddd, _tgd, _other } : new[] { _ddd, _tgd };
@@ -75,7 +75,7 @@ namespace OFV.Tests.BL.DataCentre
         }
 
         [Fact]
-        public void C12_BackToTheFileTypes_ListsAndStoresTheFilesOfTheNewChoice()
+        public void BackToTheFileTypes_ListsAndStoresTheFilesOfTheNewChoice()
         {
             var texts = new[] { _ddd, _tgd, _other }.Select(File.ReadAllText).OrderBy(t => t).ToList();
             var shell = Wizards.Open(WizardGroup.DataCentre, typeof(ImportDataWizardDefinition));
@@ -96,7 +96,7 @@ namespace OFV.Tests.BL.DataCentre
         }
 
         [Fact]
-        public void C13_SmartCard_StoresTheInsertedCards_OrShowsThatNoCardIsThere()
+        public void SmartCard_StoresTheInsertedCards_OrShowsThatNoCardIsThere()
         {
             CardReader.Folder = _folder;
             File.Delete(_other);
@@ -118,7 +118,7 @@ namespace OFV.Tests.BL.DataCentre
         [Theory]
         [InlineData(typeof(ImportDataAutoDradavikToolWizardDefinition), WizardGroup.DataCentre)]
         [InlineData(typeof(ImportDataAutoDradavikToolWizardDefinitionExt), WizardGroup.Ext)]
-        public void C11_ImportFromTheTool_RetriesFailedTransfersAndListsTheFilesThatStillFail(Type wizard, WizardGroup group)
+        public void ImportFromTheTool_RetriesFailedTransfersAndListsTheFilesThatStillFail(Type wizard, WizardGroup group)
         {
             var late = Write(Path.Combine("VU", "C_20240117_0800_late" + Guid.NewGuid().ToString("N") + ".DDD"), "");
             var empty = Write("C_20240118_0800_empty.DDD", "");
@@ -155,7 +155,7 @@ namespace OFV.Tests.BL.DataCentre
         }
 
         [Fact]
-        public void C14_AutoDownloader_FindsTheTool_AndCancelStopsTheImport()
+        public void AutoDownloader_FindsTheTool_AndCancelStopsTheImport()
         {
             var empty = Write("C_20240118_0800_empty.DDD", "");
             var shell = new WizardShellViewModel(_container.Resolve<IAutoDownloaderWizard>("AutoDownloader"));

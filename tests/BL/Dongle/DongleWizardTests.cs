@@ -23,7 +23,7 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.Dongle
 {
     /// <summary>
-    ///     The dongle wizards (C49–C53, B6) as the dongle gate opens them by name, with the client's models on 008's USB-key
+    ///     The dongle wizards as the dongle gate opens them by name, with the client's models on the USB-key
     ///     code and the Sentinel stand-in, which reports no key attached: every activation code is refused, none is made.
     /// </summary>
     public class DongleWizardTests : IHandle<CloseMainWindowMessage>
@@ -41,7 +41,7 @@ namespace OFV.Tests.BL.Dongle
         }
 
         [Fact]
-        public void C49_NoDongle_AsksForTheKey_AndEndsRefusedWhileNoneIsAttached()
+        public void NoDongle_AsksForTheKey_AndEndsRefusedWhileNoneIsAttached()
         {
             var shell = Show("NoDongle");
             var problem = (PageDongleProblemViewModel)shell.ActiveItem;
@@ -59,7 +59,7 @@ namespace OFV.Tests.BL.Dongle
         [Theory]
         [InlineData("ActivateDongle", typeof(IActivateDongleWizardDefinitionAD))]
         [InlineData("DongleOvercooked", typeof(IOverCookedDongleWizardDefinitionAD))]
-        public void C50_C53_Activate_AnInvalidCodeIsRefused_AndTheWizardEndsUnsuccessful(string wizard, Type variant)
+        public void C53_Activate_AnInvalidCodeIsRefused_AndTheWizardEndsUnsuccessful(string wizard, Type variant)
         {
             foreach (var open in new Func<WizardShellViewModel>[] { () => Show(wizard), () => Wizards.Start((IWizardDefinition)IoC.Get<IUnityContainer>().Resolve(variant)) })
             {
@@ -71,7 +71,7 @@ namespace OFV.Tests.BL.Dongle
         }
 
         [Fact]
-        public void C51_NearlyExpired_TellsTheDaysLeft_ThenOffersTheActivation()
+        public void NearlyExpired_TellsTheDaysLeft_ThenOffersTheActivation()
         {
             foreach (var open in new Func<WizardShellViewModel>[] { () => Show("DongleNearlyExpired"),
                 () => Wizards.Start(IoC.Get<IDongleNearlyExpiredWizardDefinitionAD>()) })
@@ -84,7 +84,7 @@ namespace OFV.Tests.BL.Dongle
         }
 
         [Fact]
-        public void C52_Expired_ReactivationIsRefused_ExportAllDataWritesEveryDownloadAfterTheChallenge()
+        public void Expired_ReactivationIsRefused_ExportAllDataWritesEveryDownloadAfterTheChallenge()
         {
             var shell = Show("DongleExpired");
             shell.Next();

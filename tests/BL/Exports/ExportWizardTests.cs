@@ -27,7 +27,7 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.Exports
 {
     /// <summary>
-    ///     The export wizards (C27–C36) from the Export menu through the shell to their finish page, with the models the
+    ///     The export wizards from the Export menu through the shell to their finish page, with the models the
     ///     client's composition registers, on rows and stored files a test writes to the stand-in's main database (its
     ///     own drivers, vehicles and a day of its own, so that other rows never match). The file and folder dialogs are
     ///     doubles.
@@ -71,7 +71,7 @@ namespace OFV.Tests.BL.Exports
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void C27_ActivitiesToCsv_WriteTheItemsOwnActivitiesStartingInTheRange(bool driver)
+        public void ActivitiesToCsv_WriteTheItemsOwnActivitiesStartingInTheRange(bool driver)
         {
             Activity(1, 3, 8, 90, 0);
             Activity(2, 0, 30, 15, 1, 1);   // the vehicle unit's
@@ -92,7 +92,7 @@ namespace OFV.Tests.BL.Exports
         }
 
         [Fact]
-        public void C30_DriverActivityTotals_SumEachDriversMinutesPerDayAndType_SplittingAtMidnight()
+        public void DriverActivityTotals_SumEachDriversMinutesPerDayAndType_SplittingAtMidnight()
         {
             Activity(1, 0, 0, 30, 0);
             Activity(2, 3, 23 * 60, 120, 0);          // 60 on each day
@@ -115,7 +115,7 @@ namespace OFV.Tests.BL.Exports
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void C31_EventsAndFaultsToCsv_WriteTheItemsOwnRecordsWithTheirTypesText(bool driver)
+        public void EventsAndFaultsToCsv_WriteTheItemsOwnRecordsWithTheirTypesText(bool driver)
         {
             EventFault(1, false, "ofvCardInsertionWhileDriving", 60, 0, 95, 88);
             EventFault(2, true, "ofvDisplayFault", 120, 1, null, null);
@@ -134,7 +134,7 @@ namespace OFV.Tests.BL.Exports
         }
 
         [Fact]
-        public void C35_SpeedRecordsToCsv_WriteTheVehiclesMinutesInTheRange()
+        public void SpeedRecordsToCsv_WriteTheVehiclesMinutesInTheRange()
         {
             var speeds = string.Join(",", Enumerable.Range(0, 60).Select(s => (50 + s).ToString()));
             foreach (var minute in new[] { 600, 601, 60 * 24 })
@@ -155,7 +155,7 @@ namespace OFV.Tests.BL.Exports
         [InlineData("ofvEngineSpeedData", "Time,Engine speed (rpm)", 1)]
         [InlineData("D1D2Status", "Time,D1,D2", 2)]
         [InlineData("ofvMultipleSpecialDownloadFile", null, null)]
-        public void C34_SpecialDownloadsToCsv_WriteTheChosenDownloadsRecordsOfTheType(string option, string header, int? type)
+        public void SpecialDownloadsToCsv_WriteTheChosenDownloadsRecordsOfTheType(string option, string header, int? type)
         {
             var chosen = Download("special", 2, 0, _vehicle);
             Download("other", 2, 1, _vehicle);
@@ -190,7 +190,7 @@ namespace OFV.Tests.BL.Exports
         }
 
         [Fact]
-        public void C28_AllDataByDownloadDate_WritesTheCardAndUnitFilesDownloadedInTheRange_InTheChosenFormat()
+        public void AllDataByDownloadDate_WritesTheCardAndUnitFilesDownloadedInTheRange_InTheChosenFormat()
         {
             Download("card", 0, 0, _driver);
             Download("unit", 1, 1, _vehicle);
@@ -205,7 +205,7 @@ namespace OFV.Tests.BL.Exports
         }
 
         [Fact]
-        public void C29_CardDataByDriver_ListsTheDriversCardDownloadsAndWritesTheChosenOne()
+        public void CardDataByDriver_ListsTheDriversCardDownloadsAndWritesTheChosenOne()
         {
             var chosen = Download("old", 0, 0, _driver);
             Download("new", 0, 1, _driver);
@@ -221,7 +221,7 @@ namespace OFV.Tests.BL.Exports
         }
 
         [Fact]
-        public void C36_VuDataByVehicle_ListsTheVehiclesUnitDownloadsAndWritesTheChosenOne()
+        public void VuDataByVehicle_ListsTheVehiclesUnitDownloadsAndWritesTheChosenOne()
         {
             var chosen = Download("unit", 1, 0, _vehicle);
             Download("card", 0, 0, _driver);
@@ -238,7 +238,7 @@ namespace OFV.Tests.BL.Exports
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void C32_C33_MultipleCardsOrVusByDownloadDate_WriteTheChosenItemsFilesDownloadedInTheRange(bool vus)
+        public void C33_MultipleCardsOrVusByDownloadDate_WriteTheChosenItemsFilesDownloadedInTheRange(bool vus)
         {
             Download("card1", 0, 0, _driver);
             Download("card2", 0, 1, _driver2);

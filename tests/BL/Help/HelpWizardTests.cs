@@ -25,7 +25,7 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.Help
 {
     /// <summary>
-    ///     The Help wizards (C44–C48) from their definitions through the shell, with the models the client's composition
+    ///     The Help wizards from their definitions through the shell, with the models the client's composition
     ///     registers: the download tool's drive is a folder (stubs/DradavikTool), and the programs the shell would start
     ///     (mail client, PDF viewer) are recorded instead.
     /// </summary>
@@ -50,7 +50,7 @@ namespace OFV.Tests.BL.Help
         }
 
         [Fact]
-        public void C44_DiagnoseTool_WaitsForTheTool_ShowsItsErrorAndLastDownload_AndClearsTheErrorOnYes()
+        public void DiagnoseTool_WaitsForTheTool_ShowsItsErrorAndLastDownload_AndClearsTheErrorOnYes()
         {
             var shell = Wizards.Open(WizardGroup.Help, typeof(DiagnoseDradavikToolWizardDefinition));
             var plugIn = shell.ActiveItem;
@@ -86,7 +86,7 @@ namespace OFV.Tests.BL.Help
         }
 
         [Fact]
-        public void C45_InstalledComponents_ListsTheProgramsAssembliesWithTheirVersions()
+        public void InstalledComponents_ListsTheProgramsAssembliesWithTheirVersions()
         {
             var shell = Wizards.Open(WizardGroup.Help, typeof(InstalledComponentsWizardDefinition));
             var dialog = (ToolsAndSettingsDialogPageViewModel)((PageEmbeddedDialogViewModel)shell.ActiveItem).Dialog;
@@ -98,7 +98,7 @@ namespace OFV.Tests.BL.Help
         }
 
         [Fact]
-        public void C46_EmailSupport_StartsTheMailClientOnASupportRequest()
+        public void EmailSupport_StartsTheMailClientOnASupportRequest()
         {
             var shell = Wizards.Open(WizardGroup.Help, typeof(OpenEmailWizardDefinition));
             Wizards.Run(shell);
@@ -112,7 +112,7 @@ namespace OFV.Tests.BL.Help
         [Theory]
         [InlineData(typeof(ShowDradavikToolManualsWizardDefinition), "DRADAVIK_Tool_Manual.pdf")]
         [InlineData(typeof(ShowOfvManualsWizardDefinition), "OFV_Manual.pdf")]
-        public void C47_C48_ShowManual_FromTheHelpMenu_OpensTheShippedManualInThePdfViewer_AndFailsWhenItIsNotInstalled(Type wizard, string manual)
+        public void C48_ShowManual_FromTheHelpMenu_OpensTheShippedManualInThePdfViewer_AndFailsWhenItIsNotInstalled(Type wizard, string manual)
         {
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manuals", manual);
             var shell = Wizards.Open(WizardGroup.Help, wizard);

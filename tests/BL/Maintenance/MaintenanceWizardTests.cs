@@ -27,8 +27,8 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.Maintenance
 {
     /// <summary>
-    ///     The maintenance wizards (C37–C43) from their definitions through the shell, with the models the client's
-    ///     composition registers, on rows a test writes to the stand-in's main database. 004's message boxes (challenge
+    ///     The maintenance wizards from their definitions through the shell, with the models the client's
+    ///     composition registers, on rows a test writes to the stand-in's main database. The view models' message boxes (challenge
     ///     refused, restore questions) are WPF, which Mono lacks: where a page would show one, the test stops there.
     /// </summary>
     public class MaintenanceWizardTests : IDisposable
@@ -56,7 +56,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C37_BackupToAFile_WritesTheFileAndLogsIt_TheNextRunNamesItsDate()
+        public void BackupToAFile_WritesTheFileAndLogsIt_TheNextRunNamesItsDate()
         {
             var snapshot = Snapshot();
             try
@@ -76,7 +76,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C38_ServerBackup_WritesANewFileInTheServersFolderAndLogsIt()
+        public void ServerBackup_WritesANewFileInTheServersFolderAndLogsIt()
         {
             var file = BackupOnServer();
 
@@ -85,7 +85,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C39_RestoreFromAFile_BringsBackTheRowsDeletedAfterTheBackup()
+        public void RestoreFromAFile_BringsBackTheRowsDeletedAfterTheBackup()
         {
             AddActivities(DateTime.Today, DateTime.Today.AddDays(-1));
             var file = BackupToFile("restore.SBF");
@@ -101,7 +101,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C40_ServerRestore_ListsTheServerBackupsAndBringsBackTheChosenOne()
+        public void ServerRestore_ListsTheServerBackupsAndBringsBackTheChosenOne()
         {
             AddActivities(DateTime.Today);
             var file = BackupOnServer();
@@ -129,7 +129,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C41_DeleteThirteenMonths_AfterTheWarningAndTheChallenge_DeletesExactlyTheOlderRows()
+        public void DeleteThirteenMonths_AfterTheWarningAndTheChallenge_DeletesExactlyTheOlderRows()
         {
             var cutOff = DateTime.Today.AddMonths(-13);
             AddActivities(cutOff.AddDays(-1), cutOff.AddMinutes(-1), cutOff, DateTime.Today);
@@ -200,7 +200,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C42_BackupReminder_IsDueWhenTheLastBackupIsOlderThanTheFrequency_AndItsBackupNowRunsTheBackup()
+        public void BackupReminder_IsDueWhenTheLastBackupIsOlderThanTheFrequency_AndItsBackupNowRunsTheBackup()
         {
             var snapshot = Snapshot();
             var frequencies = new[] { Fleetviewer.Daily, Fleetviewer.Weekly, Fleetviewer.Monthly, Fleetviewer.Never };
@@ -237,7 +237,7 @@ namespace OFV.Tests.BL.Maintenance
         }
 
         [Fact]
-        public void C43_BackupFinishedWizard_BacksUpToTheChosenFolder()
+        public void BackupFinishedWizard_BacksUpToTheChosenFolder()
         {
             var shell = new WizardShellViewModel(IoC.Get<IBackupDataDesktopFinishedWizardDefinition>());
             ((IActivate)shell).Activate();

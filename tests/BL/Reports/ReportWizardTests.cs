@@ -28,7 +28,7 @@ using Res = Fenmerex.OFV.Resources.Properties.Fleetviewer;
 namespace OFV.Tests.BL.Reports
 {
     /// <summary>
-    ///     The report wizards (C15–C26) from the Reports menu through the shell to the print preview, with the models the
+    ///     The report wizards from the Reports menu through the shell to the print preview, with the models the
     ///     client's composition registers, on rows a test writes to the stand-in's main database (its own drivers,
     ///     vehicles and days, so that other rows never match). Checked: the rows the preview's data source holds.
     /// </summary>
@@ -48,7 +48,7 @@ namespace OFV.Tests.BL.Reports
         }
 
         [Fact]
-        public void C15_BackupLog_ListsEveryBackupLatestFirst()
+        public void BackupLog_ListsEveryBackupLatestFirst()
         {
             var file = Guid.NewGuid().ToString("N");
             Sql("INSERT INTO tblBackupLog (BackupDate, BackupType, FileName, UserName) VALUES (@p0, 0, @p2, 'ann'), (@p1, 1, @p3, 'bo')",
@@ -66,7 +66,7 @@ namespace OFV.Tests.BL.Reports
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void C16_C26_DownloadReminders_RateTheDaysSinceTheLastDownloadAgainstTheSettings(bool card)
+        public void C26_DownloadReminders_RateTheDaysSinceTheLastDownloadAgainstTheSettings(bool card)
         {
             var limits = Query("SELECT CardGreen, CardAmber, VUGreen, VUAmber FROM tblReminderSettings");
             int green = Convert.ToInt32(limits[card ? 0 : 2]), amber = Convert.ToInt32(limits[card ? 1 : 3]);
@@ -89,7 +89,7 @@ namespace OFV.Tests.BL.Reports
         }
 
         [Fact]
-        public void C17_DriverActivityTotals_SumTheDriversOwnActivitiesInThePeriod()
+        public void DriverActivityTotals_SumTheDriversOwnActivitiesInThePeriod()
         {
             Activity(_x, 0, 2, T(0, "06:00"), T(0, "06:30"));
             Activity(_x, 0, 3, T(0, "06:30"), T(0, "10:30"));
@@ -114,7 +114,7 @@ namespace OFV.Tests.BL.Reports
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
-        public void C18_DriverDistance_FromTheOdometerValuesOfTheCardInsertions(int option)
+        public void DriverDistance_FromTheOdometerValuesOfTheCardInsertions(int option)
         {
             Distances();
             var shell = Open(typeof(DriverDistanceReportWizardDefinition), option);
@@ -134,7 +134,7 @@ namespace OFV.Tests.BL.Reports
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void C19_EventsAndFaults_OfThePeriodByDateOrVehicle(bool byVehicle)
+        public void EventsAndFaults_OfThePeriodByDateOrVehicle(bool byVehicle)
         {
             Event("ofvCardInsertionWhileDriving", false, T(0, "10:00"), "ZZ9", "X1");
             Event("ofvInsertionOfNonValidCard", true, T(0, "08:00"), "AA1", "Y1");
@@ -154,7 +154,7 @@ namespace OFV.Tests.BL.Reports
         }
 
         [Fact]
-        public void C20_FourAndAHalfHourDriveWarning_FindsTheDrivingPastTheLimitBeforeTheBreakDue()
+        public void FourAndAHalfHourDriveWarning_FindsTheDrivingPastTheLimitBeforeTheBreakDue()
         {
             Activity(_x, 0, 3, T(0, "06:30"), T(0, "11:30"));
             Activity(_x, 0, 0, T(0, "11:30"), T(0, "12:15"));
@@ -171,7 +171,7 @@ namespace OFV.Tests.BL.Reports
         }
 
         [Fact]
-        public void C21_InvalidDigitalSignatures_ListsTheDownloadsOfThePeriodFoundInvalid()
+        public void InvalidDigitalSignatures_ListsTheDownloadsOfThePeriodFoundInvalid()
         {
             var name = Guid.NewGuid().ToString("N");
             Download(0, _x, T(0, "10:00"), false, name + "1");
@@ -189,7 +189,7 @@ namespace OFV.Tests.BL.Reports
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
-        public void C22_MissingCardDownloads_VehicleUnitActivitiesTheDriversCardDoesNotHold(int option)
+        public void MissingCardDownloads_VehicleUnitActivitiesTheDriversCardDoesNotHold(int option)
         {
             Activity(_x, 1, 3, T(0, "08:00"), T(0, "10:00"));
             Activity(_x, 0, 3, T(0, "09:00"), T(0, "09:30"));  // the card holds part of it
@@ -208,7 +208,7 @@ namespace OFV.Tests.BL.Reports
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
-        public void C23_MissingVuDownloads_CardActivitiesTheVehicleUnitDoesNotHold(int option)
+        public void MissingVuDownloads_CardActivitiesTheVehicleUnitDoesNotHold(int option)
         {
             Activity(_x, 0, 3, T(0, "08:00"), T(0, "09:00"), _v1);
             Activity(_y, 1, 3, T(0, "08:30"), T(0, "10:00"), _v1);  // the vehicle unit holds part of it
@@ -226,7 +226,7 @@ namespace OFV.Tests.BL.Reports
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
-        public void C24_OverspeedEvents_OfThePeriodByDateDriverOrMaximumSpeed(int sortBy)
+        public void OverspeedEvents_OfThePeriodByDateDriverOrMaximumSpeed(int sortBy)
         {
             Event("ofvOverSpeeding", false, T(0, "10:00"), "AA1", "C2", 110);
             Event("ofvOverSpeeding", false, T(0, "09:00"), "BB2", "C1", 120);
@@ -249,7 +249,7 @@ namespace OFV.Tests.BL.Reports
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
-        public void C25_VehicleDistance_FromTheCardInsertionsOrTheMidnightOdometerValues(int option)
+        public void VehicleDistance_FromTheCardInsertionsOrTheMidnightOdometerValues(int option)
         {
             Distances();
             var shell = Open(typeof(VehicleDistanceReportWizardDefinition), option);

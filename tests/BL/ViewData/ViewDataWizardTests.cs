@@ -17,8 +17,8 @@ using IoC = Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions.IoC;
 namespace OFV.Tests.BL.ViewData
 {
     /// <summary>
-    ///     The view-data wizards (C55–C59) through the shell up to the viewer's launch, then the data the DataViewer loads
-    ///     from their model (its 003 code, WPF-free part) for the chosen driver or vehicle and date, on rows a test writes.
+    ///     The view-data wizards through the shell up to the viewer's launch, then the data the DataViewer loads
+    ///     from their model (the DataViewer module's WPF-free code) for the chosen driver or vehicle and date, on rows a test writes.
     /// </summary>
     public class ViewDataWizardTests : IDisposable
     {
@@ -51,7 +51,7 @@ namespace OFV.Tests.BL.ViewData
         [InlineData(typeof(DownloadedVuActivityDataViewerWizardDefinition), 1, new[] { 1 })]
         [InlineData(typeof(DriverVehicleActivityDataViewerWizardDefinition), 2, new[] { 0, 1 })]
         [InlineData(typeof(VehicleDriverCrewActivityDataViewerWizardDefinition), 3, new[] { 0, 1 })]
-        public void C55_C58_ActivityViewers_OpenOnTheChosenEntityAndDate_AndLoadItsOwnOrAllData(Type wizard, int viewerType, int[] days)
+        public void C58_ActivityViewers_OpenOnTheChosenEntityAndDate_AndLoadItsOwnOrAllData(Type wizard, int viewerType, int[] days)
         {
             var model = viewerType % 2 == 0 ? Launch<IDriverDTO>(wizard, days) : Launch<IVehicleDTO>(wizard, days);
 
@@ -61,7 +61,7 @@ namespace OFV.Tests.BL.ViewData
         }
 
         [Fact]
-        public void C59_SpeedViewer_OpensOnTheChosenVehicleWithItsDetails_AndLoadsThatDaysSpeeds()
+        public void SpeedViewer_OpensOnTheChosenVehicleWithItsDetails_AndLoadsThatDaysSpeeds()
         {
             var model = (ISpeedViewerPageModel)Launch<IVehicleDTO>(typeof(VehicleSpeedDataViewerWizardDefinition), new[] { 0, 1 });
 
