@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.PageModels;
 using Fenmerex.OFV.BL.Contracts.Plugins.App.ViewData;
+using Fenmerex.OFV.Common.Libraries.App.CaliburnMicroExtensions;
 using Fenmerex.OFV.DA.Contracts.Plugins.App;
 using Fenmerex.OFV.DA.Contracts.Plugins.App.DriverVehicle.DTOs;
 using Fenmerex.OFV.DA.Contracts.Plugins.App.DriverVehicle.ListProviders;
 using Fenmerex.OFV.DA.Plugins.App.DriverVehicle;
 using Fenmerex.OFV.DA.Plugins.App.ViewData;
 using Fenmerex.OFV.Modules.DataViewer.Contracts.BL.PageModels;
+using Fenmerex.OFV.Modules.DataViewer.Contracts.DA;
 
 namespace Fenmerex.OFV.BL.Plugins.App.ViewData
 {
@@ -150,7 +152,7 @@ namespace Fenmerex.OFV.BL.Plugins.App.ViewData
             var vehicle = item as VehicleDTO;
             Registration = vehicle == null ? null : vehicle.VRN;
             Vin = vehicle == null ? null : vehicle.VIN;
-            VehicleNationResKey = Provider.GetVehicleNationResKey(EntityId);
+            VehicleNationResKey = IoC.Get<ISpeedViewerDataProvider>().GetVehicleNationResKey(EntityId);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Fenmerex.OFV.DA.Plugins.App.ViewData
 {
     /// <summary>
     ///     What the view-data wizards ask of the main database before the viewer opens: the days a driver or vehicle
-    ///     (entity type 0 or 1) has activities or speed records, and a vehicle's nation.
+    ///     (entity type 0 or 1) has activities or speed records.
     /// </summary>
     public class ViewDataDP : DataProviderBase
     {
@@ -31,13 +31,6 @@ namespace Fenmerex.OFV.DA.Plugins.App.ViewData
         public IList<DateTime> GetSpeedDays(int vehicleId)
         {
             return Days(UseStoredProcedure("Users.usp_VehicleSpeedDataTimes_Select").WithParameterAndValue("@vehicleID", vehicleId).GetData());
-        }
-
-        /// <summary>The resource key of the vehicle's registering nation, null when unknown.</summary>
-        public string GetVehicleNationResKey(int vehicleId)
-        {
-            var rows = UseStoredProcedure("Users.usp_VehicleAdditionalDetails_Select").WithParameterAndValue("@vehicleID", vehicleId).GetData().Rows;
-            return rows.Count == 0 ? null : rows[0][0] as string;
         }
 
         private static IList<DateTime> Days(DataTable times)
