@@ -3,6 +3,7 @@
  * sealing blocks further subclasses.
  */
 using System;
+using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 
 namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess
 {
@@ -10,9 +11,9 @@ namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess
     public sealed class OFVMainDbConnection : SqlServerAccess
     {
         /// <summary>
-        /// Chains with null server and database names, leaving their handling to the base.
+        /// Chains with the configured server location and main database name.
         /// </summary>
-        public OFVMainDbConnection() : this(null, null)
+        public OFVMainDbConnection() : this(AppConfiguration.Settings.ServerLocation, AppConfiguration.Settings.MainDatabaseName)
         {
         }
 

@@ -1,8 +1,9 @@
 /*
- * Mirrors the main-database class: a sealed SqlServerAccess subclass whose constructors only
- * forward their arguments upward.
+ * Mirrors the main-database class: a sealed SqlServerAccess subclass whose constructors only pass
+ * server and database names upward.
  */
 using System;
+using Fenmerex.OFV.Services.Libraries.Utils.Configuration;
 
 namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess
 {
@@ -10,9 +11,9 @@ namespace Fenmerex.OFV.DA.Libraries.App.DataProviderBase.DataAccess
     public sealed class OFVUtilityDbConnection : SqlServerAccess
     {
         /// <summary>
-        /// Passes null for both names, so the base constructor decides what to connect to.
+        /// Passes the configured server location and the utility database's name.
         /// </summary>
-        public OFVUtilityDbConnection() : this(null, null)
+        public OFVUtilityDbConnection() : this(AppConfiguration.Settings.ServerLocation, "SYLELIA_OFV_UTILITY")
         {
         }
 

@@ -457,7 +457,11 @@ namespace Fenmerex.OFV.Modules.DataViewer.Printing
                 ((ActivityViewerHost) PrintDocument.PrintDocumentSource).ActivityViewerCollection;
             advCol.SevenDayActivityViewerHost.ViewModeController.SetViewMode(ViewModes.Default);
 
-            foreach (ActivityDayViewer rcMergedCapture in PrintDocument.PrintDocumentSource.UIChildrenCharts)
+            IList<FrameworkElement> chartViewers = PrintDocument.DayIndex > -1
+                ? new[] { PrintDocument.PrintDocumentSource.UIChildrenCharts[PrintDocument.DayIndex] }
+                : PrintDocument.PrintDocumentSource.UIChildrenCharts;
+
+            foreach (ActivityDayViewer rcMergedCapture in chartViewers)
             {
                 rcMergedCapture.LoadChart(rcMergedCapture.CrewActivityBlocks, CardSlots.Crew, false);
                 rcMergedCapture.DriverCrewActivityIndicator = Fleetviewer.ofvCrew;

@@ -69,6 +69,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
 
         protected override void OnRender(DrawingContext drawingContext)
         {
+            Children.Clear();
+
             foreach (Point speedPoint in VisualSpeedPoints)
             {
                 var start = new Point(speedPoint.X, 171);
@@ -76,6 +78,9 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
 
                 Children.Add(CreateDrawingVisualLine(Brushes.Black, start, end));
             }
+
+            // the last child is the five-minute graph's mouse line, drawn by OnMouseMove
+            Children.Add(null);
 
             base.OnRender(drawingContext);
         }
@@ -699,7 +704,8 @@ namespace Fenmerex.OFV.Modules.DataViewer.VisualHosts
                     }
                 case SpeedDataRange.FiveMins:
                     {
-                        SelectedTimePoint = speedViewer.StartTime.AddSeconds(graphRect.Drawing.Bounds.Left);
+                        // three pixels a second, as in OnMouseMove
+                        SelectedTimePoint = speedViewer.StartTime.AddSeconds(Math.Floor((graphRect.Drawing.Bounds.Left + graphRect.Drawing.Bounds.Right) / 2 / 3));
                         break;
                     }
             }

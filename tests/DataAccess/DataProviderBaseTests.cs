@@ -58,5 +58,17 @@ namespace OFV.Tests.DataAccess
             var error = Assert.Throws<SqlException>(() => provider.UseStoredProcedure("Tests.usp_Missing").WithParameterAndValue("@vehicleID", _vehicle).GetData());
             Assert.Contains("Could not find stored procedure 'Tests.usp_Missing'", error.Message);
         }
+
+        [Fact]
+        public void ObsoleteConnectionClasses_WithoutNames_OpenTheConfiguredDatabases()
+        {
+#pragma warning disable 618
+            foreach (var access in new SqlServerAccess[] { new OFVMainDbConnection(), new OFVUtilityDbConnection() })
+#pragma warning restore 618
+            {
+                Assert.True(access.OpenConnection());
+                access.CloseConnection();
+            }
+        }
     }
 }
